@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using Pathfinding;
+using UnityEngine;
+
+public class AIDirector : MonoBehaviour
+{
+	private void Awake()
+	{
+		_actors = new List<Actor>();
+		_toRemove = new List<Actor>();
+	}
+
+	public void Initialize()
+	{
+		_level = Singleton<LevelManager>.Instance.GetLevel();
+		_poip = _level.GetPointOfInterests();
+	}
+
+	private void OnEnable()
+	{
+		// The events are static, so the same handlers must be removed in OnDisable or a disabled
+		// director keeps receiving them.
+		Actor.onAIKilled = (Actor.ActorEvent)Delegate.Combine(Actor.onAIKilled, new Actor.ActorEvent(OnKilled));
+		Actor.onCreated += OnCreated;
+		ObjectivesTracker.onFinish = (ObjectivesTracker.ObjectiveFinish)Delegate.Combine(ObjectivesTracker.onFinish, new ObjectivesTracker.ObjectiveFinish(OnGameEnd));
+		Projectile.onHit = (Projectile.HitEvent)Delegate.Combine(Projectile.onHit, new Projectile.HitEvent(OnHit));
+	}
+
+	private void OnDisable()
+	{
+		Actor.onAIKilled = (Actor.ActorEvent)Delegate.Remove(Actor.onAIKilled, new Actor.ActorEvent(OnKilled));
+		Actor.onCreated -= OnCreated;
+		ObjectivesTracker.onFinish = (ObjectivesTracker.ObjectiveFinish)Delegate.Remove(ObjectivesTracker.onFinish, new ObjectivesTracker.ObjectiveFinish(OnGameEnd));
+		Projectile.onHit = (Projectile.HitEvent)Delegate.Remove(Projectile.onHit, new Projectile.HitEvent(OnHit));
+	}
+
+	private void OnActorEscaped(Actor actor)
+	{
+		if (!(actor is PassengerHumanoid))
+		{
+			actor.SetDead(Actor.DeathCause.Escaped);
+		}
+	}
+
+	private void OnPlayerCreated(Player player)
+	{
+		_player = player;
+	}
+
+	private void OnKilled(Actor actor)
+	{
+		// Killed actors are only queued here; removing from _actors while GameUpdate iterates it
+		// would break the foreach.
+		_toRemove.Add(actor);
+	}
+
+	private void OnCreated(Actor actor)
+	{
+		if (!(actor is Player))
+		{
+			_actors.Add(actor);
+			return;
+		}
+		OnPlayerCreated(actor as Player);
+	}
+
+	private void OnHit(Projectile projectile, Vector3 point, bool miss)
+	{
+		IWeaponOwner owner = projectile.GetOwner();
+		// Only impacts within 15 units of the player raise awareness; _player must already be set
+		// through OnCreated.
+		if (Vector3.Distance(point, _player.pos.position) > 15f)
+		{
+			return;
+		}
+		TryToIncreaseAwarness(point, owner);
+	}
+
+	private void OnExplosion(Vector3 position)
+	{
+		if (Vector3.Distance(position, _player.pos.position) > 100f)
+		{
+			return;
+		}
+		TryToIncreaseAwarness(position, null);
+	}
+
+	private void TryToIncreaseAwarness(Vector3 point, IWeaponOwner owner)
+	{
+		for (int i = _actors.Count - 1; i >= 0; i--)
+		{
+			Actor actor = _actors[i];
+			if (actor.Alive() && !(actor is PassengerHumanoid))
+			{
+				float num = Vector3.Distance(actor.pos.position, point);
+				// Actors within 100 units of the point are alerted, with their distance and that
+				// 100 range passed on.
+				if (num <= 100f)
+				{
+					actor.IncreaseAwareness(point, num, 100f);
+				}
+			}
+		}
+	}
+
+	public void StartAI()
+	{
+		if (AstarPath.active)
+		{
+			// The grid graph is refreshed before any actor starts, so their first paths use the
+			// current level.
+			AstarPath.active.UpdateGraphs(_level.GetGridGraph().GetUpdateRect());
+		}
+		foreach (Actor actor in _actors)
+		{
+			actor.StartAI();
+		}
+	}
+
+	public void GameUpdate(float deltaTime)
+	{
+		// While the player is dead, neither AI updates nor queued removals run; removals wait for
+		// a later update.
+		if (!_player.Alive())
+		{
+			return;
+		}
+		foreach (Actor actor in _actors)
+		{
+			actor.AIUpdate(deltaTime);
+		}
+		foreach (Actor item in _toRemove)
+		{
+			// OnAICache is raised before the actor leaves _actors.
+			Actor.ActorEvent onAICache = Actor.OnAICache;
+			if (onAICache != null)
+			{
+				onAICache(item);
+			}
+			_actors.Remove(item);
+		}
+		_toRemove.Clear();
+	}
+
+	public Player GetPlayer()
+	{
+		return _player;
+	}
+
+	public POIPoints GetPoints()
+	{
+		return _poip;
+	}
+
+	public void OnGameEnd(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
+	{
+		data.points = new List<Vector3>
+		{
+			base.transform.position
+		};
+		data.level = _level.GetLevelID();
+		if (status == ObjectivesTracker.Status.Pass)
+		{
+			// Saving happens only on a pass.
+			BackendSaveGame.SaveSave(0.1f);
+		}
+	}
+
+	private List<Actor> _actors;
+
+	private List<Actor> _toRemove;
+
+	private Level _level;
+
+	private POIPoints _poip;
+
+	private Player _player;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Values are implicit and ordered, so inserting a member shifts the stored numbers after it.
+/// </summary>
+public enum Cameras
+{
+	Default,
+	FirstPerson,
+	ThirdPerson,
+	Bullet
+}

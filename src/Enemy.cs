@@ -1,0 +1,272 @@
+using System;
+using System.Linq;
+using DG.Tweening;
+using UnityEngine;
+
+public class Enemy : Humanoid, IWeaponOwner, ILockable
+{
+	public void SetGun(Gun gun)
+	{
+		_gun = gun;
+		HumanoidManager.AddGunMaterialModify(this._gun, weaponHandler);
+		// The outline colour is applied to every VehicleRenderer material on the gun, with the
+		// keyword enabled so the shader reads it.
+		Vector4 vector = (Vector4)customOutlineColor;
+		Material[] materials = (from v in _gun.GetComponentsInChildren<VehicleRenderer>()
+		select v.GetMaterial()).ToArray<Material>();
+		foreach (Material material in materials)
+		{
+			material.EnableKeyword("_USE_CUSTOM_COLOR_ON");
+			material.SetVector("_customOutlineColor", vector);
+		}
+	}
+
+	public Gun Gun
+	{
+		get
+		{
+			return _gun;
+		}
+	}
+
+	public override void StartAI()
+	{
+		base.StartAI();
+		if (this.driver)
+		{
+			this.driver.Drive();
+		}
+	}
+
+	public override void SetDead(Actor.DeathCause cause)
+	{
+		base.SetDead(cause);
+		if (this._gun)
+		{
+			// The gun is detached from the enemy hierarchy, so deactivating or destroying the
+			// enemy leaves it in the scene.
+			this._gun.transform.SetParent(null);
+		}
+	}
+
+	protected override void PlayDead()
+	{
+		SoundClip soundClip;
+		// Shot and melee deaths play the bullet clip; any other cause plays the impulse clip.
+		if (deathCause != Actor.DeathCause.Shot && deathCause != Actor.DeathCause.Melee)
+		{
+			soundClip = humanoid_data.deadImpulse;
+		}
+		else
+		{
+			soundClip = humanoid_data.deadBullet;
+		}
+		SoundClip clip = soundClip;
+		Sound.Get().PlaySoundEffect(base.transform.position, clip);
+		enemyHandler.ExecuteWhenFinished(delegate
+		{
+			Sequence sequence = DOTween.Sequence();
+		});
+	}
+
+	public Vector3 ReturnTarget()
+	{
+		return default(Vector3);
+	}
+
+	public bool AliveCheck()
+	{
+		return !(stateMachine.CurrentState is EnemyStateDead);
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+		driver = GetComponent<VehicleDriver>();
+	}
+
+	protected virtual void SetDefaultHealth()
+	{
+	}
+
+	public void AimAt(Transform target)
+	{
+		this.target = target.transform;
+	}
+
+	private void CheckAngleRange(float x, float y)
+	{
+		// Visible only when both angles are under 30 in magnitude.
+		_hasVisibleTarget = (Mathf.Abs(x) < 30f && Mathf.Abs(y) < 30f);
+	}
+
+	private bool CheckShootTarget(Vector3 pos, Vector3 dir)
+	{
+		// Mask -34 clears bits 0 and 5, so layers 0 and 5 are ignored by both raycasts.
+		return Physics.Raycast(pos, dir, 200f, -34) && Physics.Raycast(pos, dir, 300f, -34);
+	}
+
+	public void UpdateAim(Transform target)
+	{
+		if (!Gun || weaponHandler.disable)
+		{
+			return;
+		}
+		float x = AngleBetweenVector2ZY(target.position - head.position);
+		float y = AngleBetweenVector2ZX(target.position - head.position);
+		// Each pitch/yaw enable combination takes its own branch; with both disabled the aim is
+		// left unchanged.
+		if (weaponHandler.disablePitch && weaponHandler.disableYaw)
+		{
+			return;
+		}
+		if (!weaponHandler.disablePitch && weaponHandler.disableYaw)
+		{
+			weaponHandler.SetPitch(-x);
+			return;
+		}
+		if (!weaponHandler.disablePitch && !weaponHandler.disableYaw)
+		{
+			// With both axes free, pitch = atan2(y, z) and yaw = atan2(x, z) in radians; a target
+			// offset (1, 0, 1) from the head gives pitch 0 and yaw about 0.785.
+			weaponHandler.SetPitch(AngleBetweenVector2YZ(target.position - head.position));
+			weaponHandler.SetYaw(AngleBetweenVector2XZ(target.position - head.position));
+			return;
+		}
+		if (weaponHandler.disablePitch && !weaponHandler.disableYaw)
+		{
+			weaponHandler.SetYaw(y);
+		}
+	}
+
+	public void Shoot()
+	{
+		Hit hit = GetLookAtHit();
+		if (hit == null)
+		{
+			return;
+		}
+		// Only semi-automatic guns count fired shots.
+		if (Gun.semiAutomatic)
+		{
+			shotsFired++;
+		}
+		NPCGunHandler enemyGunHandler = (NPCGunHandler)enemyHandler;
+		if (hit.target == null)
+		{
+			Vector3 point = hit.point;
+			// A zero hit point counts as no impact, so the trail end is used as the aim point.
+			if (hit.point == Vector3.zero)
+			{
+				point = hit.trailEnd;
+			}
+			Vector3 direction = point - GetShootPoint();
+			direction = direction.normalized;
+			// The first delegate fires when the handler is ready; the second only draws a debug
+			// ray.
+			enemyGunHandler.ExecuteWhenReady(delegate
+			{
+				this.Gun.Shoot(this, direction, true);
+			}, delegate
+			{
+				Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(direction), Color.red);
+			});
+			return;
+		}
+		enemyGunHandler.ExecuteWhenReady(delegate
+		{
+			this.Gun.Shoot(this, hit, true);
+		}, delegate
+		{
+			Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(hit.point - GetShootPoint()), Color.red);
+		});
+	}
+
+	public void Shoot(Hit hit, Vector3 missRange)
+	{
+		// missRange shifts the aim point before normalising, so larger offsets deviate more from
+		// the hit.
+		Vector3 vector = hit.point - GetShootPoint() + missRange;
+		vector = vector.normalized;
+		Vector3 direction = Vector3FlatNormalized(vector);
+		((NPCGunHandler)enemyHandler).ExecuteWhenReady(delegate
+		{
+			this.Gun.Shoot(this, direction, true);
+		}, delegate
+		{
+			Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(hit.point - GetShootPoint()), Color.red);
+			Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(direction), Color.red);
+		});
+	}
+
+	private Vector3 GetShootPoint()
+	{
+		if (weaponHandler.GetData().shootPointReference)
+		{
+			return weaponHandler.GetData().shootPointReference.position;
+		}
+		// Without a shoot point reference, errors are logged and the gun's own shoot point is
+		// used.
+		Debug.LogError("Missing shoot point for " + base.name);
+		if (_gun)
+		{
+			Debug.LogError("Missing shoot point for " + _gun.name);
+		}
+		return _gun.GetShootPoint();
+	}
+
+	private float AngleBetweenVector2ZY(Vector3 targetPosition)
+	{
+		return -MathF.Atan2(targetPosition.z, targetPosition.y);
+	}
+
+	private float AngleBetweenVector2ZX(Vector3 targetPosition)
+	{
+		return -MathF.Atan2(targetPosition.z, targetPosition.x);
+	}
+
+	private float AngleBetweenVector2YZ(Vector3 targetPosition)
+	{
+		return MathF.Atan2(targetPosition.y, targetPosition.z);
+	}
+
+	private float AngleBetweenVector2XY(Vector3 targetPosition)
+	{
+		return MathF.Atan2(targetPosition.x, targetPosition.y);
+	}
+
+	private float AngleBetweenVector2XZ(Vector3 targetPosition)
+	{
+		return MathF.Atan2(targetPosition.x, targetPosition.z);
+	}
+
+	public override void OnHeadshot(Projectile.HitData data)
+	{
+		base.OnHeadshot(data);
+		Transform target = GetTarget();
+		if (target)
+		{
+			// The impulse uses the projectile direction, the hit point and the owner's weapon
+			// power, and only when GetTarget returns a transform.
+			DeathImpulse.Impulse(target.gameObject, data.projectile.GetDir(), data.point, data.owner.GetWeaponPower());
+		}
+	}
+
+	public override void Destroy()
+	{
+		base.Destroy();
+	}
+
+	protected override void ShowDamageNumbers(int damage, bool headshot)
+	{
+		OLDEnemyBody.InstantiateDamageText(head, (float)damage, headshot);
+	}
+
+	private static int ignoreClose;
+
+	private Gun _gun;
+
+	private int shotsFired;
+
+	private bool _hasVisibleTarget;
+}

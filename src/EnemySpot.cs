@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Sirenix.OdinInspector;
+using UnityEngine;
+using UnityEngine.Rendering;
+
+// Token: 0x02000080 RID: 128
+[RequireComponent(typeof(BoxCollider))]
+public class EnemySpot : ActorSpot
+{
+	// Token: 0x060003D2 RID: 978 RVA: 0x00A7AAC4 File Offset: 0x00A7AAC4
+	private IEnumerable GunOptions()
+	{
+		return null;
+	}
+
+	// Token: 0x060003D3 RID: 979 RVA: 0x00A7AE98 File Offset: 0x00A7AE98
+	public void SetGun(Gun.Type gunToSet)
+	{
+	}
+
+	// Token: 0x060003D4 RID: 980 RVA: 0x00A7AEA0 File Offset: 0x00A7AEA0
+	public override void Initialize(AIDirector director, World.LevelInfo info)
+	{
+	}
+
+	// Token: 0x060003D5 RID: 981 RVA: 0x00A7B1E0 File Offset: 0x00A7B1E0
+	protected virtual void AddEnemy(Character character, GameObject obj)
+	{
+	}
+
+	// Token: 0x060003D6 RID: 982 RVA: 0x00A7B59C File Offset: 0x00A7B59C
+	public bool TryToSpawnKey()
+	{
+		return default(bool);
+	}
+
+	// Token: 0x060003D7 RID: 983 RVA: 0x00A7B7CC File Offset: 0x00A7B7CC
+	public bool TryToSpawnPhone()
+	{
+		return default(bool);
+	}
+
+	// Token: 0x060003D8 RID: 984 RVA: 0x00A7B9FC File Offset: 0x00A7B9FC
+	public bool TryToSpawnDrone()
+	{
+		return default(bool);
+	}
+
+	// Token: 0x060003D9 RID: 985 RVA: 0x00A7BBE0 File Offset: 0x00A7BBE0
+	public bool HasGun()
+	{
+		return default(bool);
+	}
+
+	// Token: 0x060003DA RID: 986 RVA: 0x00A7BBF0 File Offset: 0x00A7BBF0
+	private void OnDrawGizmos()
+	{
+	}
+
+	// Token: 0x060003DB RID: 987 RVA: 0x00A7BE08 File Offset: 0x00A7BE08
+	public EnemySpot()
+	{
+	}
+
+	// Token: 0x04000285 RID: 645
+	public Gun.Type gun;
+
+	// Token: 0x04000286 RID: 646
+	[SerializeField]
+	protected bool stationary;
+}

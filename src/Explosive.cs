@@ -1,0 +1,122 @@
+using Cinemachine;
+using DG.Tweening;
+using System.Collections.Generic;
+using UnityEngine;
+
+[RequireComponent(typeof(IHittable))]
+[SelectionBase]
+public class Explosive : MonoBehaviour, IHittable, IExplodable
+{
+    public static int hittable_layers;
+
+    public float force = 500;
+    public float radius = 8;
+    public float upForce = 0;
+    public ForceMode mode;
+    [SerializeField] private GameObject alive;
+    [SerializeField] private GameObject destroyed;
+    [SerializeField] private GameObject effect;
+    [SerializeField] private Transform hitTarget;
+    [SerializeField] private SoundEffect explosionSound;
+    [SerializeField] private SoundEffect preExplosionSound;
+    [SerializeField] private float destroyEffectAfter = 3;
+
+    private List<IExplodable> _hits;
+    
+    public struct ExplosionData
+    {
+        public Vector3 position;
+        public Explosive source;
+    }
+
+    private bool _active;
+
+
+    private void Awake()
+    {
+        _hits = new List<IExplodable>();
+    }
+
+    private void FindHittableObject(GameObject go, out HittableObject ho)
+    {
+        ho = go.GetComponent<HittableObject>();
+        if (ho == null)
+        {
+            ho = go.GetComponentInChildren<HittableObject>();
+        }
+    }
+
+    public void OnHit(Projectile.HitData data)
+    {
+        Explode(data.hitPoint);
+    }
+
+    public void Explode()
+    {
+        Explode(transform.position);
+    }
+    
+    private void Explode(Vector3 position)
+    {
+        if(_active)
+            return;
+        _active = true;
+        
+        foreach(GameObject col in Object.FindObjectsOfType<GameObject>())
+        {
+            if (((1 << col.layer) & hittable_layers) > 0)
+            {
+                FindHittableObject(col, out HittableObject val);
+                if(val != null)
+                    val.OnExplosion(new ExplosionData{position = position, source = this});
+                else
+                {
+                    IHittable val2 = col.GetComponent<IHittable>();
+                    if (val2 == null)
+                        val2 = col.GetComponentInChildren<IHittable>();
+                    if (val2 != null)
+                        val2.OnHit(new Projectile.HitData { hitPoint = position, projectile = gameObject });
+                    else
+                        continue;
+                }
+
+                if (val is IceCube _ic)
+                {
+                    if (_ic.filling.value >= 0.1f)
+                    {
+                        _ic.filling.value = 0.99f;
+                    }
+                }
+            }
+        }
+    }
+
+    public bool DestroysProjectile()
+    {
+        return false;
+    }
+
+
+    public void OnExplosion(ExplosionData data)
+    {
+        Explode(data.position);
+    }
+
+    public void OnDrawGizmosSelected()
+    {
+#if UNITY_EDITOR
+        UnityEditor.Handles.color = Color.red;
+        UnityEditor.Handles.DrawWireDisc(transform.position, Vector3.up, radius);
+#endif
+    }
+
+    public Transform GetTarget()
+    {
+        return null;
+    }
+
+    public bool IgnoreMultiHitCheck()
+    {
+        return false;
+    }
+}

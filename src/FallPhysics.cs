@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// Token: 0x02000082 RID: 130
+public class FallPhysics : ScriptableObject
+{
+	// Token: 0x060003DF RID: 991 RVA: 0x00A7D394 File Offset: 0x00A7D394
+	public void PlayPhysics(Transform parent, Rigidbody item)
+	{
+	}
+
+	// Token: 0x04000288 RID: 648
+	public List<FallPhysics.BonePhysics> bones;
+
+	// Token: 0x04000289 RID: 649
+	public FallPhysics.BonePhysics affectAll;
+
+	// Token: 0x020001D1 RID: 465
+	[Serializable]
+	public class BonePhysics
+	{
+		// Token: 0x04000A5B RID: 2651
+		public string boneName;
+
+		// Token: 0x04000A5C RID: 2652
+		public Vector3 force;
+
+		// Token: 0x04000A5D RID: 2653
+		public bool useBodyDirection;
+
+		// Token: 0x04000A5E RID: 2654
+		public Vector3 torque;
+
+		// Token: 0x04000A5F RID: 2655
+		public float torqueDirectionForce;
+	}
+}

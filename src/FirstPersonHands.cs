@@ -1,0 +1,112 @@
+using System;
+using Cinemachine;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Serialization;
+using UnityEngine.UI;
+
+public class FirstPersonHands : MonoBehaviour
+{
+	public virtual void SetGun(Gun gun)
+	{
+		_gun = gun;
+		// emoteSetID selects the hand animation set matching this gun.
+		animator.SetInteger("gun_animation_id", WTWeaponManager.GetWeaponGraphics(_gun.GetDataID()).weaponSetup.emoteSetID);
+		gunAnimator = gun.GetAnimator();
+	}
+
+	public virtual void PlayShoot()
+	{
+		if (!gunAnimator)
+		{
+			return;
+		}
+		// Guns whose data requires an animation update get a fresh copy on every shot; the old
+		// copy is deactivated, not destroyed.
+		if (_currentGun && _currentGun._gunData.animationRequiredUpdate)
+		{
+			_currentGun.gameObject.SetActive(false);
+			_currentGun = null;
+		}
+		if (!_currentGun)
+		{
+			// The copy is placed under gunSpot with a zeroed local pose so it sits exactly at that
+			// spot.
+			_currentGun = UnityEngine.Object.Instantiate<Gun>(_gun, gunSpot);
+			_currentGun.gameObject.name = _gun.gameObject.name;
+			_currentGun.transform.localPosition = Vector3.zero;
+			_currentGun.transform.localRotation = Quaternion.identity;
+			_currentGun.gameObject.AddComponent<FPGun>();
+			this.animator.SetInteger("gun_animation_id", WTWeaponManager.GetWeaponGraphics(_currentGun.GetDataID()).weaponSetup.emoteSetID);
+			gunAnimator = _currentGun.GetComponentInParent<Animator>();
+		}
+		this.animator.SetTrigger("Shoot");
+		// The shot itself fires 0.5 s after the trigger, and only if the copy still exists then.
+		OnManager.SetTimeout(delegate
+		{
+			if (_currentGun)
+			{
+				_currentGun.Shoot(Singleton<OvermindEvolution>.Instance.Player);
+			}
+		}, 0.5f);
+		if (_gun._gunData.hasShell)
+		{
+			// The casing copies the template's pose, becomes active, and is destroyed 1.25 s
+			// later.
+			GameObject shellObj = UnityEngine.Object.Instantiate<GameObject>(shell, shell.transform.position, shell.transform.rotation);
+			shellObj.SetActive(true);
+			OnManager.SetTimeout(delegate()
+			{
+				shellObj.SetActive(false);
+				UnityEngine.Object.Destroy(shellObj);
+				shellObj = null;
+			}, 1.25f);
+		}
+	}
+
+	protected virtual void OnEnable()
+	{
+	}
+
+	protected virtual void OnDisable()
+	{
+	}
+
+	protected void SideScrolling(float amount, Vector2 delta)
+	{
+		_sideProgress = amount;
+		_xPan = delta.x;
+		_yPan = delta.y;
+	}
+
+	private const string shoot = "Shoot";
+
+	private const string x_pan = "X_Pan";
+
+	private const string y_pan = "Y_Pan";
+
+	[SerializeField]
+	private Animator animator;
+
+	private Animator gunAnimator;
+
+	[SerializeField]
+	private GameObject muzzle;
+
+	[SerializeField]
+	private GameObject shell;
+
+	[SerializeField]
+	private Transform gunSpot;
+
+	protected Gun _gun;
+
+	protected Gun _currentGun;
+
+	private float _sideProgress;
+
+	private float _xPan;
+
+	private float _yPan;
+}

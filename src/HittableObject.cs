@@ -1,0 +1,35 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Rigidbody))]
+public class HittableObject : MonoBehaviour, IHittable
+{
+    [SerializeField] protected bool destroysProjectile;
+    [SerializeField] private GameObject hitEffect;
+    
+
+    public void Reset()
+    {
+        // Unity calls Reset when the component is added or reset in the editor, so new hittables
+        // start on layer 30.
+        gameObject.layer = 30;
+    }
+
+    public virtual void OnHit(Projectile.HitData data)
+    {
+    }
+
+    public bool DestroysProjectile()
+    {
+        return destroysProjectile;
+    }
+
+    public Transform GetTarget()
+    {
+        return null;
+    }
+
+    public bool IgnoreMultiHitCheck()
+    {
+        return false;
+    }
+}

@@ -1,0 +1,83 @@
+using UnityEngine;
+
+public class HomingProjectile : Projectile
+{
+    public enum HomingType { Point, Target }
+
+    public HomingType homingType = HomingType.Point;
+
+    public float lerpMultiplier = 1;
+
+    private Camera _cam;
+    private Vector3 rayOrigin;
+
+    public float destroyTimer;
+    
+    private ILockable _target;
+    private float _timer;
+
+    private void Start()
+    {
+        _cam = Camera.main;
+
+        t = transform;
+    }
+
+    private void SelfDestruct()
+    {
+        Destroy(gameObject);
+    }
+
+    public void SetDestination(ILockable enemy)
+    {
+        _target = enemy;
+    }
+
+    private void OnEnable()
+    {
+
+    }
+
+    private void OnDisable()
+    {
+
+    }
+
+    private void OnDestroy()
+    {
+    }
+
+    private void OverrideVelocityRotation(Vector3 direction)
+    {
+        // LookRotation needs a non-zero vector, so fall back to world forward.
+        if (direction == Vector3.zero)
+            direction = Vector3.forward;
+
+        // Turns at most 5 degrees per physics step, which is 250 degrees per second at Unity's
+        // default 0.02 s fixed step.
+        transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(direction), 5f);
+    }
+    
+    protected override void FixedUpdate()
+    {
+        base.FixedUpdate();
+
+        // Destroy is deferred to the end of the frame, so this step still finishes steering.
+        if ((_timer += Time.fixedDeltaTime) >= destroyTimer)
+            SelfDestruct();
+
+        // While a MonoBehaviour target is inactive, steering stops and the current heading is
+        // kept.
+        if(_target is MonoBehaviour to)
+            if (!to.gameObject.activeInHierarchy)
+                return;
+        
+        // Without a MonoBehaviour target, it aims homingGaugeDist along the camera's forward from
+        // rayOrigin.
+        Vector3 _targetPosition = _target is MonoBehaviour mb ? mb.transform.position : rayOrigin + _cam.transform.forward * homingGaugeDist;
+
+        Vector3 direction = _targetPosition - transform.position;
+        
+        OverrideVelocityRotation(direction);
+    }
+}

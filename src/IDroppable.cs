@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IDroppable
+{
+	void InitColliders();
+	void OnDrop();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IExplodable
+{
+	void OnExplosion(Explosive.ExplosionData data);
+}

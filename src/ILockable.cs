@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface ILockable
+{
+	Vector3 ReturnTarget();
+
+	bool AliveCheck();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IPhysicsKillable
+{
+	void OnPhysicsHit(DeadlyPhysics.Data data);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface ITrackable
+{
+	Transform GetReference();
+
+	Sprite GetTrackIcon();
+}

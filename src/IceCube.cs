@@ -1,0 +1,55 @@
+using DG.Tweening;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class IceCube : BreakableObject
+{
+    [SerializeField] private int particleLifeTime = 3;
+    [SerializeField] private List<DeadlyPhysics> killingObjects;
+    [SerializeField] private List<GameObject> extraEffects;
+
+    private Collider _collider;
+    private MaterialPropertyBlock _block;
+    private MeshRenderer _renderer;
+    private Sequence _seq;
+
+    private void Awake()
+    {
+        // Deadly parts stay off until the first hit enables them along with the collider.
+        killingObjects?.ForEach(d => d.gameObject.SetActive(false));
+
+        _collider = GetComponent<Collider>();
+        _block = new MaterialPropertyBlock();
+        _renderer = GetComponentInChildren<MeshRenderer>();
+
+        // The three tweens are joined, so they start together and all write the same filling.value
+        // over 3, 4 and 5 seconds.
+        _seq = DOTween.Sequence()
+            .Append(DOTween.To(() => filling.value, value => filling.value = value, 0.33f, 3f))
+            .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.66f, 4f))
+            .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.99f, 5f));
+    }
+
+    private void OnDestroy()
+    {
+        // Killing the sequence keeps its setters from writing filling after this object is
+        // destroyed.
+        _seq?.Kill();
+    }
+
+    public override void OnHit(Projectile.HitData data)
+    {
+        _collider.enabled = true;
+        killingObjects?.ForEach(d => d.gameObject.SetActive(true));
+    }
+
+    public override bool DestroysProjectile()
+    {
+        return false;
+    }
+
+    public override bool IgnoreMultiHitCheck()
+    {
+        return true;
+    }
+}

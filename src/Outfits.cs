@@ -1,0 +1,7 @@
+/// <summary>
+/// Default is the only member and the 0 value.
+/// </summary>
+public enum Outfits
+{
+	Default
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Patrol : BaseBehaviour {
+	#region Editor
+	[SerializeField] private Color debugColor;
+
+	[SerializeField] private List<BaseBehaviour> route;
+	#endregion
+
+	#region In-game
+	/// <summary>
+	/// Position in route; it starts at zero on a new instance.
+	/// </summary>
+	private int _index;
+	#endregion
+
+	#region Behaviour
+	public override void StartNext(Actor actor) { }
+
+	public override void GameUpdate(Actor actor, float deltaTime) { }
+	#endregion
+
+	private void CheckNext(Actor actor) { }
+
+	/// <summary>
+	/// Accepts any list, including null or empty, since it always returns true.
+	/// </summary>
+	private bool ValidateRoute(List<BaseBehaviour> r) {
+		return true;
+	}
+
+	public override void OnPathFinished(Actor actor) { }
+
+	#region Debug
+	public override Vector3 DrawGizmos(Vector3 lastPosition, Color defaultColor) {
+		return Vector3.zero;
+	}
+	#endregion
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+public class RailgunEffect : ProjectileHitEffect
+{
+	private void Start()
+	{
+		if (this.trail)
+		{
+			this.trail.SetActive(true);
+		}
+	}
+
+	public override void PlayHitEffect(Projectile.HitInfo hit)
+	{
+		// Each hit spawns a copy of the serialized trail at the impact point, facing along the
+		// surface normal, so the trail itself stays as a template.
+		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.trail, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+		gameObject.AddComponent<KillAfterVFXDone>();
+		gameObject.transform.localScale = this.trail.transform.localScale;
+		gameObject.transform.parent = this.trail.transform.parent;
+		ParticleSystem.MainModule main = gameObject.GetComponent<ParticleSystem>().main;
+		// Local scaling makes the copy's particles follow the scale it was given above.
+		main.scalingMode = ParticleSystemScalingMode.Local;
+		SoundManager.PlayEnvSound(this.projectileHitEffect, hit.point);
+	}
+
+	public override void OnDestroyParticle(Projectile.HitInfo hit)
+	{
+	}
+
+	public RailgunEffect()
+	{
+	}
+
+	[SerializeField]
+	private GameObject trail;
+
+	[SerializeField]
+	private SoundEffect projectileHitEffect;
+}

@@ -1,0 +1,37 @@
+using System;
+using Cinemachine;
+using UnityEngine;
+
+public class SniperGlare : MonoBehaviour
+{
+	private void OnEnable()
+	{
+		if (CameraController.Instance)
+		{
+			CameraController.Instance.Add(new Action<float, Cameras>(this.OnFovChange));
+		}
+	}
+
+	private void OnDisable()
+	{
+		if (CameraController.Instance)
+		{
+			CameraController.Instance.Remove(new Action<float, Cameras>(this.OnFovChange));
+		}
+	}
+
+	private void OnFovChange(float fov, Cameras activeCam)
+	{
+		// The ratio compares the current FOV with a base of 50 on the main camera and 120 on any
+		// other.
+		float ratio = fov / ((activeCam == Cameras.Main) ? 50f : 120f);
+		this.bigGlare.SetActive(ratio < 0.25f);
+		// Size snaps to fifths: FOV 30 on Main gives ratio 0.6, step 3 and scale 0.8.
+		int step = Mathf.RoundToInt(ratio * 5f);
+		float scale = ((float)step + 1f) * 0.2f;
+		base.transform.localScale = new Vector3(scale, scale, scale);
+	}
+
+	[SerializeField]
+	private GameObject bigGlare;
+}

@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIChestRoomNewGun : MonoBehaviour
+{
+	[SerializeField]
+	private Text weaponName;
+
+	[SerializeField]
+	private Transform weaponSpot;
+
+	private Action _onClose;
+
+	public void Display(GunData gun, Action onClose)
+	{
+	}
+
+	public void Exit()
+	{
+		// Display must run first: _onClose is invoked unchecked, so a null callback throws.
+		_onClose();
+	}
+
+	public void Init()
+	{
+	}
+}

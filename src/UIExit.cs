@@ -1,0 +1,15 @@
+/// <summary>
+/// Exit confirmation panel with handlers for its yes and no answers.
+/// </summary>
+public class UIExit : UIPanel
+{
+	public void OnYes()
+	{
+		
+	}
+
+	public void OnNo()
+	{
+		
+	}
+}

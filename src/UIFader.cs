@@ -1,0 +1,94 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class UIFader : MonoBehaviour
+{
+    [SerializeField]
+    private Image img;
+
+    [System.NonSerialized]
+    public float alpha;
+
+    [System.NonSerialized]
+    public float fadeDamp;
+
+    [System.NonSerialized]
+    public Color fadeColor;
+
+    [System.NonSerialized]
+    private bool isFadeIn;
+
+    [System.NonSerialized]
+    public bool start;
+    public static UIFader Instance;
+    
+    #region MonoBehaviour Functions
+    /// <summary>
+    /// MonoBehaviour function Awake.
+    /// </summary>
+    private void Awake () {
+		// The first instance to wake keeps Instance; later faders never replace it.
+		if (Instance == null) Instance = this;
+	}
+
+	/// <summary>
+	/// MonoBehaviour function OnEnable.
+	/// </summary>
+	private void OnEnable () {
+        gameObject.SetActive(false);
+    }
+
+	/// <summary>
+	/// MonoBehaviour function OnDisable.
+	/// </summary>
+	private void OnDisable () {
+    }
+
+    private void OnLevelFinishedLoading(Scene scene, Scene scene2)
+    {
+        Begin();
+    }
+
+    public void Begin()
+    {
+    }
+
+    public void FadeIn() 
+    {
+        SetImageColor(Color.black);
+        isFadeIn = true;
+        gameObject.SetActive(true);
+        img.enabled = true;
+    }
+
+    /// <summary>
+    /// MonoBehaviour function Update.
+    /// </summary>
+    private void Update () {
+        if (isFadeIn)
+        {
+            // Unscaled time keeps the fade running while timeScale is 0. If fadeDamp is 0, alpha
+            // never falls and the fade never ends.
+            alpha -= fadeDamp * Time.unscaledDeltaTime;
+            // SmoothStep at 0.5 gives the midpoint, so opacity closes half the gap each frame; for
+            // example, 1 toward 0.9 gives 0.95.
+            fadeColor.a = Mathf.SmoothStep(fadeColor.a, alpha, 0.5f);
+            SetImageColor(fadeColor);
+            if (fadeColor.a < 0.1f)
+            {
+                // Alpha is reset to 1 so the next FadeIn starts from fully opaque.
+                alpha = 1;
+                fadeColor = Color.black;
+                SetImageColor(fadeColor);
+                isFadeIn = false;
+                img.enabled = false;
+            }
+        }
+    }
+    #endregion
+
+    public void SetImageColor(Color color)
+    {
+    }
+}

@@ -1,0 +1,397 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using Lean.Touch;
+using SaveLoadSystem;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Random = UnityEngine.Random;
+
+public class UIGemChestRoom : UIPanel
+{
+    [SerializeField] private WatchAdButton watchAd;
+    [SerializeField] private Transform weapon;
+    [SerializeField] private Transform progress;
+    [SerializeField] private UISlicedProgress slicedProgress;
+    [SerializeField] private Text partsCollected;
+    [SerializeField] private UIGemChestRoomSuitcase[] suitcases;
+    [SerializeField] private GameObject blocker;
+    [SerializeField] private Animator dealer;
+    [SerializeField] private GameObject epicReward;
+    [SerializeField] private GameObject comingSoon;
+    [SerializeField] private GameObject weaponPrize;
+    [SerializeField] private Text adValue;
+    [SerializeField] private Text dealerText;
+    [SerializeField] private Text weaponNameText;
+
+    private UIGemChestRoomTopUI _topUI;
+    private Config _config;
+    private List<int> _purchases;
+    private GunTable _gunTable;
+    private Gun.Type _gun;
+    private int _required;
+    private int _collected;
+    private bool _canCollect;
+    private bool _weaponUnlocked;
+
+    [Serializable]
+    public struct GunTable
+    {
+        public List<Data> data;
+
+        [Serializable]
+        public struct Data
+        {
+            public Gun.Type gun;
+            public int requirement;
+        }
+    }
+
+    public class Config
+    {
+        public List<Slot> slots;
+
+        public class Slot
+        {
+            public int[] rewards;
+            public int[] costs;
+        }
+    }
+
+    private UIWeaponToUnlock _weaponUI;
+    private Tween _textTween;
+
+    private void OnEnable()
+    {
+        _textTween.PlayForward();
+    }
+
+    private void OnDisable()
+    {
+        _textTween.Rewind();
+    }
+
+    private void Init()
+    {
+        LoadConfig();
+
+        ServiceLocator.Get<Inventory>(out var inventory);
+
+        var save = inventory.GetGemChestRoom();
+        save.OnUnlocked();
+        _purchases = save.purchases;
+
+        _topUI = new UIGemChestRoomTopUI();
+        _topUI.LoadContent();
+
+        for (var index = 0; index < suitcases.Length; index++)
+        {
+            // Suitcases beyond the configured slot count are never set.
+            if (index >= _config.slots.Count) break;
+
+            var suitcase = suitcases[index];
+            // Ids start at 30; GetValue matches purchases against 30 + i, so both offsets must
+            // agree.
+            var newId = 30 + index;
+            var slot = _config.slots[index];
+            // Only the first suitcase pays gems, the rest pay cash.
+            suitcase.Set(slot, newId, index == 0);
+        }
+
+        watchAd.LoadContent();
+
+        var gemRoomConfig = ServiceLocator.Get<LevelsService>().GetConfiguration().gemRoom;
+        var room = gemRoomConfig.Find(t => t.area == SceneManager.Environment);
+
+        if (room != null)
+        {
+            _gunTable = new GunTable
+            {
+                data = room.deliveries
+            };
+        }
+    }
+
+    private void OnAdWatch()
+    {
+        SaveTrigger.Save();
+    }
+
+    public void AllowCollecting()
+    {
+        _canCollect = true;
+    }
+
+    /// <summary>
+    /// Takes the first entry whose requirement is already met, so the order of the table decides
+    /// the gun. If none is met it falls back to the last entry, which requires at least one entry.
+    /// </summary>
+    private void SetGun()
+    {
+        foreach (var data in _gunTable.data)
+        {
+            if (_collected >= data.requirement)
+            {
+                _gun = data.gun;
+                _required = data.requirement;
+                return;
+            }
+        }
+
+        _gun = _gunTable.data[^1].gun;
+        _required = _gunTable.data[^1].requirement;
+    }
+
+    private void TryToUnlock()
+    {
+        // The Hidden check keeps a popup that is already showing from being reopened and
+        // subscribed twice.
+        if (_weaponUI && _weaponUI.Hidden)
+        {
+            _weaponUI.Open();
+            _weaponUI.OnPopupHidden += CloseNewGun;
+        }
+
+        CheckPopupAvailability(_gunTable);
+    }
+
+    private void CheckPopupAvailability(GunTable table)
+    {
+        // The name and prize show the first entry whose requirement is met, and stay hidden when
+        // none is.
+        var weaponDefault = true;
+        foreach (var gun in table.data)
+        {
+            if (_collected >= gun.requirement)
+            {
+                weaponNameText.text = gun.gun.ToCleanString();
+                weaponNameText.gameObject.SetActive(true);
+                weaponDefault = false;
+                break;
+            }
+
+            weaponNameText.gameObject.SetActive(false);
+        }
+
+        weaponPrize.SetActive(!weaponDefault);
+    }
+
+    public void OnRewarded(int parts)
+    {
+        AddParts(parts);
+    }
+
+    public void AddParts(int count)
+    {
+        _collected += count;
+
+        // Reaching the requirement blocks input and opens the unlock popup a second later.
+        // Otherwise the bar animates. The save is forced either way.
+        if (_collected >= _required)
+        {
+            ToggleBlock(true);
+            Wait.Seconds(1f, CheckUnlock);
+        }
+        else
+        {
+            UpdateProgress();
+        }
+
+        SaveTrigger.ForceRequest();
+    }
+
+    private void ToggleBlock(bool block)
+    {
+        blocker.SetActive(block);
+        weapon.gameObject.SetActive(block);
+    }
+
+    private void CloseNewGun()
+    {
+        ToggleBlock(false);
+        _weaponUnlocked = false;
+        _weaponUI.OnPopupHidden -= CloseNewGun;
+
+        // Parts beyond the requirement are dropped: with 10 required and 12 collected, the count
+        // goes back to 0.
+        if (_collected >= _required)
+            _collected = 0;
+
+        UpdateProgress(0f);
+        // Delayed by the same 0.3s as the bar's shrink to zero.
+        Wait.Seconds(.3f, () => SetGun());
+    }
+
+    private void CheckUnlock()
+    {
+        if (_weaponUnlocked)
+            return;
+
+        _weaponUI.Open();
+        _weaponUI.OnPopupHidden += CloseNewGun;
+    }
+
+    private void FingerDown(LeanFinger finger)
+    {
+        // Only touches over the GUI count, and only after AllowCollecting.
+        if (!finger.IsOverGui
+            || !_canCollect)
+            return;
+
+        UIGameplay.ForceHide(Layer.Main);
+    }
+
+    public override void Hide()
+    {
+        ServiceLocator.Get<Inventory>(out var inventory);
+        var save = inventory.GetGemChestRoom();
+        save.purchases.Clear();
+        save.purchases.AddRange(_purchases);
+
+        SaveTrigger.RequestIfFull();
+    }
+
+    private IEnumerator GenerateRewards()
+    {
+        OverlayInteractions.SetClick();
+
+        yield return new WaitForSeconds(.5f);
+    }
+
+    private void LoadConfig()
+    {
+        _config = new Config();
+
+        var levelsData = ServiceLocator.Get<LevelsService>().GetConfiguration();
+        _config.slots = levelsData.RoomsOfGemsConfiguration.slots;
+    }
+
+    /// <summary>
+    /// Adds the cost of each slot whose id 30 + i is in the purchases and removes one matching
+    /// entry. With costs [5,8,12] and purchases [30,32], the result is amount + 17 and the list
+    /// ends empty.
+    /// </summary>
+    private int GetValue(int amount, int[] costs)
+    {
+        var sum = 0;
+        for (var i = 0; i < costs.Length; i++)
+        {
+            var cost = costs[i];
+            for (var j = 0; j < _purchases.Count; j++)
+            {
+                if (_purchases[j] == 30 + i)
+                {
+                    sum += cost;
+                    _purchases.Remove(_purchases[j]);
+                    break;
+                }
+            }
+        }
+
+        return amount + sum;
+    }
+
+    public void FlyReward(GameObject obj, int index, int max)
+    {
+        var latestT = 0f;
+        // One random delay per call, added before every hop, so several rewards fly out of step.
+        var delay = Random.Range(0, 0.3f);
+
+        Action finishFlying = () => FinishFlying(obj);
+
+        // Four hops through children 1 to 4 of this transform; child 0 is not used. With a delay
+        // of 0.1 the hops start at 0.1, 0.45, 0.8 and 1.15, and the last one ends at 1.65.
+        for (var i = 0; i < 4; i++)
+        {
+            var next = transform.GetChild(i + 1).position;
+            var duration = i == 3 ? 0.5f : 0.25f;
+
+            var temp = latestT + delay;
+            latestT = temp + duration;
+
+            bool end = i == 3;
+
+            Wait.Function<float>(this, temp, f =>
+            {
+                if (obj)
+                {
+                    // Lerps from the current position, not from the hop's start.
+                    obj.transform.position = Vector3.Lerp(obj.transform.position, next, f);
+
+                    if (end)
+                    {
+                        Wait.Seconds(0.1f, finishFlying);
+                        Wait.Seconds(0.1f, Blink);
+                    }
+                }
+            });
+        }
+    }
+
+    private void Blink()
+    {
+    }
+
+    private void FinishFlying(GameObject obj)
+    {
+        if (obj)
+            Destroy(obj);
+
+        ServiceLocator.Get<Inventory>(out var inventory);
+        // Takes the stored total rather than adding to the local count.
+        _collected = inventory.MythicSpecial.collected;
+
+        UpdateProgress();
+    }
+
+    private void UpdateProgress(float time = .3f)
+    {
+        // With _required at 0 the float division gives infinity or NaN. Mathf.Min turns both into
+        // 1, and the text reads "x/0".
+        var ratio = Mathf.Min((float)_collected / (float)_required, 1f);
+
+        // Old tweens are killed first so repeated calls do not run against each other.
+        slicedProgress.gameObject.TryDestroyTweens();
+        progress.TryDestroyTweens();
+
+        if (ratio <= 0)
+        {
+            // Shrinks to nothing, then resets ratio and scale so the next fill starts from an
+            // empty, full-size bar.
+            DOTween.Sequence()
+                .Append(slicedProgress.transform.DOScale(Vector3.zero, 0.3f))
+                .OnComplete(() =>
+                {
+                    slicedProgress.Ratio = 0f;
+                    progress.transform.localScale = Vector3.one;
+                });
+        }
+        else
+        {
+            slicedProgress.transform.localScale = Vector3.one;
+            progress.transform.localScale = Vector3.one;
+
+            slicedProgress.gameObject.SetSequence(_ => slicedProgress.Ratio = _, ratio, time);
+            progress.DOScale(new Vector3(ratio, 1, 0), time);
+        }
+
+        partsCollected.text = $"{_collected}/{_required}";
+    }
+
+    public void GunsToString()
+    {
+        Debug.Log("Columns");
+        for (var i = 0; i < _gunTable.data.Count; i++)
+        {
+            var data = _gunTable.data[i];
+            Debug.Log($"{(Gun.FullName)data.gun}: {data.requirement}");
+        }
+    }
+
+    private void OnOutlineLoaded(GameObject prefab)
+    {
+        weapon = Instantiate(prefab, weapon).transform;
+    }
+}

@@ -1,0 +1,22 @@
+using Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UINewCategoryUnlocked : UIPanel
+{
+    [SerializeField] private Sprite automatic, explosive;
+    [SerializeField] private Image icon;
+    [SerializeField] private Text text;
+    [SerializeField] private Transform weaponSpot;
+
+    public UINewCategoryUnlocked Init(ShootingMode mode)
+    {
+        // Any mode other than Automatic shows the explosive sprite.
+        icon.sprite = mode == ShootingMode.Automatic ? automatic : explosive;
+        text.text = Utils.ShootingModeText(mode);
+
+        // Returns this so Init can be chained after Show.
+        return this;
+    }
+    
+}

@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+using Unity;
+using UnityEngine.UI;
+
+public class UIObjectivesWindow : UIPanel
+{
+    // show objectives in our panel
+
+    [SerializeField] private Transform objectives;
+    [SerializeField] private Text objText;
+
+    public override void Show()
+    {
+        // On level 1 the player is invincible while the start tutorial is up.
+        if (World.Progress.CurrentLevel == 1)
+        {
+            LevelGeneratorManager.Instance.invincible = true;
+            // Show tutorial
+            if (TutorialShower.Instance.ContainsTutorial(
+                UITutorial.TutorialType.Start, out var tut) && !tut.IsShown)
+            {
+                UIManager.Instance.Show<UITutorial>()
+                    .Init(UITutorial.TutorialType.Start,
+                        () => {
+                            StartCoroutine(WaitFrame(() =>
+                            {
+                                // After the tutorial closes, one frame later, the tutorial is
+                                // marked shown. UILevelCompleted is deactivated while base.Show
+                                // runs and re-enabled afterwards.
+                                tut.IsShown = true;
+                                var levelCompleted = UIManager.Instance.Get<UILevelCompleted>();
+                                levelCompleted.gameObject.SetActive(false);
+                                base.Show();
+                                levelCompleted.gameObject.SetActive(true);
+                            })); 
+                            
+                        },
+                        true);
+            }
+            else
+            {
+                // Without the tutorial, invincibility is cleared and the tutorial is marked shown.
+                LevelGeneratorManager.Instance.invincible = false;
+                if (TutorialShower.Instance.ContainsTutorial(
+                    UITutorial.TutorialType.Start, out tut) && !tut.IsShown)
+                    tut.IsShown = true;
+                
+                base.Show();
+            }
+        }
+        else
+        {
+            base.Show();
+        }
+        
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+    }
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using System;
+using EnumValues;
+
+[System.Serializable]
+[Obsolete]
+public class WeaponSave
+{
+    public Gun.Type type;
+    public bool unlocked;
+    public AttachmentSlot slots;
+
+    /// <summary>
+    /// Replaces the slot set, dropping any fitted attachments.
+    /// </summary>
+    public void InitSlots() {
+        slots = new AttachmentSlot();
+    }
+
+    public AttachmentSlot GetSlots() {
+        return slots;
+    }
+
+    public void SetAttachment(Upgrade.Type upgrade, AttachmentData.Type attach) {
+        slots[(int)upgrade] = attach;
+        // Listeners receive the weapon type, the slot and the new attachment, after the slot is
+        // written.
+        EventManager.RaiseEvent(Events.UI_OnUpgradePickerOpened.ToString(), type, upgrade, attach);
+    }
+
+    public AttachmentData.Type GetAttachment(Upgrade.Type upgrade) {
+        // A closed slot reads as None, whatever value it stores.
+        if (!HasSlot(upgrade)) {
+            return AttachmentData.Type.None;
+        }
+        return (slots[(int)upgrade]);
+    }
+
+    public bool HasSlot(Upgrade.Type upgrade) {
+        return slots[upgrade];
+    }
+
+
+}

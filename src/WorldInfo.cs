@@ -1,0 +1,96 @@
+using System;
+using Core.Addressables;
+using UnityEngine;
+
+public static class WorldInfo
+{
+    public static void Initialize()
+    {
+    }
+
+    public static WorldStructure GetCurrentWorldStructure()
+    {
+        // A missing "World" key reads as 0, so the first world is used.
+        return WorldInfo.GetWorldStructure(PlayerPrefs.GetInt("World"));
+    }
+
+    public static Level.Type GetLevelType()
+    {
+        return WorldInfo.GetCurrentWorldStructure().WorldType;
+    }
+
+    public static WorldStructure GetWorldStructure(int worldIndex)
+    {
+        // Throws if the structure has not loaded yet or the index is out of range.
+        return WorldInfo.GetStructure().worlds[worldIndex];
+    }
+
+    public static void StuctureLoaded(bool success, Structure data)
+    {
+        // On failure the previous structure stays and no lists are loaded.
+        if (!success)
+        {
+            return;
+        }
+        WorldInfo._structure = data;
+
+        // The five lists load asynchronously and independently. Each field keeps its previous
+        // value, null at start, until its own load completes.
+        Addressables.LoadAssetAsync<Levels>("Levels/Level_List_Boss.bin").Completed += (handle) =>
+        {
+            WorldInfo.bosses = handle.Result;
+        };
+
+        Addressables.LoadAssetAsync<Levels>("Levels/Level_List_General.bin").Completed += (handle) =>
+        {
+            WorldInfo.general = handle.Result;
+        };
+
+        Addressables.LoadAssetAsync<Levels>("Levels/Level_List_New.bin").Completed += (handle) =>
+        {
+            WorldInfo.newLevels = handle.Result;
+        };
+
+        Addressables.LoadAssetAsync<Levels>("Levels/Level_List_Automatic.bin").Completed += (handle) =>
+        {
+            WorldInfo.automatic = handle.Result;
+        };
+
+        Addressables.LoadAssetAsync<Levels>("Levels/Level_List_Explosive.bin").Completed += (handle) =>
+        {
+            WorldInfo.explosive = handle.Result;
+        };
+    }
+
+    public static Structure GetStructure()
+    {
+        return WorldInfo._structure;
+    }
+
+    public static void PrintStructure()
+    {
+    }
+
+    private static Structure _structure;
+
+    public static Levels bosses;
+
+    public static Levels general;
+
+    public static Levels newLevels;
+
+    public static Levels automatic;
+
+    public static Levels explosive;
+
+    public enum Type
+    {
+        /// <summary>
+        /// Listed first, so it is the enum's default value.
+        /// </summary>
+        Invalid,
+        Bakery,
+        Gas_Station,
+        Port
+    }
+}
