@@ -304,6 +304,7 @@ namespace StandIn
             {
                 case WaitForSeconds _: return Time.time >= co.ResumeAt;
                 case Coroutine other: return other.Done;
+                case AsyncOperation op: return op.isDone;
                 default: return true;
             }
         }

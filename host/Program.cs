@@ -1,0 +1,81 @@
+using System;
+using System.Globalization;
+using System.IO;
+using StandIn;
+using UnityEngine;
+
+namespace Host
+{
+    // Does Unity's part for the game: builds the scene, runs the frames at 60 a second of game time and delivers
+    // the commands read from standard input, one a line (see README.md).
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            Scene.Build();
+            Engine.Step();
+            Run(Console.In, Console.Out);
+        }
+
+        public static void Run(TextReader input, TextWriter output)
+        {
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#")) continue;
+                if (words[0] == "quit") return;
+                if (!Execute(words, output)) output.WriteLine("Unknown command: " + line);
+            }
+        }
+
+        static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+        static Vector2 Pixels(string x, string y) => new Vector2(Num(x) * Screen.width, Num(y) * Screen.height);
+
+        public static bool Execute(string[] w, TextWriter output)
+        {
+            switch (w[0])
+            {
+                case "wait" when w.Length == 2:
+                    Engine.Run(Num(w[1]));
+                    return true;
+                case "tap" when w.Length == 3:
+                    Pointer.Down(Pixels(w[1], w[2]));
+                    Engine.Step();
+                    Pointer.Up();
+                    Engine.Step();
+                    return true;
+                case "down" when w.Length == 3:
+                    Pointer.Down(Pixels(w[1], w[2]));
+                    Engine.Step();
+                    return true;
+                case "drag" when w.Length == 3:
+                    const int frames = 6;
+                    var step = Pixels(w[1], w[2]) / frames;
+                    for (int i = 0; i < frames; i++)
+                    {
+                        Pointer.Move(Pointer.Position + step);
+                        Engine.Step();
+                    }
+                    return true;
+                case "up" when w.Length == 1:
+                    Pointer.Up();
+                    Engine.Step();
+                    return true;
+                case "click" when w.Length >= 2:
+                    var name = string.Join(" ", w, 1, w.Length - 1);
+                    if (!UIInput.Click(name)) output.WriteLine("No active button named " + name);
+                    Engine.Step();
+                    return true;
+                case "key" when w.Length == 2:
+                    Pointer.PressKey(Enum.Parse<KeyCode>(w[1], true));
+                    Engine.Step();
+                    return true;
+                case "screen" when w.Length == 1:
+                    Scene.Print(output);
+                    return true;
+            }
+            return false;
+        }
+    }
+}
