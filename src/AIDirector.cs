@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Pathfinding;
 using UnityEngine;
 
 public class AIDirector : MonoBehaviour
@@ -9,11 +8,12 @@ public class AIDirector : MonoBehaviour
 	{
 		_actors = new List<Actor>();
 		_toRemove = new List<Actor>();
+		The.Director = this;
 	}
 
-	public void Initialize()
+	public void Initialize(Level level)
 	{
-		_level = Singleton<LevelManager>.Instance.GetLevel();
+		_level = level;
 		_poip = _level.GetPointOfInterests();
 	}
 
@@ -21,18 +21,24 @@ public class AIDirector : MonoBehaviour
 	{
 		// The events are static, so the same handlers must be removed in OnDisable or a disabled
 		// director keeps receiving them.
-		Actor.onAIKilled = (Actor.ActorEvent)Delegate.Combine(Actor.onAIKilled, new Actor.ActorEvent(OnKilled));
-		Actor.onCreated += OnCreated;
-		ObjectivesTracker.onFinish = (ObjectivesTracker.ObjectiveFinish)Delegate.Combine(ObjectivesTracker.onFinish, new ObjectivesTracker.ObjectiveFinish(OnGameEnd));
-		Projectile.onHit = (Projectile.HitEvent)Delegate.Combine(Projectile.onHit, new Projectile.HitEvent(OnHit));
+		GameEvents.onActorKilled += OnKilled;
+		GameEvents.onActorCreated += OnCreated;
+		GameEvents.onPlayerCreated += OnPlayerCreated;
+		GameEvents.onActorEscaped += OnActorEscaped;
+		GameEvents.onExplosion += OnExplosion;
+		GameEvents.onGameStatusChanged += OnGameEnd;
+		GameEvents.onHit += OnHit;
 	}
 
 	private void OnDisable()
 	{
-		Actor.onAIKilled = (Actor.ActorEvent)Delegate.Remove(Actor.onAIKilled, new Actor.ActorEvent(OnKilled));
-		Actor.onCreated -= OnCreated;
-		ObjectivesTracker.onFinish = (ObjectivesTracker.ObjectiveFinish)Delegate.Remove(ObjectivesTracker.onFinish, new ObjectivesTracker.ObjectiveFinish(OnGameEnd));
-		Projectile.onHit = (Projectile.HitEvent)Delegate.Remove(Projectile.onHit, new Projectile.HitEvent(OnHit));
+		GameEvents.onActorKilled -= OnKilled;
+		GameEvents.onActorCreated -= OnCreated;
+		GameEvents.onPlayerCreated -= OnPlayerCreated;
+		GameEvents.onActorEscaped -= OnActorEscaped;
+		GameEvents.onExplosion -= OnExplosion;
+		GameEvents.onGameStatusChanged -= OnGameEnd;
+		GameEvents.onHit -= OnHit;
 	}
 
 	private void OnActorEscaped(Actor actor)
@@ -57,12 +63,7 @@ public class AIDirector : MonoBehaviour
 
 	private void OnCreated(Actor actor)
 	{
-		if (!(actor is Player))
-		{
-			_actors.Add(actor);
-			return;
-		}
-		OnPlayerCreated(actor as Player);
+		_actors.Add(actor);
 	}
 
 	private void OnHit(Projectile projectile, Vector3 point, bool miss)
@@ -70,7 +71,7 @@ public class AIDirector : MonoBehaviour
 		IWeaponOwner owner = projectile.GetOwner();
 		// Only impacts within 15 units of the player raise awareness; _player must already be set
 		// through OnCreated.
-		if (Vector3.Distance(point, _player.pos.position) > 15f)
+		if (Vector3.Distance(point, _player.transform.position) > 15f)
 		{
 			return;
 		}
@@ -79,7 +80,7 @@ public class AIDirector : MonoBehaviour
 
 	private void OnExplosion(Vector3 position)
 	{
-		if (Vector3.Distance(position, _player.pos.position) > 100f)
+		if (Vector3.Distance(position, _player.transform.position) > 100f)
 		{
 			return;
 		}
@@ -91,14 +92,13 @@ public class AIDirector : MonoBehaviour
 		for (int i = _actors.Count - 1; i >= 0; i--)
 		{
 			Actor actor = _actors[i];
-			if (actor.Alive() && !(actor is PassengerHumanoid))
+			if (actor.IsAlive() && !(actor is PassengerHumanoid))
 			{
-				float num = Vector3.Distance(actor.pos.position, point);
-				// Actors within 100 units of the point are alerted, with their distance and that
-				// 100 range passed on.
+				float num = Vector3.Distance(actor.transform.position, point);
+				// Actors within 100 units of the point are alerted.
 				if (num <= 100f)
 				{
-					actor.IncreaseAwareness(point, num, 100f);
+					actor.IncreaseMentalState();
 				}
 			}
 		}
@@ -122,22 +122,16 @@ public class AIDirector : MonoBehaviour
 	{
 		// While the player is dead, neither AI updates nor queued removals run; removals wait for
 		// a later update.
-		if (!_player.Alive())
+		if (!_player.Health.IsAlive())
 		{
 			return;
 		}
 		foreach (Actor actor in _actors)
 		{
-			actor.AIUpdate(deltaTime);
+			actor.GameUpdate(deltaTime);
 		}
 		foreach (Actor item in _toRemove)
 		{
-			// OnAICache is raised before the actor leaves _actors.
-			Actor.ActorEvent onAICache = Actor.OnAICache;
-			if (onAICache != null)
-			{
-				onAICache(item);
-			}
 			_actors.Remove(item);
 		}
 		_toRemove.Clear();
@@ -160,10 +154,10 @@ public class AIDirector : MonoBehaviour
 			base.transform.position
 		};
 		data.level = _level.GetLevelID();
-		if (status == ObjectivesTracker.Status.Pass)
+		if (status == ObjectivesTracker.Status.Win)
 		{
 			// Saving happens only on a pass.
-			BackendSaveGame.SaveSave(0.1f);
+			Var.SaveGame();
 		}
 	}
 

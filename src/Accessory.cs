@@ -18,11 +18,19 @@ public class Accessory : MonoBehaviour, IDroppable, IHittable
 		Collider[] colliders = GetComponentsInChildren<Collider>(true);
 		if (colliders != null)
 		{
-			colliders.ForAll(delegate(Collider v)
+			System.Array.ForEach(colliders, delegate(Collider v)
 			{
 				// Colliders, inactive ones included, are all set to the serialized flag.
 				v.enabled = enableColliders;
 			});
+		}
+	}
+
+	public void ShadowsOff()
+	{
+		foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
+		{
+			r.shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		}
 	}
 
@@ -76,6 +84,13 @@ public class Accessory : MonoBehaviour, IDroppable, IHittable
 		_rb.isKinematic = value;
 		return true;
 	}
+
+	/// <summary>
+	/// The gun holster this accessory carries, if any, placed by holsterType.
+	/// </summary>
+	public Transform holster;
+
+	public WeaponHolsterType holsterType;
 
 	[SerializeField]
 	private bool dropOnRagdoll;

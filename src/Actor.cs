@@ -4,16 +4,17 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Unity adds a BaseBehaviour when Actor is added and blocks removing it while Actor remains.
+/// Unity adds a BaseBehaviour and a Mover when Actor is added and blocks removing them while Actor
+/// remains.
 /// </summary>
-[RequireComponent(typeof(BaseBehaviour))]
+[RequireComponent(typeof(BaseBehaviour), typeof(Mover))]
 public class Actor : MonoBehaviour
 {
 	public Actor.State CurrentState
 	{
 		get
 		{
-			return default(Actor.State);
+			return _state;
 		}
 	}
 
@@ -29,7 +30,7 @@ public class Actor : MonoBehaviour
 	{
 		get
 		{
-			return default(Actor.DeathCause);
+			return _cause;
 		}
 	}
 
@@ -37,7 +38,7 @@ public class Actor : MonoBehaviour
 	{
 		get
 		{
-			return default(Actor.MentalState);
+			return _mentalState;
 		}
 	}
 
@@ -45,12 +46,15 @@ public class Actor : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return _character;
 		}
 	}
 
 	protected virtual void Awake()
 	{
+		_character = GetComponentInChildren<Character>();
+		_mover = GetComponent<Mover>();
+		GameEvents.onActorCreated(this);
 	}
 
 	protected void ToggleRagdoll(bool on, bool explosion)
@@ -59,6 +63,17 @@ public class Actor : MonoBehaviour
 
 	public virtual void SetDead(Actor.DeathCause cause)
 	{
+		_cause = cause;
+		_state = Actor.State.Dead;
+		if (cause != Actor.DeathCause.Escaped)
+		{
+			PlayDead();
+		}
+		GameEvents.onActorKilled(this);
+		if (onDeadAction == Actor.PostMortemAction.DeactivateGO)
+		{
+			gameObject.SetActive(false);
+		}
 	}
 
 	protected virtual void PlayDead()
@@ -80,6 +95,7 @@ public class Actor : MonoBehaviour
 
 	public void ReserveSeat(Vehicle vehicle, Vehicle.SeatData seat)
 	{
+		ownedVehicle = vehicle;
 	}
 
 	public void EnterVehicle(Vehicle vehicle, Vehicle.SeatData seat, bool animate = true)
@@ -113,10 +129,18 @@ public class Actor : MonoBehaviour
 
 	public void SetBehaviours(ActorBehaviour state)
 	{
+		_behaviours = new Dictionary<Actor.MentalState, List<BaseBehaviour>>
+		{
+			{ Actor.MentalState.Calm, state.calm },
+			{ Actor.MentalState.Confused, state.confused },
+			{ Actor.MentalState.Alerted, state.alerted }
+		};
 	}
 
 	public void SetDefaultSpeed(float speed)
 	{
+		_defaultSpeed = speed;
+		_mover.speed = speed;
 	}
 
 	public virtual void StartAI()
@@ -127,8 +151,14 @@ public class Actor : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Calm becomes Confused, Confused becomes Alerted; an alerted actor stays so. Either way the
+	/// actor has reacted.
+	/// </summary>
 	public void IncreaseMentalState()
 	{
+		_mentalState = (Actor.MentalState)Mathf.Min((int)_mentalState + 1, (int)Actor.MentalState.Alerted);
+		reacted = true;
 	}
 
 	private void HandleMentalIncrease()
@@ -141,15 +171,17 @@ public class Actor : MonoBehaviour
 
 	public void Stop()
 	{
+		_mover.Stop();
 	}
 
 	public bool IsAlive()
 	{
-		return false;
+		return _state != Actor.State.Dead;
 	}
 
 	public void MoveTo(Vector3 point)
 	{
+		_mover.MoveTo(point);
 	}
 
 	public void MoveTo(Vector3[] options)
@@ -291,6 +323,16 @@ public class Actor : MonoBehaviour
 
 	public Action<int> updateState;
 
+	/// <summary>
+	/// Raised with true when the view turns first person, false for third person.
+	/// </summary>
+	public static Action<bool> onCameraChanged = delegate { };
+
+	/// <summary>
+	/// Raised when the cameras get a new target to follow.
+	/// </summary>
+	public static Action onCameraTargetChanged = delegate { };
+
 	protected Dictionary<Actor.MentalState, int> _behaviorIndexes;
 
 	protected Dictionary<Actor.MentalState, List<BaseBehaviour>> _behaviours;
@@ -306,6 +348,18 @@ public class Actor : MonoBehaviour
 	protected float _moveType;
 
 	protected bool _ready;
+
+	/// <summary>
+	/// Set when the actor reacts (its mental state rises); a vehicle clears it once it has seen it.
+	/// </summary>
+	public bool reacted;
+
+	/// <summary>
+	/// The vehicle whose seat the actor has reserved; the seat clears it when it is freed.
+	/// </summary>
+	public Vehicle ownedVehicle;
+
+	public Actor.PostMortemAction onDeadAction;
 
 	/// <summary>
 	/// Members are implicitly 0 to 4 in this order, so inserting or reordering changes any int
@@ -326,7 +380,17 @@ public class Actor : MonoBehaviour
 		Headshot,
 		Explosion,
 		Fall,
-		Force
+		Force,
+		Escaped
+	}
+
+	/// <summary>
+	/// What becomes of the body once the actor is dead: None leaves it in the scene.
+	/// </summary>
+	public enum PostMortemAction
+	{
+		None,
+		DeactivateGO
 	}
 
 	/// <summary>

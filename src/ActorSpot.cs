@@ -1,7 +1,7 @@
 using System;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using World;
+using static World;
 
 /// <summary>
 /// Adding this spot also forces an Animator and an ActorAnimations onto the object.
@@ -34,13 +34,36 @@ public class ActorSpot : Spot {
 
 	#region Initialization
 
-	public override void Initialize(AIDirector director, LevelInfo info) { }
-
-	protected virtual Character AddCharacter(GameObject obj, string layerName = "Enemy") {
-		return null;
+	/// <summary>
+	/// Spawns a civilian here: the character model dressed by the spot's designer, as a Humanoid.
+	/// </summary>
+	public override void Initialize(AIDirector director, LevelInfo info) {
+		GameObject obj = Instantiate(The.Resources.character, transform.position, transform.rotation);
+		AddCharacter(obj).UpdateCharacter(GetComponent<ActorDesigner>().design);
+		obj.AddComponent<Humanoid>();
+		UpdateActor(obj, director);
 	}
 
-	protected virtual void UpdateActor(GameObject obj, AIDirector director) { }
+	/// <summary>
+	/// Puts the whole model on the layer and sets its animation speed.
+	/// </summary>
+	protected virtual Character AddCharacter(GameObject obj, string layerName = "Enemy") {
+		int layer = LayerMask.NameToLayer(layerName);
+		foreach (Transform t in obj.GetComponentsInChildren<Transform>(true))
+			t.gameObject.layer = layer;
+		Character character = obj.GetComponent<Character>();
+		character.SetAnimationSpeed(animationSpeed);
+		return character;
+	}
+
+	/// <summary>
+	/// Gives the spawned actor the spot's speed and, when overridden, its health.
+	/// </summary>
+	protected virtual void UpdateActor(GameObject obj, AIDirector director) {
+		obj.GetComponent<Actor>().SetDefaultSpeed(speed);
+		if (overrideHealth)
+			obj.GetComponent<Health>().ResetHealthTo(health);
+	}
 	#endregion
 
 	#region Debug

@@ -41,22 +41,19 @@ public class AnimationSound : MonoBehaviour
 	//Play Sound only if is from enemy
 	public void PlaySoundEffectForEnemy( SoundEffect effect )
 	{
-		if( _actor.team != Actor.Team.Enemy ) return;
 		effect.Play3D();
 	}
 
 	public void PlaySoundEffectForBoss(SoundEffect effect )
 	{
-		if( _actor.team != Actor.Team.Enemy ) return;
-		if( _actor.subType != Actor.SubType.Boss ) return;
+		if( !(_actor is Boss) ) return;
 		effect.Play3D();
 	}
 	
 	public void PlaySoundEffectForCivilian(SoundEffect effect )
 	{
-		if( _actor.team != Actor.Team.Enemy ) return;
-		// Civilian sounds play only when the actor is also on the Enemy team.
-		if( _actor.subType != Actor.SubType.Civilian ) return; 
+		// Civilians are the plain actors, not enemies.
+		if( _actor is Enemy ) return;
 
 		effect.Play3D();
 	}

@@ -54,9 +54,9 @@ public class AttachmentsData : ScriptableObject
     }
 
     public void Sort(Gun.Type sortBy) {
-        // Entries for sortBy come first, then everything is ordered by miniCategory.
+        // Entries for sortBy come first, then everything is ordered by upgrade type.
         data = data.OrderByDescending(x => x.supportedGun == sortBy).ToList();
-        data.Sort((x, y) => x.upgrade.miniCategory.CompareTo(y.upgrade.miniCategory));
+        data.Sort((x, y) => x.upgrade.type.CompareTo(y.upgrade.type));
     }
 
     public Data GetAttachmentData(string id) {
@@ -90,12 +90,12 @@ public class AttachmentsData : ScriptableObject
         }
 
         /// <summary>
-        /// The id is built before the name is rewritten. "Red Dot" with category 2 gives id
+        /// The id is built before the name is rewritten. "Red Dot" with upgrade type 2 gives id
         /// "reddot" and name "red_dot_2".
         /// </summary>
         public void GenerateId() {
             id = name.ToLower().Replace(" ", "");
-            this.name = name.ToLower().Replace(" ", "_") + "_" + (int)upgrade.category;
+            this.name = name.ToLower().Replace(" ", "_") + "_" + (int)upgrade.type;
         }
 
         string FoldoutTitle() {
@@ -107,7 +107,7 @@ public class AttachmentsData : ScriptableObject
         public string GetTitleRoman(int level) {
             // Appends one 'I' per upgrade level, e.g. level 3 gives "Scope III". A negative level
             // throws.
-            return name + " " + new String('I', upgrade.level);
+            return name + " " + new String('I', level);
         }
 
         /// <summary>

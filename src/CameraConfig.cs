@@ -18,7 +18,18 @@ public class CameraConfig
 
 	public Vector3 offset;
 
-	public float fov;
+	public float NORMAL;
 
 	public Vector2 minMaxZooms;
+
+	/// <summary>
+	/// The field of view while moving at movingSpeed or faster; NORMAL is the one at rest.
+	/// </summary>
+	public float MAX_MOVING;
+
+	public float movingSpeed;
+
+	public Cameras DefaultCamera;
+
+	public int FirstPriority = 11;
 }

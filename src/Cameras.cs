@@ -3,8 +3,10 @@
 /// </summary>
 public enum Cameras
 {
-	Default,
+	DefaultShot,
 	FirstPerson,
 	ThirdPerson,
-	Bullet
+	Bullet,
+	CrosshairShot,
+	IronSightShot
 }

@@ -64,10 +64,12 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	/// <summary>
 	/// Overrides the Vehicle Awake; Unity calls it once when the object loads, before Start.
 	/// </summary>
-	protected override void Awake() { }
+	protected override void Awake() {
+		base.Awake();
+	}
 
 	protected override Bounds PathFinderBounds() {
-		return default(Bounds);
+		return new Bounds(transform.position, _initialBounds.size);
 	}
 
 	public void TestDrive() { }

@@ -55,6 +55,12 @@ public partial class Character : MonoBehaviour {
 	
 	public bool Protected => _protected;
 
+	public Transform Head => GetBone(Bones.Head);
+
+	public CharacterController Controller => GetComponent<CharacterController>();
+
+	public List<Animator> animators => new List<Animator>(GetComponentsInChildren<Animator>());
+
 	public enum Accessories {
 		Head,
 		Hand,
@@ -195,7 +201,7 @@ public partial class Character : MonoBehaviour {
 	
 
 	public void UpdateCharacter(OutfitDesign design) {
-		UpdateVisual(design);
+		UpdateVisual(The.Resources.GetOutfit(design.type));
 		
 		foreach (var a in accessories)
 			Destroy(a.gameObject);
@@ -205,47 +211,43 @@ public partial class Character : MonoBehaviour {
 	}
 	
 	public void UpdateCharacter(BossDesign design) {
-		UpdateVisual(design);	
+		UpdateVisual(The.Resources.GetBoss(design.type));	
 	}
 	
 	public void UpdateCharacter(ActorDesign design) {
-		UpdateVisual(design);
+		UpdateVisual(The.Resources.GetActor(design.type));
 		AddAccessories(design);
 	}
 
 	public void AddDistinctFeature(int feature) {
-		var accs = AccessoriesData.Instance.accessories;
-		var accessory = Instantiate(accs[feature].character, transform);
+		var data = The.Resources.GetDistinct(feature);
+		var accessory = Instantiate(data.obj, transform);
 
 		var acc = accessory.GetComponent<Accessory>();
-		acc.SetHand();
-		acc.follower.enabled = true;
+		AttatchObjectToBone(acc.transform, GetBoneFromAccessory(data.bone));
 		
 		accessories.Add(acc);
 		
-		UpdateLayer(accs[feature]);
+		UpdateLayer(acc, data.bone);
 	}
 	
 
 	void AddAccessories(Design design) {
-		foreach (var i in design.Accessories) {
-			var accs = AccessoriesData.Instance.accessories;
-			
-			if(i != -1 && i < accs.Count) {
-				var accessory = Instantiate(accs[i].character, transform);
+		foreach (var i in design.accessories) {
+			if(i.index != -1) {
+				AccessoriesData.Data a = The.Resources.GetAccessory(i.bone, i.index);
+				var accessory = Instantiate(a.obj, transform);
 				
 				var acc = accessory.GetComponent<Accessory>();
-				acc.Init();
+				acc.InitColliders();
 				
 				accessories.Add(acc);
-
-				AccessoriesData.Data a = accs.Find(data => data.index == i);
 				
-				accessory.transform.SetParent(bones[GetBoneFromAccessory(a.bone)].transform);
+				accessory.transform.SetParent(bones[GetBoneFromAccessory(i.bone)].transform);
 				accessory.transform.localPosition = Vector3.zero;
 				accessory.transform.localRotation = Quaternion.identity;
 				
-				UpdateLayer(a);
+				UpdateLayer(acc, i.bone);
 			}
 			
 			
@@ -253,27 +255,33 @@ public partial class Character : MonoBehaviour {
 	}
 
 
-	void UpdateLayer(AccessoriesData.Data data) {
-		data.holster.gun.gameObject.SetActive(true);
+	/// <summary>
+	/// Places the accessory's gun holster by its holster type; accessories without a holster are
+	/// left as they are.
+	/// </summary>
+	void UpdateLayer(Accessory acc, Accessories bone) {
+		if (!acc.holster)
+			return;
+		acc.holster.gameObject.SetActive(true);
 
-		switch (data.holsterType) {
+		switch (acc.holsterType) {
 			case WeaponHolsterType.Left:
-				data.holster.gun.localPosition = new Vector3(-.12f, .05f, -.01f);
-				data.holster.gun.localEulerAngles = Vector3.zero;
+				acc.holster.localPosition = new Vector3(-.12f, .05f, -.01f);
+				acc.holster.localEulerAngles = Vector3.zero;
 				break;
 			case WeaponHolsterType.Right:
-				data.holster.gun.localPosition = Vector3.zero + new Vector3(.12f, .05f, -.01f);
-				data.holster.gun.localEulerAngles = Vector3.zero;
+				acc.holster.localPosition = Vector3.zero + new Vector3(.12f, .05f, -.01f);
+				acc.holster.localEulerAngles = Vector3.zero;
 				break;
 			case WeaponHolsterType.Center:
 				break;
 			default:
-				data.holster.gun.gameObject.SetActive(false);
+				acc.holster.gameObject.SetActive(false);
 				break;
 		}
 		
-		if(data.bone == Accessories.Hand)
-			data.holster.gun.localEulerAngles = new Vector3(0f, 90f, 0f);
+		if(bone == Accessories.Hand)
+			acc.holster.localEulerAngles = new Vector3(0f, 90f, 0f);
 	}
 
 	Bones GetBoneFromAccessory(Accessories acc) {
@@ -298,15 +306,15 @@ public partial class Character : MonoBehaviour {
 	void SetPart(Parts type, CharacterData bodyParts) {
 		switch (type) {
 			case Parts.Body:
-				bodyMesh.sharedMesh = CharacterData.Instance.characterObject.bodyMeshes[bodyParts.body];
-				bodyMesh.material = CharacterData.Instance.characterObject.texturesMaterial[bodyParts.skin];
+				bodyMesh.sharedMesh = bodyParts.GetPart(Parts.Body);
+				bodyMesh.material = bodyParts.GetMaterial(Parts.Body);
 				break;
 			case Parts.Head:
-				headMesh.sharedMesh = CharacterData.Instance.characterObject.headMeshes[bodyParts.face];
-				headMesh.material = CharacterData.Instance.characterObject.eyeTexturesMaterial[bodyParts.eye];
+				headMesh.sharedMesh = bodyParts.GetPart(Parts.Head);
+				headMesh.material = bodyParts.GetMaterial(Parts.Head);
 				break;
 			case Parts.Legs:
-				legsMesh.sharedMesh = CharacterData.Instance.characterObject.legsMeshes[bodyParts.legs];
+				legsMesh.sharedMesh = bodyParts.GetPart(Parts.Legs);
 				break;
 		}
 	}
@@ -339,6 +347,7 @@ public partial class Character : MonoBehaviour {
 	}
 
 	public void PlayFallPhysics() {
-		fallPhysics.PlayFall();
+		foreach (var r in rbs)
+			fallPhysics.PlayPhysics(transform, r);
 	}
 }

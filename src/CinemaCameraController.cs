@@ -1,7 +1,6 @@
 using System;
 using Cinemachine;
 using DG.Tweening;
-using GameEnums;
 using UnityEngine;
 
 public partial class CinemaCameraController : MonoBehaviour
@@ -34,6 +33,7 @@ public partial class CinemaCameraController : MonoBehaviour
 
     private void Awake()
     {
+        The.Camera = this;
         // Placeholder ceiling until the first SetFirstPersonFov call replaces it with 110 plus
         // three times the extra field of view.
         _defaultMaxFov = 130;
@@ -145,7 +145,7 @@ public partial class CinemaCameraController : MonoBehaviour
         // every call.
         if (_cam == null)
             _cam = cameras[Cameras.FirstPerson].transform.parent.GetComponent<SphericalCamera>();
-        _cam.Initialize();
+        _cam.Initialize(_config);
     }
 
     public SphericalCamera GetMainCam()
@@ -161,7 +161,7 @@ public partial class CinemaCameraController : MonoBehaviour
         SetSpherical();
 
         var focused = cameras[Cameras.IronSightShot].transform.parent;
-        var playerBody = Player.instance.body.transform;
+        var playerBody = Player.current.transform;
         cameras[Cameras.IronSightShot].Follow = focused;
         cameras[Cameras.IronSightShot].LookAt = playerBody;
 
@@ -208,15 +208,14 @@ public partial class CinemaCameraController : MonoBehaviour
     }
     
     /// <summary>
-    /// Speed plus input strength, scaled against movementSpeed and clamped to 0..1, picks a point
-    /// in the NORMAL to MAX_MOVING gap. For example, speed 5 with velocity 2.5 and no input gives
-    /// 0.5, which is half the gap. If movementSpeed is 0 the factor is 0.
+    /// The player's speed, scaled against movingSpeed and clamped to 0..1, picks a point in the
+    /// NORMAL to MAX_MOVING gap. For example, movingSpeed 5 with velocity 2.5 gives 0.5, which is half
+    /// the gap. If movingSpeed is 0 the factor is 0.
     /// </summary>
     public float GetFovMoveCorrection()
     {
-        var move = Player.instance.body.movement;
-        var velocity = move.velocity.magnitude + move.currentInputVector.magnitude;
-        velocity = Mathf.InverseLerp(0, move.movementSpeed, velocity);
+        var velocity = Player.current.Controller.velocity.magnitude;
+        velocity = Mathf.InverseLerp(0, _config.movingSpeed, velocity);
         
         float correction = _config.MAX_MOVING - _config.NORMAL;
         correction = Mathf.Lerp(0, correction, velocity);
@@ -294,19 +293,16 @@ public partial class CinemaCameraController : MonoBehaviour
 
     public void GameUpdate(float deltaTime)
     {
-        var player = Player.instance.body;
+        var player = Player.current;
+        _cam.GameUpdate(deltaTime);
 
-        var rot = cameras[_activeCam].transform.parent.rotation;
-        
-        ThirdPersonHandler.SetRotation(rot);
         var fov = cameras[_activeCam].fieldOfView;
         
         // Zoom levels are reported only while the active shot's field of view matches the
         // crosshair shot's.
         if (player != null && Mathf.Approximately(cameras[Cameras.CrosshairShot].fieldOfView, fov))
         {
-            var tgl = player.aimCone;
-            onZoomLevelsUpdate?.Invoke(tgl.r_int, _activeCam);
+            onZoomLevelsUpdate?.Invoke(fov, _activeCam);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using Lean.Touch;
-using Opsive.BasicFPSWeapons.Demo.Objectives;
 using UnityEngine;
 
 public class Controls : MonoBehaviour
@@ -10,9 +9,11 @@ public class Controls : MonoBehaviour
     public static Action<Vector3> onShoot;
     public static Action<Focus, Focus> onFocusChanged;
     [SerializeField]
-    private UIGameplay uiGameplay;
+    private UIControls uiGameplay;
     [SerializeField]
     private CinemaCameraController camController;
+    [SerializeField]
+    private UICrosshair crosshair;
 
     private List<Projectile> _specialProjectiles;
     private CameraConfig _config;
@@ -41,72 +42,46 @@ public class Controls : MonoBehaviour
 
     private void Awake()
     {
+        The.Controls = this;
         _focus = Focus.Default;
-        uiGameplay = GetComponent<UIGameplay>();
+        uiGameplay = GetComponent<UIControls>();
         _specialProjectiles = new();
     }
 
     private void OnEnable()
     {
-        GameManager.onGameReady += (_, _) => GameReady();
-        ObjectivesTracker.onGameEnd += OnGameEnd;
-
-        // Only GunBehaviours that exist when this is enabled get the handler.
-        var behaviours = FindObjectsOfType<GunBehaviours>();
-        foreach (var b in behaviours)
-        {
-            b.onWeaponChanged += OnWeaponChanged;
-        }
+        GameEvents.onGameReady += GameReady;
+        GameEvents.onGameStatusChanged += OnGameEnd;
+        GameEvents.onWeaponUpdated += OnWeaponChanged;
     }
 
     private void OnDisable()
     {
-        GameManager.onGameReady -= (_, _) => GameReady();
-        ObjectivesTracker.onGameEnd -= OnGameEnd;
+        GameEvents.onGameReady -= GameReady;
+        GameEvents.onGameStatusChanged -= OnGameEnd;
+        GameEvents.onWeaponUpdated -= OnWeaponChanged;
     }
 
     private void OnWeaponChanged(Gun gun)
     {
-        // Non-reloadable guns get 0 maximum and 0 charges. The Alt cooldowns pause for clips of 1
-        // or less. The Main cooldown pauses when the gun's ID is 5.
-        _shooting.MaxAmount = gun.Reloadable ? gun.GunData.amount : 0;
-
-        var isHack = gun.ID == 5;
-
-        _shooting.GetCooldown(CooldownType.Alt1).SetPause(gun.GunData.clip <= 1);
-        _shooting.GetCooldown(CooldownType.Alt2).SetPause(gun.GunData.clip <= 1);
-        _shooting.GetCooldown(CooldownType.Main).SetPause(isHack);
-
-        _shooting.Charges = gun.Reloadable ? _shooting.MaxAmount : 0;
+        // The new gun's fire rate is the delay between shots (the controls made later take it then).
+        _shooting?.SetShootDelay(gun, gun.GetUpgradeValue(Upgrade.Type.FireRate));
     }
 
     private void OnGameEnd(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
     {
-        GameOver(status == ObjectivesTracker.Status.Win);
+        if (status != ObjectivesTracker.Status.None)
+            GameOver(status == ObjectivesTracker.Status.Win);
     }
 
     private void GameReady()
     {
-        _player = Player.instance;
+        _player = Player.current;
 
-        // Third-person movement is the default. It is replaced only for MobileJoystick input.
-        _moving = new ThirdPersonControls();     
-                
-        switch (_player.data.inputMode)
-        {
-            case InputMode.MobileJoystick:
-                var joystick = _player.ui.mobileControls.GetJoystick();
-                _moving = new JoystickControls(joystick);
-                break;
-            default:
-                break;
-        }
-        
         // _shooting is created here. GameUpdate only reaches it after the state below becomes
         // Active.
-        _shooting = new ShootControls(gameObject, uiGameplay);
-        _shooting.UpdateButtonsSprites(_player.data.inputMode);
-        _shooting.onBarValueChanged += () => _player.gun.UseCharge();
+        CreateControls();
+        UpdateControlsUI();
 
         _state = State.Active;
         _gameBegan = true;
@@ -121,17 +96,12 @@ public class Controls : MonoBehaviour
     public void SetPlayer(Player player)
     {
         _player = player;
-        _moving = new ThirdPersonControls();
-        _shooting = new ShootControls(gameObject, uiGameplay);
-
-        _shooting.OnCooldownPause(CooldownType.Main, _player.gun.GunData.clip <= 1);
-        _shooting.OnCooldownPause(CooldownType.Alt1, _player.gun.GunData.clip <= 1);
-        _shooting.OnCooldownPause(CooldownType.Alt2, _player.gun.GunData.clip <= 1);
+        CreateControls();
     }
 
     public void Initialize(World world)
     {
-        _config = Config.Instance<CameraConfig>(EntityName.Camera.ToString());
+        _config = world.GetConfig();
     }
 
     private void OnDestroy()
@@ -145,17 +115,15 @@ public class Controls : MonoBehaviour
         if (_state == State.Inactive)
             return;
         
-        var fingers = GetFingers();
+        var fingers = GetFingers() ?? new List<LeanFinger>();
         
-        _shooting.UpdateAll(Time.time, fingers);
+        camController.GameUpdate(delta);
+        _moving.Update(delta, fingers);
+        // Shots come from the shooting controls, only while Active and no UI element is pressed.
+        _shooting.Update(delta, fingers, crosshair.GetScreenPos(), _state == State.Active && CanShoot());
 
         switch (_state)
         {
-            // Shoots on any frame when slot 0 is ready and no UI element is pressed, with a
-            // non-final shot.
-            case State.Active when CanShoot() && _shooting.IsReady(0, true):
-                ActualShoot(false);
-                break;
             case State.Active:
                 break;
             case State.Lose:
@@ -187,20 +155,26 @@ public class Controls : MonoBehaviour
 
     public void OnFocus()
     {
-        // The main shot is hidden only when the focus has cameras set. Each call adds one to the
-        // perspective counter.
-        camController.UsePerspectiveCam(_focus is { cameras: true });
+        // The main shot is hidden only when focused. Each call adds one to the perspective
+        // counter.
+        camController.UsePerspectiveCam(_focus == Focus.Focused);
+        camController.SetFov(GetTargetFov());
         _wantsToFocus = false;
 
         _focusing = false;
         _unfocusing = false;
         
-        _shooting.UpdateButtonsSprites(_player.data.inputMode);
+        UpdateControlsUI();
     }
 
     public void UpdateControlsUI()
     {
-        _shooting.UpdateButtonsSprites(_player.data.inputMode);     
+        uiGameplay.UpdateUI(_focus, CanShoot(), _player.Mode);
+    }
+
+    public Focus GetFocus()
+    {
+        return _focus;
     }
 
     public void TryToShoot()
@@ -211,50 +185,39 @@ public class Controls : MonoBehaviour
         if (!CanShoot())
             return;
 
-        // Picks the highest ready slot, 2 then 1. Otherwise it falls back to 0 even if 0 is not
-        // ready.
-        int index = _shooting.IsReady(2, true ) ? 2 : 
-            _shooting.IsReady(1, true ) ? 1 : 0;
-
-        ActualShoot(true, index);
+        ActualShoot(true);
     }
 
     private void ActualShoot(bool final, int bulletIndex = 0)
     {
-        float correction = 0;
-        // The movement correction applies only with Mobile input and a non-zero velocity.
-        if (_player.body.movement.velocity != Vector3.zero && _player.data.inputMode == InputMode.Mobile)
-        {
-            correction = camController.GetFovMoveCorrection();   
-        }
-        
-        
         List<Transform> muzzles;
 
-        // Guns whose name contains "Chicken" get their muzzles from the main spherical camera
-        // body's position.
-        if (_player.gun.Name.Contains("Chicken"))
-        {
-            muzzles = _player.gun.GetMuzzles(camController.GetMainCam().body.position, correction , bulletIndex);
-        }
-        else
-        {
-            muzzles = _player.gun.GetMuzzles(correction: correction, bulletIndex:bulletIndex);
-        }
+        // Every gun fires from its one shoot point.
+        muzzles = new List<Transform> { _player.CurrentGun.shootPoint };
 
-        // The final shot starts before any muzzle fires.
-        if (final)
-            _player.gun.StartFinalShot(bulletIndex);
-        
+        // The final shot fires every pellet through the crosshair, the last one taking the round;
+        // otherwise only pellet bulletIndex is fired.
+        int first = final ? 0 : bulletIndex;
+        int last = final ? _player.CurrentGun.GetData().bulletsPerShot - 1 : bulletIndex;
+
         foreach (var muzzle in muzzles)
         {
-            _player.gun.ShootLogic(_focus, muzzle.position, muzzle.forward);
+            for (int i = first; i <= last; i++)
+                _player.Shoot(crosshair, i);
             onShoot?.Invoke(muzzle.position);
         }
     }
 
+    /// <summary>
+    /// Swipes turn the camera; a sniper shoots when the touch is released, other guns while it is
+    /// held.
+    /// </summary>
     private void CreateControls()
     {
+        _moving = new MovementControls();
+        _shooting = _player.Mode == ShootingMode.Sniper ? new ShootOnReleaseControls() : new ShootOnHold();
+        _shooting.onShoot += () => ActualShoot(true);
+        OnWeaponChanged(_player.CurrentGun);
     }
 
     public void Cancel()
@@ -266,10 +229,10 @@ public class Controls : MonoBehaviour
         var lastFocus = _focus;
         _wantsToFocus = true;
 
-        // Focusing depends on the new focus having change set. Unfocusing depends on the previous
-        // focus having it.
-        _focusing = focus is { change: true };
-        _unfocusing = lastFocus is { change: true };
+        // Focusing depends on the new focus being Focused. Unfocusing depends on the previous
+        // focus being it.
+        _focusing = focus == Focus.Focused;
+        _unfocusing = lastFocus == Focus.Focused;
 
         _focus = focus;
 
@@ -299,7 +262,7 @@ public class Controls : MonoBehaviour
         }
         else
         {
-            Debug.LogWarning(focus.description);
+            Debug.LogWarning(focus);
             OnFocus();
         }
 
@@ -325,8 +288,8 @@ public class Controls : MonoBehaviour
 
     private float GetTargetFov()
     {
-        // The focus fov is an offset added to NORMAL.
-        float fov = _config.NORMAL + _focus.fov;
+        // Focused zooms to the gun's zoom fov; otherwise the config's NORMAL.
+        float fov = _focus == Focus.Focused ? _player.CurrentGun.GetData().zoomFov : _config.NORMAL;
 
         return fov;
     }

@@ -8,8 +8,7 @@ public partial class Cooldowns
 	/// </summary>
 	public int GetSkinUnlockIndex(Gun.Type gun, bool epic = false)
 	{
-		int result = default(int);
-		return result;
+		return (epic ? epic_skin_unlock_indexes : skin_unlock_indexes).GetOrDefault(gun);
 	}
 
 	public int upgrades_buyable;
@@ -45,9 +44,31 @@ public partial class Cooldowns
 	public int phone_cooldown;
 
 	/// <summary>
+	/// The super-boss schedule: the levels it comes at, the stage reached, and the levels until
+	/// and between its visits.
+	/// </summary>
+	public int super_boss_level;
+
+	public int super_boss_infinite_level;
+
+	public int super_boss_stage;
+
+	public int super_boss_cooldown;
+
+	public int super_boss_distance;
+
+	/// <summary>
 	/// Two records of the same type, one for regular skins and one for epic skins.
 	/// </summary>
 	public Cooldowns.SkinUnlockIndex skin_unlock_indexes;
 
 	public Cooldowns.SkinUnlockIndex epic_skin_unlock_indexes;
+
+	/// <summary>
+	/// The next skin to unlock for each gun.
+	/// </summary>
+	[Serializable]
+	public class SkinUnlockIndex : SerializableDictionary<Gun.Type, int>
+	{
+	}
 }

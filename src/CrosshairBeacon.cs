@@ -5,6 +5,7 @@ using DG.Tweening;
 public class CrosshairBeacon : MonoBehaviour
 {
     public Image fadeable;
+    public Image mid;
     public float duration;
     public float delay;
 
@@ -12,16 +13,16 @@ public class CrosshairBeacon : MonoBehaviour
     private Sequence sequence;
     private void OnEnable()
     {
-        GameEvents.OnBossSpawned += boss =>
+        GameEvents.onActorCreated += actor =>
         {
             // Dead bosses get no pulse.
-            if (boss.IsDead)
+            if (!(actor is Boss) || !actor.IsAlive())
                 return;
             
             // A new boss restarts the pulse, so two sequences never fight over the same graphics.
             sequence?.Kill();
             sequence = DOTween.Sequence();
-            var p1 = GameUI.current.mid.DOColor(Color.white, duration / 2f);
+            var p1 = mid.DOColor(Color.white, duration / 2f);
             var p2 = fadeable.DOFade(0.75f, duration);
             
             sequence.Insert(0, p1);

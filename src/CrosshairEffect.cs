@@ -18,7 +18,7 @@ public class CrosshairEffect : MonoBehaviour
     private float _increase;
     void Awake()
     {
-        GameEvents.PlayerShotFired += OnShoot;
+        Controls.onShoot += _ => OnShoot();
         _initialPositions = new List<Vector3>();
         // The order is captured once, and later lookups match by index, so children must not be
         // added or reordered afterwards.

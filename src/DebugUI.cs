@@ -44,38 +44,21 @@ public class DebugUI : MonoBehaviour {
 	}
 
 	public void Init() {
-		// The first and third callbacks both raise the quality level; only the second lowers it.
 		// The label text is read once, when the option is built.
-		debuger.AddOptionWithTab("Debug/Quality","Level",GetQualityString(),()=>{
-			QualitySettings.IncreaseLevel();
-		},
-		()=>{
+		CreateLeftRightButton("Quality Level: " + GetQualityString(), Color.white, ()=>{
 			QualitySettings.DecreaseLevel();
 		},
 		()=>{
 			QualitySettings.IncreaseLevel();
 		});
-
-		CreateToggle("FPS Meter",RoundedRectDebugMeter.Instance.gameObject.activeInHierarchy,isOn => {
-			
-			Debug.Log("TOGGLING FPS");
-			RoundedRectDebugMeter.Instance.gameObject.SetActive(isOn);
-		});
 		
 		CreateButton("Copy Current Pos", Color.white, () => {
-			var copyPos = Main.me.mapCamera.cinemachine.State.RawPosition;
+			var copyPos = Camera.main.transform.position;
 			// The depth is set to -10.5 before copying, so a pasted position always carries that z
 			// rather than the camera's own.
 			copyPos.z = -10.5f;
 			GUIUtility.systemCopyBuffer = copyPos.ToString();
 		});
-		
-		CreateButton("Paste & Goto Pos", Color.white, () => {
-			var pastedPos = GUIUtility.systemCopyBuffer.FromString();
-			Main.me.mapCamera.cinemachine.ForceCameraPosition(pastedPos, Main.me.mapCamera.cinemachine.State.RawOrientation);
-		});
-		
-		DebugX.Show();
 		
 		initialized = true;
 	}

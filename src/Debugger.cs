@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sirenix.Serialization;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -23,12 +22,13 @@ public partial class Debugger : MonoBehaviour {
     [SerializeField]
     private Gameplay gameplay;
     [SerializeField]
-    private UIGameplay uigameplay;
+    private UIPanel uigameplay;
 
     [Header("Save")]
     public SaveData save;
     public TextAsset saveFile;
     const string DATA_SAVE = "debug_data";
+    public WorldsData.Setup setup;
 
     [System.Serializable]
     public class KeyAction
@@ -40,10 +40,10 @@ public partial class Debugger : MonoBehaviour {
     }
 
     /// <summary>
-    /// LoadSave replaces savedData from saveFile, and OverrideSave writes it under "debug_data".
+    /// LoadSave replaces save from saveFile, and OverrideSave writes it under "debug_data".
     /// </summary>
-    public void LoadSave() { save.savedData = Serializer.PopEntireDataUsingFile<PlayerData>(saveFile); }
-    public void OverrideSave() { Serializer.SaveObject(DATA_SAVE, save.savedData); }
+    public void LoadSave() { Var.ParseJson<SaveData>(saveFile.text, (success, data) => save = data); }
+    public void OverrideSave() { Var.SaveData(save, DATA_SAVE); }
 
     private void Awake()
     {
@@ -65,38 +65,13 @@ public partial class Debugger : MonoBehaviour {
     public void ToDefault() { gameplay.SetCameraToBasicFPS(); }
     public void ToThird() { gameplay.ChangeViewPoint(); }
 
-    public void AddCharacters()
-    {
-        // Gameplay.cs
-        for (var i = 0; i < charactersToAdd; i++)
-        {
-            // If no outfit is left, add stays null and CreateCharacter gets null.
-            var outfits = PlayerCharsObject.GetDataAvailableFor(CharacterData.Type.Outfit).FindAll(c => c.type != Outfits.Clothes);
-            OutfitCharacterData add = null;
-            if (outfits.Count > 0)
-            {
-
-                add = outfits[UnityEngine.Random.Range(0, outfits.Count)];
-                var attempts = 0;
-
-                // After 50 rerolls a locked outfit can still be used.
-                while (add.isLocked && attempts < 50)
-                {
-                    add = outfits[UnityEngine.Random.Range(0, outfits.Count)];
-                    attempts++;
-                }
-
-            }
-
-            TrueGame.Instance.CreateCharacter(add);
-        }
-    }
     public void Restart()
     {
-        GameplayController.Instance.Restart();
+        Gameplay.Restart();
     }
     public void ShowGemChestRoom()
     {
+        UIController.Get.Show(UI.GemChestRoom);
     }
     public void Next() { gameplay.NextForum(); }
     public void PrintAllActions()
@@ -114,31 +89,31 @@ public partial class Debugger : MonoBehaviour {
         }
     }
 
+    public void Previous() { gameplay.PreviousForum(); }
+
     public void UnlockSkins()
     {
-        foreach (var gun in AssetTable.GunData)
+        foreach (var gun in The.Resources.guns)
         {
             // Only the first skin of each gun is unlocked, and guns with no skins are skipped.
-            if (gun.skins.length > 0)
-                save.savedData.totalcharacters.UnlockSkin(gun.skins[0].id);
+            if (gun.skins.skins.Count > 0)
+                save.arsenal.guns.Find(x => x.type == gun.type).skins.Add(0);
         }
     }
 
-    public void Previous() { gameplay.PreviousForum(); }
 
     public void OpenUpgrades()
     {
+        UIController.Get.Show(UI.Upgrades);
     }
     public void ShowDrone()
     {
+        // The drone comes in above the player.
+        Instantiate(The.Resources.drone, Player.current.transform.position + Vector3.up * 5, Quaternion.identity);
     }
     public void OpenSettings()
     {
-    }
-    public void SetTime(float time)
-    {
-        // Overwrites the total, it does not add to it.
-        save.savedData.playedAccumative = time;
+        UIController.Get.Show(UI.Settings);
     }
     public void ToggleAdAvailability()
     {
@@ -147,23 +122,22 @@ public partial class Debugger : MonoBehaviour {
 
     public void WinGame()
     {
+        GameEvents.onGameStatusChanged(ObjectivesTracker.Status.Win, default(ObjectivesTracker.StatusData));
     }
 
     public void AddMoney()
     {
         // Adds 200 per call.
-        save.savedData.totalcharacters.moneyPoints += 200;
+        save.AddCash(200);
     }
 
     public void NextWorld()
     {
-        WorldsData.Setup setup = Debugger.Instance.save.savedData.setup;
-
         // Marks the current world completed up to one past its boss value.
-        setup.worlds[TrueGame.Instance.levelData.GetCurrentWorldIndex()].completed = setup.worlds[TrueGame.Instance.levelData.GetCurrentWorldIndex()].boss + 1;
+        setup.worlds[save.world.current_world].completed = setup.worlds[save.world.current_world].boss + 1;
 
         int passed = 0;
-        WorldsData.WorldData values = setup.worlds[TrueGame.Instance.levelData.GetCurrentWorldIndex()];
+        WorldsData.WorldData values = setup.worlds[save.world.current_world];
         // Counts only the first five board entries, so board.levels needs at least five.
         for (var i = 0; i < 5; i++)
         {
@@ -200,24 +174,33 @@ public partial class Debugger : MonoBehaviour {
     }
     public void ShowChestRoom()
     {
+        UIController.Get.Show(UI.ChestRoom);
     }
     public void ShowInventory()
     {
+        UIController.Get.Show(UI.Inventory);
     }
 
     public void UnlockGuns()
     {
-        // Works on a copy and assigns it back whole after every pool key is unlocked.
-        var temp = new PlayerData.PowerUps(save.savedData.powerups);
-        foreach (var weapon in WeaponsDataManager.Instance.pool.powerups)
+        foreach (var gun in save.arsenal.guns)
         {
-            temp.UnlockPowerUp(weapon.Key);
+            gun.unlocked = true;
         }
-        save.savedData.powerups = temp;
     }
 
     public void UnlockNextGun()
     {
+        Gun.Type next = Var.GetNextUnlockableGun();
+        GunSave gun = save.arsenal.guns.Find(x => x.type == next);
+        if (gun == null)
+        {
+            save.arsenal.guns.Add(new GunSave { type = next, unlocked = true, attachments = new List<string>(), skins = new List<int>(), unlocked_parts = new List<int>() });
+        }
+        else
+        {
+            gun.unlocked = true;
+        }
     }
     public static void PrintList(System.Collections.IEnumerable values)
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
@@ -18,11 +19,18 @@ public class Design {
 		public int index;
 
 		private AccessoriesData GetAccessoriesData() {
-			return null;
+			switch (bone) {
+				case Character.Accessories.Head: return The.Resources.headAccessories;
+				case Character.Accessories.Body: return The.Resources.bodyAccessories;
+				default: return The.Resources.handAccessories;
+			}
 		}
 
+		/// <summary>
+		/// The indices the bone's accessories offer.
+		/// </summary>
 		private IEnumerable AccessoryOptions() {
-			return null;
+			return Enumerable.Range(0, GetAccessoriesData().accessories.Count);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DG.Tweening;
 using UnityEngine;
 
 public class Enemy : Humanoid, IWeaponOwner, ILockable
@@ -8,12 +7,12 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 	public void SetGun(Gun gun)
 	{
 		_gun = gun;
-		HumanoidManager.AddGunMaterialModify(this._gun, weaponHandler);
-		// The outline colour is applied to every VehicleRenderer material on the gun, with the
+		weaponHandler.shootPointReference = gun.shootPoint;
+		// The outline colour is applied to every Renderer material on the gun, with the
 		// keyword enabled so the shader reads it.
 		Vector4 vector = (Vector4)customOutlineColor;
-		Material[] materials = (from v in _gun.GetComponentsInChildren<VehicleRenderer>()
-		select v.GetMaterial()).ToArray<Material>();
+		Material[] materials = (from v in _gun.GetComponentsInChildren<Renderer>()
+		select v.material).ToArray<Material>();
 		foreach (Material material in materials)
 		{
 			material.EnableKeyword("_USE_CUSTOM_COLOR_ON");
@@ -32,9 +31,9 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 	public override void StartAI()
 	{
 		base.StartAI();
-		if (this.driver)
+		if (_driver != null)
 		{
-			this.driver.Drive();
+			_driver.Enter(true);
 		}
 	}
 
@@ -51,38 +50,41 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 
 	protected override void PlayDead()
 	{
-		SoundClip soundClip;
-		// Shot and melee deaths play the bullet clip; any other cause plays the impulse clip.
-		if (deathCause != Actor.DeathCause.Shot && deathCause != Actor.DeathCause.Melee)
+		SoundEffect soundClip;
+		// Shot deaths (body or head) play the bullet clip; any other cause plays the impulse clip.
+		if (_cause != Actor.DeathCause.Body && _cause != Actor.DeathCause.Headshot)
 		{
-			soundClip = humanoid_data.deadImpulse;
+			soundClip = The.UISounds.explosionTonalAddon;
 		}
 		else
 		{
-			soundClip = humanoid_data.deadBullet;
+			soundClip = The.UISounds.enemyBloodSplat;
 		}
-		SoundClip clip = soundClip;
-		Sound.Get().PlaySoundEffect(base.transform.position, clip);
-		enemyHandler.ExecuteWhenFinished(delegate
-		{
-			Sequence sequence = DOTween.Sequence();
-		});
+		SoundEffect clip = soundClip;
+		clip.Play3D();
 	}
 
+	/// <summary>
+	/// Vector3.zero once dead, so lock-on lists drop the enemy.
+	/// </summary>
 	public Vector3 ReturnTarget()
 	{
-		return default(Vector3);
+		return AliveCheck() ? transform.position : Vector3.zero;
 	}
 
 	public bool AliveCheck()
 	{
-		return !(stateMachine.CurrentState is EnemyStateDead);
+		return CurrentState != Actor.State.Dead;
+	}
+
+	public int GetUniqueID()
+	{
+		return -1;
 	}
 
 	protected override void Awake()
 	{
 		base.Awake();
-		driver = GetComponent<VehicleDriver>();
 	}
 
 	protected virtual void SetDefaultHealth()
@@ -91,7 +93,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 
 	public void AimAt(Transform target)
 	{
-		this.target = target.transform;
+		_focusTarget = target.transform;
 	}
 
 	private void CheckAngleRange(float x, float y)
@@ -146,12 +148,12 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		{
 			return;
 		}
-		// Only semi-automatic guns count fired shots.
-		if (Gun.semiAutomatic)
+		// Only sniper (single-shot) guns count fired shots.
+		if (Gun.GetData().category == Gun.Category.Sniper)
 		{
 			shotsFired++;
 		}
-		NPCGunHandler enemyGunHandler = (NPCGunHandler)enemyHandler;
+		WeaponHandler enemyGunHandler = weaponHandler;
 		if (hit.target == null)
 		{
 			Vector3 point = hit.point;
@@ -166,7 +168,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 			// ray.
 			enemyGunHandler.ExecuteWhenReady(delegate
 			{
-				this.Gun.Shoot(this, direction, true);
+				this.Gun.Shoot(direction, this, true);
 			}, delegate
 			{
 				Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(direction), Color.red);
@@ -175,7 +177,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		}
 		enemyGunHandler.ExecuteWhenReady(delegate
 		{
-			this.Gun.Shoot(this, hit, true);
+			this.Gun.Shoot((hit.point - GetShootPoint()).normalized, this, true);
 		}, delegate
 		{
 			Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(hit.point - GetShootPoint()), Color.red);
@@ -189,9 +191,9 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		Vector3 vector = hit.point - GetShootPoint() + missRange;
 		vector = vector.normalized;
 		Vector3 direction = Vector3FlatNormalized(vector);
-		((NPCGunHandler)enemyHandler).ExecuteWhenReady(delegate
+		weaponHandler.ExecuteWhenReady(delegate
 		{
-			this.Gun.Shoot(this, direction, true);
+			this.Gun.Shoot(direction, this, true);
 		}, delegate
 		{
 			Debug.DrawRay(GetShootPoint(), Vector3FlatNormalized(hit.point - GetShootPoint()), Color.red);
@@ -201,9 +203,9 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 
 	private Vector3 GetShootPoint()
 	{
-		if (weaponHandler.GetData().shootPointReference)
+		if (weaponHandler.shootPointReference)
 		{
-			return weaponHandler.GetData().shootPointReference.position;
+			return weaponHandler.shootPointReference.position;
 		}
 		// Without a shoot point reference, errors are logged and the gun's own shoot point is
 		// used.
@@ -246,9 +248,9 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		Transform target = GetTarget();
 		if (target)
 		{
-			// The impulse uses the projectile direction, the hit point and the owner's weapon
-			// power, and only when GetTarget returns a transform.
-			DeathImpulse.Impulse(target.gameObject, data.projectile.GetDir(), data.point, data.owner.GetWeaponPower());
+			// The impulse pushes along the hit's direction with the hit's own force, and only when
+			// GetTarget returns a transform.
+			target.GetComponentInParent<Rigidbody>().AddForce(data.direction * data.extraForce, ForceMode.Impulse);
 		}
 	}
 
@@ -259,7 +261,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 
 	protected override void ShowDamageNumbers(int damage, bool headshot)
 	{
-		OLDEnemyBody.InstantiateDamageText(head, (float)damage, headshot);
+		The.DamageTexts.Show(head.position, damage.ToString(), headshot ? Color.red : Color.white);
 	}
 
 	private static int ignoreClose;

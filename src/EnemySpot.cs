@@ -23,11 +23,34 @@ public class EnemySpot : ActorSpot
 	// Token: 0x060003D4 RID: 980 RVA: 0x00A7AEA0 File Offset: 0x00A7AEA0
 	public override void Initialize(AIDirector director, World.LevelInfo info)
 	{
+		GameObject obj = Instantiate(The.Resources.character, base.transform.position, base.transform.rotation);
+		Character character = AddCharacter(obj);
+		character.UpdateCharacter(GetComponent<ActorDesigner>().design);
+		AddEnemy(character, obj);
+		UpdateActor(obj, director);
 	}
 
+	/// <summary>
+	/// Makes the model an Enemy (unless a subclass already has), arms it with the spot's gun in its
+	/// right hand, and announces it with this spot.
+	/// </summary>
 	// Token: 0x060003D5 RID: 981 RVA: 0x00A7B1E0 File Offset: 0x00A7B1E0
 	protected virtual void AddEnemy(Character character, GameObject obj)
 	{
+		Enemy enemy = obj.GetComponent<Enemy>();
+		if (!enemy)
+		{
+			enemy = obj.AddComponent<Enemy>();
+		}
+		if (HasGun())
+		{
+			GunData data = The.Resources.GetGunData(gun);
+			Gun weapon = Instantiate(data.gun);
+			character.AttatchObjectToBone(weapon.transform, Character.Bones.RightHandGun);
+			weapon.Initialize(data, enemy, true);
+			enemy.SetGun(weapon);
+		}
+		GameEvents.onEnemyCreated(enemy, this);
 	}
 
 	// Token: 0x060003D6 RID: 982 RVA: 0x00A7B59C File Offset: 0x00A7B59C
@@ -51,7 +74,7 @@ public class EnemySpot : ActorSpot
 	// Token: 0x060003D9 RID: 985 RVA: 0x00A7BBE0 File Offset: 0x00A7BBE0
 	public bool HasGun()
 	{
-		return default(bool);
+		return gun != Gun.Type.None;
 	}
 
 	// Token: 0x060003DA RID: 986 RVA: 0x00A7BBF0 File Offset: 0x00A7BBF0

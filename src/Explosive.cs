@@ -35,6 +35,10 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
     private void Awake()
     {
         _hits = new List<IExplodable>();
+
+        // The layers a blast reaches: Ground, Hittable, Player, Enemy, Boss, Destructible and the
+        // hittable objects' layer 30.
+        hittable_layers = (1 << 20) | (1 << 21) | (1 << 22) | (1 << 24) | (1 << 25) | (1 << 27) | (1 << 30);
     }
 
     private void FindHittableObject(GameObject go, out HittableObject ho)
@@ -61,10 +65,18 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
         if(_active)
             return;
         _active = true;
+
+        // The wreck replaces the whole object and the blast effect goes after destroyEffectAfter.
+        if (alive) alive.SetActive(false);
+        if (destroyed) destroyed.SetActive(true);
+        if (effect) Destroy(Instantiate(effect, position, Quaternion.identity), destroyEffectAfter);
+        if (explosionSound) explosionSound.Play3D();
+        GameEvents.onExplosion(position);
         
         foreach(GameObject col in Object.FindObjectsOfType<GameObject>())
         {
-            if (((1 << col.layer) & hittable_layers) > 0)
+            // Only what lies within radius of the blast is struck.
+            if (((1 << col.layer) & hittable_layers) > 0 && Vector3.Distance(col.transform.position, position) <= radius)
             {
                 FindHittableObject(col, out HittableObject val);
                 if(val != null)
@@ -75,12 +87,12 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
                     if (val2 == null)
                         val2 = col.GetComponentInChildren<IHittable>();
                     if (val2 != null)
-                        val2.OnHit(new Projectile.HitData { hitPoint = position, projectile = gameObject });
+                        val2.OnHit(new Projectile.HitData { hitPoint = position });
                     else
                         continue;
                 }
 
-                if (val is IceCube _ic)
+                if (col.GetComponent<IceCube>() is IceCube _ic)
                 {
                     if (_ic.filling.value >= 0.1f)
                     {

@@ -6,8 +6,17 @@ using UnityEngine;
 public class FallPhysics : ScriptableObject
 {
 	// Token: 0x060003DF RID: 991 RVA: 0x00A7D394 File Offset: 0x00A7D394
+	/// <summary>
+	/// Pushes one body of a falling character: by its bone's entry when bones lists it, else by
+	/// affectAll. A bone using the body direction takes force and torque in the parent's space.
+	/// </summary>
 	public void PlayPhysics(Transform parent, Rigidbody item)
 	{
+		FallPhysics.BonePhysics bone = this.bones.Find((FallPhysics.BonePhysics b) => b.boneName == item.name) ?? this.affectAll;
+		Vector3 force = bone.useBodyDirection ? parent.TransformDirection(bone.force) : bone.force;
+		Vector3 torque = bone.useBodyDirection ? parent.TransformDirection(bone.torque) : bone.torque;
+		item.AddForce(force, ForceMode.Impulse);
+		item.AddTorque(torque * bone.torqueDirectionForce, ForceMode.Impulse);
 	}
 
 	// Token: 0x04000288 RID: 648

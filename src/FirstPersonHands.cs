@@ -11,9 +11,9 @@ public class FirstPersonHands : MonoBehaviour
 	public virtual void SetGun(Gun gun)
 	{
 		_gun = gun;
-		// emoteSetID selects the hand animation set matching this gun.
-		animator.SetInteger("gun_animation_id", WTWeaponManager.GetWeaponGraphics(_gun.GetDataID()).weaponSetup.emoteSetID);
-		gunAnimator = gun.GetAnimator();
+		// The gun data's hold animation selects the hand animation set matching this gun.
+		animator.SetInteger("gun_animation_id", (int)_gun.GetData().weaponHoldAnimation);
+		gunAnimator = gun.GetComponentInChildren<Animator>();
 	}
 
 	public virtual void PlayShoot()
@@ -24,7 +24,7 @@ public class FirstPersonHands : MonoBehaviour
 		}
 		// Guns whose data requires an animation update get a fresh copy on every shot; the old
 		// copy is deactivated, not destroyed.
-		if (_currentGun && _currentGun._gunData.animationRequiredUpdate)
+		if (_currentGun && _currentGun.GetData().animationRequiredUpdate)
 		{
 			_currentGun.gameObject.SetActive(false);
 			_currentGun = null;
@@ -37,31 +37,31 @@ public class FirstPersonHands : MonoBehaviour
 			_currentGun.gameObject.name = _gun.gameObject.name;
 			_currentGun.transform.localPosition = Vector3.zero;
 			_currentGun.transform.localRotation = Quaternion.identity;
-			_currentGun.gameObject.AddComponent<FPGun>();
-			this.animator.SetInteger("gun_animation_id", WTWeaponManager.GetWeaponGraphics(_currentGun.GetDataID()).weaponSetup.emoteSetID);
+			this.animator.SetInteger("gun_animation_id", (int)_currentGun.GetData().weaponHoldAnimation);
 			gunAnimator = _currentGun.GetComponentInParent<Animator>();
 		}
 		this.animator.SetTrigger("Shoot");
-		// The shot itself fires 0.5 s after the trigger, and only if the copy still exists then.
-		OnManager.SetTimeout(delegate
+		// The copy's shot (seen, it hits nothing) fires 0.5 s after the trigger, and only if the copy
+		// still exists then.
+		DOVirtual.DelayedCall(0.5f, delegate
 		{
 			if (_currentGun)
 			{
-				_currentGun.Shoot(Singleton<OvermindEvolution>.Instance.Player);
+				_currentGun.Shoot(_currentGun.shootPoint.forward, Player.current, false);
 			}
-		}, 0.5f);
-		if (_gun._gunData.hasShell)
+		});
+		if (_gun.GetShellSpawn() != null)
 		{
 			// The casing copies the template's pose, becomes active, and is destroyed 1.25 s
 			// later.
 			GameObject shellObj = UnityEngine.Object.Instantiate<GameObject>(shell, shell.transform.position, shell.transform.rotation);
 			shellObj.SetActive(true);
-			OnManager.SetTimeout(delegate()
+			DOVirtual.DelayedCall(1.25f, delegate()
 			{
 				shellObj.SetActive(false);
 				UnityEngine.Object.Destroy(shellObj);
 				shellObj = null;
-			}, 1.25f);
+			});
 		}
 	}
 
@@ -88,6 +88,8 @@ public class FirstPersonHands : MonoBehaviour
 
 	[SerializeField]
 	private Animator animator;
+
+	public Animator Animator => animator;
 
 	private Animator gunAnimator;
 

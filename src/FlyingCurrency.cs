@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Modules.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
@@ -40,10 +39,11 @@ public partial class FlyingCurrency : MonoBehaviour
 
     protected Vector2 offset;
     protected Vector3 viewportFlyLocation;
+    protected float delay; //seconds left before the flight starts
 
     protected static UICurrency GetCurrencyReference(UICurrencies.Types currency)
     {
-        return UICurrencies.Instance.dictionary[currency];
+        return The.Currency.GetCurrency(currency);
     }
 
     protected static GameObject GetPrefab(UICurrencies.Types currency)
@@ -57,7 +57,7 @@ public partial class FlyingCurrency : MonoBehaviour
     public static void Spawn(UICurrencies.Types currency, int amount, int maxVisual = 100, float zPos = 10.0f,
         float totalDelay = 1, float flightAccel = 1f)
     {
-        Camera cam = CameraMan.Instance.GetGameCamera();
+        Camera cam = Camera.main;
         // Makes the camera's view matrix follow its Transform again before positions are computed.
         cam.ResetWorldToCameraMatrix();
         Vector2 viewportMin = Vector2.zero;
@@ -78,7 +78,7 @@ public partial class FlyingCurrency : MonoBehaviour
         Vector2 viewportMax = Camera.main.WorldToViewportPoint(inRect.TransformPoint(inRect.rect.max));
 
 
-        Spawn(currency, amount, viewportMin, viewportMax, zPos, camera != null ? camera : CameraMan.Instance.GetGameCamera(),
+        Spawn(currency, amount, viewportMin, viewportMax, zPos, camera != null ? camera : Camera.main,
             totalDelay, 1, scale, layer, onComplete);
     }
 
@@ -87,8 +87,74 @@ public partial class FlyingCurrency : MonoBehaviour
         float totalDelay = 1, float scale = 1f, string layer = "UI", float maxRng = 1, float animateToScale = 1.5f)
     {
         if (zPos == -1f) zPos = FLY_CAM_Z_DISTANCE_UI; //default z is used
-        Spawn(currency, amount, screenPos, camera != null ? camera : CameraMan.Instance.GetGameCamera(), zPos,
+        Spawn(currency, amount, screenPos, camera != null ? camera : Camera.main, zPos,
             GetPrefab(currency), totalDelay, 1, scale, layer, onComplete, animateToScale, maxRng);
+    }
+
+    //	Spawns amount pieces at random viewport points between viewportMin and viewportMax, zPos in front of
+    //	cam; they set off one after another over totalDelay and fly to the currency's counter
+    private static void Spawn(UICurrencies.Types currency, int amount, Vector2 viewportMin, Vector2 viewportMax,
+        float zPos, Camera cam, float totalDelay, float flightAccel, float scale = 1f, string layer = "UI",
+        Action<Vector3> onComplete = null)
+    {
+        var newFlock = new List<FlyingCurrency>();
+        activeFlocks++;
+        for (int i = 0; i < amount; i++)
+        {
+            var viewportPos = new Vector3(Random.Range(viewportMin.x, viewportMax.x), Random.Range(viewportMin.y, viewportMax.y), zPos);
+            FlyingCurrency piece = Create(currency, cam.ViewportToWorldPoint(viewportPos), cam, GetPrefab(currency), zPos, scale, layer, newFlock);
+            piece.flyAcceleration = flightAccel;
+            piece.delay = totalDelay * i / amount;
+        }
+
+        // The last piece to set off reports the flock's completion.
+        if (amount > 0)
+        {
+            newFlock[amount - 1].last = true;
+            newFlock[amount - 1].OnComplete = onComplete;
+        }
+    }
+
+    //	Spawns amount pieces around screenPos (maxRng world units apart), which rise, grow to animateToScale and
+    //	shrink where they are; each reports to the counter and to onComplete as it finishes, then goes
+    private static void Spawn(UICurrencies.Types currency, int amount, Vector3 screenPos, Camera cam, float zPos,
+        GameObject prefab, float totalDelay, float flightAccel, float scale, string layer, Action<Vector3> onComplete,
+        float animateToScale, float maxRng)
+    {
+        var newFlock = new List<FlyingCurrency>();
+        activeFlocks++;
+        for (int i = 0; i < amount; i++)
+        {
+            Vector3 position = cam.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, zPos)) + Random.insideUnitSphere * maxRng;
+            FlyingCurrency piece = Create(currency, position, cam, prefab, zPos, scale, layer, newFlock);
+            piece.flyAcceleration = flightAccel;
+            // These pieces do not fly: they end where their animation leaves them.
+            piece.delay = float.PositiveInfinity;
+            piece.OnComplete = end =>
+            {
+                onComplete?.Invoke(end);
+                piece.Die();
+            };
+            piece.AnimateSpawnUIInRect(animateToScale);
+        }
+    }
+
+    private static FlyingCurrency Create(UICurrencies.Types currency, Vector3 position, Camera cam, GameObject prefab,
+        float zPos, float scale, string layer, List<FlyingCurrency> flock)
+    {
+        FlyingCurrency piece = Instantiate(prefab, position, Quaternion.identity).GetComponent<FlyingCurrency>();
+        UICurrency counter = GetCurrencyReference(currency);
+        piece.currency = currency;
+        piece.cam = cam;
+        piece.flyCamZDistance = zPos;
+        piece.viewportFlyLocation = cam.WorldToViewportPoint(counter.GetReferencePos());
+        piece.OnReachUI = counter.Add;
+        piece.SetTargetScale(scale);
+        piece.originalScale = piece.transform.localScale;
+        piece.gameObject.layer = LayerMask.NameToLayer(layer);
+        piece.flock = flock;
+        flock.Add(piece);
+        return piece;
     }
 
     protected void Awake()
@@ -162,9 +228,33 @@ public partial class FlyingCurrency : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Before its flight a piece waits out its delay where it was spawned, then sets off.
+    /// </summary>
+    private void UpdateMove()
+    {
+        delay -= Time.deltaTime;
+        if (delay <= 0)
+            flying = true;
+    }
+
+    /// <summary>
+    /// Removes the piece; the flock ends with its last piece, and the last to set off reports
+    /// completion.
+    /// </summary>
+    private void Die()
+    {
+        flock.Remove(this);
+        if (flock.Count == 0)
+            activeFlocks--;
+        if (last)
+            OnComplete?.Invoke(transform.position);
+        Destroy(gameObject);
+    }
+
     private void OnReachedUI()
     {
-        SmartSound.Click();
+        The.UISounds.countCashOnCounter.Play();
         // Each particle reports one unit, whatever rewardAmount holds.
         OnReachUI?.Invoke(1);
     }
@@ -233,7 +323,7 @@ public partial class FlyingCurrency : MonoBehaviour
 
     private void OnFinishUISpawn()
     {
-        SmartSound.Coin();
+        The.UISounds.spawnCash.Play();
         OnReachUI?.Invoke(1);
         // Passes the final position so the caller can continue from where the coin ended.
         OnComplete?.Invoke(transform.position);

@@ -53,6 +53,8 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 
 	protected override void Awake()
 	{
+		base.Awake();
+		this._rb = base.GetComponent<Rigidbody>();
 	}
 
 	/// <summary>
@@ -61,14 +63,14 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	/// </summary>
 	private void OnEnable()
 	{
-		EventManager.Listen<bool>(GameEvents.SOUNDCHANGED, OnSoundChanged);
-		EventManager.Listen<float, Cameras>(GameEvents.FOVCHANGE, OnFovChange);
+		GameEvents.onSoundChanged += OnSoundChanged;
+		CinemaCameraController.onZoomLevelsUpdate += OnFovChange;
 	}
 
 	private void OnDisable()
 	{
-		EventManager.Unsubscribe<bool>(GameEvents.SOUNDCHANGED, OnSoundChanged);
-		EventManager.Unsubscribe<float, Cameras>(GameEvents.FOVCHANGE, OnFovChange);
+		GameEvents.onSoundChanged -= OnSoundChanged;
+		CinemaCameraController.onZoomLevelsUpdate -= OnFovChange;
 	}
 
 	private void OnSoundChanged(bool on)
@@ -81,7 +83,7 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 
 	protected override Bounds PathFinderBounds()
 	{
-		return default(Bounds);
+		return new Bounds(base.transform.position, this._initialBounds.size);
 	}
 
 	public override void ToggleEngine(bool on)
@@ -116,8 +118,15 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	{
 	}
 
-	protected virtual void UpdateGraph()
+	/// <summary>
+	/// Only a landed flying object blocks the ground that the pathfinder scans.
+	/// </summary>
+	protected override void UpdateGraph(Bounds bounds)
 	{
+		if (!this.inAir)
+		{
+			base.UpdateGraph(bounds);
+		}
 	}
 
 	public bool InFlight()

@@ -48,4 +48,9 @@ public class GameEvents : MonoBehaviour
 	public static Action<ITrackable> onTrackableDestroyed = delegate { };
 
 	public static Action<bool> onSoundChanged = delegate { };
+
+	/// <summary>
+	/// The product key of a purchase that failed.
+	/// </summary>
+	public static Action<string> onPurchaseFailed = delegate { };
 }

@@ -1,8 +1,8 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using TMPro;
 using UnityEngine;
-using Pathfinding;
 using Random = UnityEngine.Random;
 
 public partial class GameResources : MonoBehaviour
@@ -10,6 +10,7 @@ public partial class GameResources : MonoBehaviour
     [Header("Prefabs")]
     [SerializeField] public GameObject blood;
     [SerializeField] public GameObject character;
+    [SerializeField] public GameObject player;
     [SerializeField] public GameObject bullet;
     [SerializeField] public GameObject exitEffect;
     [SerializeField] public GameObject sfxCatcher;
@@ -61,6 +62,9 @@ public partial class GameResources : MonoBehaviour
 
     public SaveList saves = new SaveList();
 
+    private const string REMOTE_CONFIG = "SayKit/config";
+    public SayKitGameConfig remoteConfig = new SayKitGameConfig();
+
 #if ADVERTISEMENT
     public CounterList counts = new CounterList();
 #endif
@@ -77,22 +81,22 @@ public partial class GameResources : MonoBehaviour
 
     public AttachmentsData.Data GetAttachment(Gun.Type gun, Upgrade.Type type)
     {
-        return attachmentsData.data.Find(x => x.gun == gun && x.type == type);
+        return attachmentsData.data.Find(x => x.supportedGun == gun && x.upgrade.type == type);
     }
 
     public OutfitCharacterData GetOutfit(Outfits outfit)
     {
-        return outfitsMap.ContainsKey(outfit) ? outfitsMap[outfit] : outfitsMap[Outfits.OutfitNormal];
+        return outfitsMap.ContainsKey(outfit) ? outfitsMap[outfit] : outfitsMap[Outfits.Default];
     }
 
     public ActorCharacterData GetActor(Actors actorOutfit)
     {
-        return actorsMap.ContainsKey(actorOutfit) ? actorsMap[actorOutfit] : actorsMap[Actors.Actor1];
+        return actorsMap.ContainsKey(actorOutfit) ? actorsMap[actorOutfit] : actorsMap[Actors.Tucker];
     }
 
     public BossCharacterData GetBoss(Bosses outfit)
     {
-        return bossMap.ContainsKey(outfit) ? bossMap[outfit] : bossMap[Bosses.Merc1];
+        return bossMap.ContainsKey(outfit) ? bossMap[outfit] : bossMap[Bosses.YellowBoss];
     }
     
     public AccessoriesData.Data GetAccessory(Character.Accessories bones, int index)
@@ -102,7 +106,7 @@ public partial class GameResources : MonoBehaviour
 
     public DistinctAccessoriesData.Data GetDistinct(int index)
     {
-        return distinctAccessories.data[index];
+        return distinctAccessories.accessories[index];
     }
 
     public GunData GetGunData(Gun.Type type)
@@ -117,7 +121,7 @@ public partial class GameResources : MonoBehaviour
 
     public GameObject GetGun(Gun.Type type)
     {
-        return guns.Find(x => x.type == type)?.prefab;
+        return guns.Find(x => x.type == type)?.gun.gameObject;
     }
 
     public List<GunData> GetGunsFromCategory(Gun.Category category)
@@ -127,6 +131,10 @@ public partial class GameResources : MonoBehaviour
 
     private void Awake()
     {
+        The.Resources = this;
+        The.UISounds = UiSounds;
+        Var.LoadGame();
+
         #if ADVERTISEMENT
             this.gameObject.AddComponent<Advertisements>();
         #endif
@@ -139,32 +147,32 @@ public partial class GameResources : MonoBehaviour
 
         foreach (var each in outfits)
         {
-            if(outfitsMap.ContainsKey(each.outfit))
+            if(outfitsMap.ContainsKey((each as OutfitCharacterData).type))
             {
                 continue;
             }
 
-            outfitsMap.Add(each.outfit, each as OutfitCharacterData);
+            outfitsMap.Add((each as OutfitCharacterData).type, each as OutfitCharacterData);
         }
 
         foreach(var each in enemies)
         {
-            if(actorsMap.ContainsKey(each.actor))
+            if(actorsMap.ContainsKey((each as ActorCharacterData).type))
             {
                 continue;
             }
 
-            actorsMap.Add(each.actor, each as ActorCharacterData);
+            actorsMap.Add((each as ActorCharacterData).type, each as ActorCharacterData);
         }
         
         foreach(var each in bosses)
         {
-            if(bossMap.ContainsKey(each.boss))
+            if(bossMap.ContainsKey((each as BossCharacterData).type))
             {
                 continue;
             }
 
-            bossMap.Add(each.boss, each as BossCharacterData);
+            bossMap.Add((each as BossCharacterData).type, each as BossCharacterData);
         }
 
         foreach (var each in guns)
@@ -177,9 +185,9 @@ public partial class GameResources : MonoBehaviour
             gunsMap.Add(each.type, each);
         }
 
-        accessoryMap.Add(Character.Accessories.Head, headAccessories.data);
-        accessoryMap.Add(Character.Accessories.Body, bodyAccessories.data);
-        accessoryMap.Add(Character.Accessories.Hand, handAccessories.data);
+        accessoryMap.Add(Character.Accessories.Head, headAccessories.accessories);
+        accessoryMap.Add(Character.Accessories.Body, bodyAccessories.accessories);
+        accessoryMap.Add(Character.Accessories.Hand, handAccessories.accessories);
         
         Application.targetFrameRate = 60;
         Application.runInBackground = true;
@@ -187,6 +195,21 @@ public partial class GameResources : MonoBehaviour
         QualitySettings.vSyncCount             = 0;
 
         this.StartCoroutine(InitRemoteSettings());
+    }
+
+    /// <summary>
+    /// Reads the remote config (SayKit's game config, served as JSON at REMOTE_CONFIG) into
+    /// remoteConfig a frame after start; without one the defaults stay.
+    /// </summary>
+    private IEnumerator InitRemoteSettings()
+    {
+        yield return null;
+
+        TextAsset config = Resources.Load<TextAsset>(REMOTE_CONFIG);
+        if (config != null)
+        {
+            remoteConfig = JsonUtility.FromJson<SayKitGameConfig>(config.text);
+        }
     }
 
     public void SaveData()
@@ -212,7 +235,7 @@ public partial class GameResources : MonoBehaviour
         int qualitySettingsIndex = GetQualitySettingsIndexForDevice();
         QualitySettings.SetQualityLevel(qualitySettingsIndex, true);
 
-        if (SaveManager.fxQuality == 1)
+        if (Var.save.settings.quality_enabled)
         {
             Camera.main.backgroundColor = new Color(0, 0, 0, 0);
             Camera.main.orthographicSize = 7.3f;

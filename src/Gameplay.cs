@@ -2,9 +2,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-using System.Linq;
 using DG.Tweening;
 using System;
+using System.Collections;
 
 public partial class Gameplay : MonoBehaviour
 {
@@ -31,12 +31,19 @@ public partial class Gameplay : MonoBehaviour
 
     private void Awake()
     {
-        DontDestroyOnLoad(this.gameObject);
+        The.Gameplay = this;
     }
 
+    /// <summary>
+    /// Finds the scene's managers and starts loading the level.
+    /// </summary>
     private void Start()
     {
-        gameObject.AddComponent<SoundHandler>();
+        _controls = FindObjectOfType<Controls>();
+        _director = FindObjectOfType<AIDirector>();
+        _world = FindObjectOfType<World>();
+
+        OnGameStart();
     }
 
     private void OnLevelLoaded()
@@ -50,7 +57,7 @@ public partial class Gameplay : MonoBehaviour
             var s = new ObjectivesTracker.StatusData
             {
             };
-            OnGameStatusChanged(ObjectivesTracker.Status.Running, s);
+            OnGameStatusChanged(ObjectivesTracker.Status.None, s);
         }
     }
 
@@ -58,20 +65,16 @@ public partial class Gameplay : MonoBehaviour
     {
         if (_gameRunning)
         {
+            // A kill or an explosion slows time down; it recovers to normal within a second.
+            _slowdownTime = Mathf.MoveTowards(_slowdownTime, 1, Time.unscaledDeltaTime);
             Time.timeScale = _slowdownTime;
+
+            _director.GameUpdate(Time.deltaTime);
+            _controls.GameUpdate(Time.deltaTime);
         }
         else
         {
             Time.timeScale = 1;
-        }
-
-        if (Mathf.Abs(Time.timeScale - 1) < 0.01f)
-        {
-            Cameras.SetFocus(true);
-        }
-        else
-        {
-            Cameras.SetFocus(false);
         }
     }
 
@@ -85,28 +88,26 @@ public partial class Gameplay : MonoBehaviour
 
     private void OnEnable()
     {
-        Cameras.onChanged += OnCamChange;
+        CinemaCameraController.onCamChange += OnCamChange;
 
-        Actor.onKilled += OnActorKilled;
-        Actor.onExplosion += OnExplosion;
+        GameEvents.onActorKilled += OnActorKilled;
+        GameEvents.onExplosion += OnExplosion;
 
-        Player.onPlayerCreation += OnPlayerCreation;
+        GameEvents.onPlayerCreated += OnPlayerCreation;
 
-        ObjectivesTracker.onGameStart += OnGameStart;
-        ObjectivesTracker.onChanged += OnGameStatusChanged;
+        GameEvents.onGameStatusChanged += OnGameStatusChanged;
     }
     
     private void OnDisable()
     {
-        Cameras.onChanged -= OnCamChange;
+        CinemaCameraController.onCamChange -= OnCamChange;
 
-        Actor.onKilled -= OnActorKilled;
-        Actor.onExplosion -= OnExplosion;
+        GameEvents.onActorKilled -= OnActorKilled;
+        GameEvents.onExplosion -= OnExplosion;
 
-        Player.onPlayerCreation -= OnPlayerCreation;
+        GameEvents.onPlayerCreated -= OnPlayerCreation;
 
-        ObjectivesTracker.onGameStart -= OnGameStart;
-        ObjectivesTracker.onChanged -= OnGameStatusChanged;
+        GameEvents.onGameStatusChanged -= OnGameStatusChanged;
     }
 
     private void OnCamChange(Cameras c)
@@ -125,17 +126,20 @@ public partial class Gameplay : MonoBehaviour
 
     private void OnPlayerCreation(Player player)
     {
+        _player = player;
     }
 
     private void OnGameStart()
     {
         _gameReady = true;
 
-        ObjectivesTracker.GameLevel currentLevel =
-            ObjectivesTracker.levels.GetLevel(ObjectivesTracker.LevelSet.Level, SaveManager.levelIndex);
+        UIController.Get.Show(UI.Loading);
 
-        LoadManager.
-            LoadCGLevel(currentLevel.CG, OnLevelLoaded);
+        _world.Initialize(_director);
+        _world.Load(OnLevelLoaded);
+        // The level is instantiated by the time Load returns, and its player's camera needs the
+        // config before the level reports itself loaded.
+        The.Camera.Initialize(_world.GetConfig());
     }
 
     private void OnGameStatusChanged(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
@@ -144,106 +148,39 @@ public partial class Gameplay : MonoBehaviour
 
         switch (status)
         {
-            case ObjectivesTracker.Status.Ready:
-                MenuController.StartLoadingScreen(true);
-                break;
-            case ObjectivesTracker.Status.Running:
-                GameBar.signalEnabled = false;
-                MenuController.StopLoadingScreen();
-                
-                ResourceCounter.currencyType = CurrencyTypes.GOLD;
-                if (SceneLoader.Level >= 3 && SceneLoader.Level <= 5)
-                {
-                    ResourceCounter.currencyType = CurrencyTypes.SILVER;
-                }
+            // No outcome yet: the level is loaded and the game runs.
+            case ObjectivesTracker.Status.None:
+                UIController.Get.Hide(UI.Loading);
+                UIController.Get.Show(UI.Gameplay);
 
-                if (SceneLoader.Level >= 6)
-                {
-                    ResourceCounter.currencyType = CurrencyTypes.BRONZE;
-                }
-                
+                _controls.Initialize(_world);
+                _director.StartAI();
+
+                _slowdownTime = 1;
+                _gameRunning = true;
+                GameEvents.onGameReady();
                 break;
-            case ObjectivesTracker.Status.Success:
+            case ObjectivesTracker.Status.Win:
             {
-                CyberManager.LevelType type =
-                    ObjectivesTracker.levels.GetLevel(ObjectivesTracker.LevelSet.Level, SceneLoader.Level).Type;
+                _gameRunning = false;
 
-                if (type == CyberManager.LevelType.Boss)
+                Var.completedLevelInfo = _world.Info;
+                Var.NextLevel(_world.Info);
+
+                UIFader.Instance.Fade(Color.white, 1.5f, delegate
                 {
-                    var objectives = data.achievements.map.Values.ToList();
-
-                    SaveManager.Achievements.bossesKilled++;
-
-                    if (objectives.IndexOf(Achievements.Status.Succeeded) == 0)
-                    {
-                        SaveManager.Achievements.firstTry++;
-                    }
-
-                    SaveManager.Achievements.UpdateList();
-                }
-
-                int bonus = PlayerPrefs.GetInt("Gear_Cash_Multiplier") * 50;
-                int scarcity = GemData.GetAvailableCash() * 10;
-                int total = bonus + scarcity;
-
-                ResourceCounter.Count currentCash = new ResourceCounter.Count(
-                    SaveManager.Currency(ResourceCounter.currencyType),
-                    SaveManager.Currency(ResourceCounter.currencyType) + total);
-
-                ResourceCounter.Count clicksCount = new ResourceCounter.Count((int)TouchController.clicks,
-                    (int)TouchController.clicks + currentCash.value);
-
-                SceneFade.Fade(Color.white, 1.5f, delegate
-                {
-                    MenuSuccessLevel levelMenu = (MenuSuccessLevel)MenuController.GetMenu(MenuController.Index._SuccessLevelAccount);
-                    switch (type)
-                    {
-                        case CyberManager.LevelType.Boss:
-                            levelMenu.SetTrophyTop();
-                            break;
-                        case CyberManager.LevelType.Normal:
-                            levelMenu.SetTrophyMiddle();
-                            break;
-                    }
-                    
-                    if (PlayerPrefs.GetInt("ShowMission") < 3 && PlayerPrefs.GetInt("Tutorial.Mission") == 0)
-                    {
-                        SaveManager.hasFinishedFirstLevel = true;
-                        SaveManager.Save();
-                        ObjectivesTracker.levels.SetLevel(ObjectivesTracker.LevelSet.Level, 1);
-                        GameResources.instance.SaveData();
-                        Pause();
-                        MenuController.StartSetMenu(MenuController.Index._SuccessLevel);
-                    }
-                    else
-                    {
-                        MenuController.StartSetMenu(levelMenu.NextMenu());
-                    }
-
-
-                    TouchController.clicks    = clicksCount.value;
-                    SaveManager.bank          = currentCash.value;
-                    GameManager.processedData = data.achievements;
+                    UIController.Get.Show(UI.LevelCompleted);
                 });
                 
-                SaveManager.levelIndex = Mathf.Clamp(SceneLoader.Level + 1, 0, SaveManager.levelIndex);
-                
-                if (status != ObjectivesTracker.Status.Failure)
-                    ObjectivesTracker.levels.SetLevel(ObjectivesTracker.LevelSet.Level, SceneLoader.Level + 1);
-                GameResources.instance.SaveData();
+                The.Resources.SaveData();
                 break;
             }
-            case ObjectivesTracker.Status.Failure:
+            default:
             {
-                CyberManager.CurrencyItem cash = CyberManager.CreateItem(ResourceCounter.currencyType);
-                cash.qty = GemData.GetAvailableCash();
+                _gameRunning = false;
 
-                SceneFade.Fade(Color.white, 1, delegate
+                UIFader.Instance.Fade(Color.white, 1, delegate
                 {
-                    Time.timeScale = 0;
-
-                    TouchController.enable = false;
-
                     #if ADVERTISEMENT
                         bool __tFlag = Counter.FFLAG(Advertisements.Counter.Index.RewardError, 1);
                         Advertisements.ControlBy(SaveManager.factors.error, SETTINGS.MaximumVideosPerGame.ERROR, __tFlag, delegate
@@ -283,7 +220,7 @@ public partial class Gameplay : MonoBehaviour
                             }, cash.qty, SaveManager.factors.error);
                         });
                     #else
-                     MenuController.GetMenu(MenuController.Index._FailureLevelAccount).SetActive(true);
+                     UIController.Get.ShowAndReturn<UILevelFailed>(UI.LevelFailed).SetReason(status);
                     #endif
                 });
                 
@@ -296,20 +233,20 @@ public partial class Gameplay : MonoBehaviour
     {
         if(callback == null) return false;
 
-        int questions     = PlayerPrefs.GetInt("Chores." + global::Chores.RateUs, -1);
-        int happy         = PlayerPrefs.GetInt("Chores." + global::Chores.RateUsHappy,     -1);
+        int questions     = PlayerPrefs.GetInt("Chores.RateUs", -1);
+        int happy         = PlayerPrefs.GetInt("Chores.RateUsHappy",     -1);
 
         if(questions == -1)
         {
-            PlayerPrefs.SetInt("Chores." + global::Chores.RateUs, 0);
+            PlayerPrefs.SetInt("Chores.RateUs", 0);
 
             return false;
         }
 
         if(questions == 1 || happy == -1)
         {
-            PlayerPrefs.SetInt("Chores." + global::Chores.RateUs, 2);
-            PlayerPrefs.SetInt("Chores." + global::Chores.RateUsHappy, 0);
+            PlayerPrefs.SetInt("Chores.RateUs", 2);
+            PlayerPrefs.SetInt("Chores.RateUsHappy", 0);
 
             return false;
         }
@@ -323,7 +260,7 @@ public partial class Gameplay : MonoBehaviour
         bool showRate     = questions == 3 && happy == 0;
         
         int _lastTryAt = PlayerPrefs.GetInt("lastTryAt", 0);
-        if(ObjectivesTracker.levels.GetLevel(ObjectivesTracker.LevelSet.Level, 0).Index + 1 < 8 || 
+        if(Var.save.level + 1 < 8 || 
            DateTimeOffset.Now.ToUnixTimeSeconds() < _lastTryAt)
         {
             return false;
@@ -331,7 +268,8 @@ public partial class Gameplay : MonoBehaviour
 
         if(showQuestion)
         {
-            MenuController.GetMenu(MenuController.Index._LikeGame).SetActive(true, callback);
+            UIController.Get.Show(UI.RateUs);
+            callback();
 
             return true;
         }
@@ -361,7 +299,8 @@ public partial class Gameplay : MonoBehaviour
                     return true;
                 }
             #else
-                MenuController.GetMenu(MenuController.Index._RateUs).SetActive(true, callback);                          
+                UIController.Get.Show(UI.RateUs);
+                callback();
                 
                 PlayerPrefs.SetInt("lastTryAt", (int)DateTimeOffset.Now.AddDays(1).ToUnixTimeSeconds());
                 PlayerPrefs.Save();
@@ -373,20 +312,55 @@ public partial class Gameplay : MonoBehaviour
         return false;
     }
 
-    public void SetNextLevel()
+    /// <summary>
+    /// Debug: drops the current zoom or hold, as the cancel gesture does.
+    /// </summary>
+    public void OnCancelAction()
     {
-        foreach (var each in ObjectivesTracker.levels.levels)
-        {
-            if (!each.Second)
-            {
-                SceneLoader.Level = each.First;
-                break;
-            }
-        }
+        _controls.SetFocus(Focus.Cancel);
+    }
 
-        PlayerPrefs.SetInt("IsLobby", 0);
+    /// <summary>
+    /// Debug: back to the default shot.
+    /// </summary>
+    public void SetCameraToBasicFPS()
+    {
+        The.Camera.ChangeCam(Cameras.DefaultShot);
+    }
 
-        LoadManager.LoadLevel(ObjectivesTracker.Level, LoadSceneMode.Additive);
+    /// <summary>
+    /// Debug: switches between the first-person shot and the default one.
+    /// </summary>
+    public void ChangeViewPoint()
+    {
+        The.Camera.ChangeCam(The.Camera.GetCurrentCamType() == Cameras.FirstPerson ? Cameras.DefaultShot : Cameras.FirstPerson);
+    }
+
+    /// <summary>
+    /// Debug: skips to the next level.
+    /// </summary>
+    public void NextForum()
+    {
+        Var.save.NextLevel();
+        SetNextLevel();
+    }
+
+    /// <summary>
+    /// Debug: goes back one level within the current world.
+    /// </summary>
+    public void PreviousForum()
+    {
+        Var.save.level = Mathf.Max(0, Var.save.level - 1);
+        Var.save.world.current_world_index = Mathf.Max(0, Var.save.world.current_world_index - 1);
+        SetNextLevel();
+    }
+
+    /// <summary>
+    /// The save already points at the next level, so reloading the scene plays it.
+    /// </summary>
+    public static void SetNextLevel()
+    {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     #region STATIC_FUNCTIONS
@@ -443,15 +417,18 @@ public partial class Gameplay : MonoBehaviour
     {
         if(pause == true)
         {
-            SaveManager.Save();
+            Var.SaveGame();
             #if ADVERTISEMENT
             Advertisements.SaveLimitFromFile();
             #endif
-            GameResources.instance.SaveData();
+            The.Resources.SaveData();
         }
     }
 
-    public static void ShowInterstitial(string name, int level)
+    /// <summary>
+    /// True when an interstitial was asked for; built without ads, none is shown.
+    /// </summary>
+    public static bool ShowInterstitial(string name, int level)
     {
         #if ADVERTISEMENT
             Action showComplete = delegate
@@ -460,6 +437,9 @@ public partial class Gameplay : MonoBehaviour
             };
 
             Advertisements.ControlBy(SaveManager.factors.fullscreen, SETTINGS.MaximumFullscreenVideosPerDay.INTERSTICAL, Counter.FFLAG(Counter.Index.Interstitial, level), showComplete);
+            return true;
+        #else
+            return false;
         #endif
     }
 
@@ -489,17 +469,23 @@ public partial class Gameplay : MonoBehaviour
         #endif
     }
 
+    /// <summary>
+    /// Restarts at once, without the fade and the ad check.
+    /// </summary>
     public static void DebugRestart()
     {
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     public static void Restart()
     {
-        if(GameResources.instance.saves.customAds) return;
+        if(The.Resources.saves.customAds) return;
 
         FindObjectOfType<Gameplay>().DOKill();
         
-        SceneFade.Fade(Color.white, 2, null);
+        UIFader.Instance.Fade(Color.white, 2, null);
+        // Every level type restarts by reloading the scene.
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 
         #if ADVERTISEMENT
         Action showComplete = delegate
@@ -513,50 +499,47 @@ public partial class Gameplay : MonoBehaviour
 
     public static void RestartWithFade()
     {
-        SceneFade.Fade(Color.white, 1, Gameplay.Restart);
+        UIFader.Instance.Fade(Color.white, 1, Gameplay.Restart);
     }
 
     public static void ShowBlack()
     {
-        SceneFade.Fade(Color.black, 1, null);
+        UIFader.Instance.Fade(Color.black, 1, null);
     }
 
     public static void HideBlack()
     {
-        SceneFade.Fade(Color.white, 1, null);
+        UIFader.Instance.Fade(Color.white, 1, null);
     }
 
     public static void ChangeScene(Color col, float damp)
     {
-        Colors c1 = Colors.GetComponent(SceneLoader.Level);
-        Colors c2 = Colors.GetComponent(SceneLoader.Level + 1);
-        Color col1 = c1 != null ? c1.BackMesh : col;
-        Color col2 = c2 != null ? c2.BackMesh : col;
+        // The rain layer is the RainCanvas under Gameplay: its first child tints the sky, TopProp
+        // hangs over the top of the screen.
+        Transform rain = FindObjectOfType<Gameplay>().transform.Find("RainCanvas");
+        Color col1 = col;
 
         Color.RGBToHSV(col1, out float h, out float s, out float v);
 
         if (h >= 0.7638888f && h <= 0.8055568f)
         {
-          RainManager.Instance.Hide();
-          RainManager.Instance.mask.enabled = false;
+          rain.GetChild(0).gameObject.SetActive(false);
         }
         if (h >= 0.6610216f && h <= 0.6827568f)
         {
-          RainManager.Instance.objTopProp.SetActive(true);
+          rain.Find("TopProp").gameObject.SetActive(true);
         }
         else
         {
-          RainManager.Instance.objTopProp.SetActive(false);
+          rain.Find("TopProp").gameObject.SetActive(false);
         }
         if (h >= 0.5412215f && h <= 0.5802216f)
         {
-          RainManager.Instance.Hide();
-          RainManager.Instance.mask.enabled = false;
+          rain.GetChild(0).gameObject.SetActive(false);
         }
         if (h >= 0.76388f && h < 0.80555f)
         {
-          RainManager.Instance.Hide();
-          RainManager.Instance.mask.enabled = false;
+          rain.GetChild(0).gameObject.SetActive(false);
         }
         if (h < 0.76388f)
         {
@@ -605,6 +588,12 @@ public partial class Gameplay : MonoBehaviour
     public static void NextFrame(Action action)
     {
         FindObjectOfType<Gameplay>().StartCoroutine(NumerartorAction(action));
+    }
+
+    private static IEnumerator NumerartorAction(Action action)
+    {
+        yield return null;
+        action();
     }
 
     #endregion

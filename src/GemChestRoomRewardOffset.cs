@@ -1,3 +1,4 @@
+using TMPro;
 using UnityEngine;
 
 public class GemChestRoomRewardOffset : ScriptableObject
@@ -33,5 +34,23 @@ public class GemChestRoomRewardOffset : ScriptableObject
             return data[index];
 
         return JsonUtility.FromJson<Data>(PlayerPrefs.GetString("GemChestRoomRewardOffset_" + index));
+    }
+
+    /// <summary>
+    /// Places a suitcase's reward parts (parent, icon, text) and cost parts (icon, text) as entry index says.
+    /// </summary>
+    public void Reposition(int index, Transform parent, Transform icon, Transform cicon, TMP_Text ctext, TMP_Text text)
+    {
+        var d = Load(index);
+        parent.localPosition = d.parentPos;
+        parent.localScale = d.parentScale;
+        icon.localPosition = d.iconPos;
+        icon.localScale = d.iconScale;
+        cicon.localPosition = d.ciconPos;
+        cicon.localScale = d.ciconScale;
+        ctext.transform.localPosition = d.ctextPos;
+        ctext.fontSize = d.ctextFont;
+        text.transform.localPosition = d.textPos;
+        text.fontSize = d.textFont;
     }
 }

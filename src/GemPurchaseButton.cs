@@ -99,9 +99,9 @@ public class GemPurchaseButton : MonoBehaviour
                     var need = c.gems == "" ? 100 : int.Parse(c.gems);
 
                     // A balance exactly equal to the cost is enough.
-                    if (GameStats.gems >= need)
+                    if (Var.save.gems >= need)
                     {
-                        GameStats.gems -= need;
+                        Var.save.gems -= need;
                         gemShop.ShowFreebie("acquired gems!");
                         Analytics.CustomEvent("purchase_attempted", new Dictionary<string, object>
                         {
@@ -142,7 +142,7 @@ public class GemPurchaseButton : MonoBehaviour
                 { "type", currencyType.ToString()},
                 { "amount", int.Parse(priceText.text)}
             });
-            GameEvents._MonetizationTransactionFail(key);
+            GameEvents.onPurchaseFailed(key);
             return;
         }
 
@@ -156,7 +156,10 @@ public class GemPurchaseButton : MonoBehaviour
             {
                 // Currency code goes to the tracker lower-cased.
                 var currency = c.currencyCode.ToLowerInvariant();
-                CustomMetricsAnalytics.IAPTracker(PlayerStats.Level(), (double)cash, currency, key);
+                Analytics.CustomEvent("iap", new Dictionary<string, object>
+                {
+                    { "level", Var.save.level }, { "price", (double)cash }, { "currency", currency }, { "product", key }
+                });
             }
         } 
          
@@ -170,7 +173,7 @@ public class GemPurchaseButton : MonoBehaviour
         gemShop.currencyView.animators[0].Play("connection");
         gemShop.currencyView.animators[1].Play("connection");
 
-        Confirmation.singleton.anim.Play("Connection");
+        UIController.Get.noConnection.SetActive(true);
     }
 
     public void SuggestedCheck()

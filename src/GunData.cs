@@ -12,6 +12,8 @@ public partial class GunData : ScriptableObject {
     public Gun.Type type;
     public Gun.Category category;
     public float weaponHoldAnimation;
+    [Tooltip("The first-person copy of this gun is made anew for every shot")]
+    public bool animationRequiredUpdate;
     public Gun gun;
     public Vector2 inaccuracy;
     public int bulletsPerShot;
@@ -29,6 +31,8 @@ public partial class GunData : ScriptableObject {
 
     public string uiName;
 
+    public List<Upgrade> upgrades;
+
     // *Funcions
 
     private void GenerateUIName()
@@ -36,7 +40,7 @@ public partial class GunData : ScriptableObject {
         // Starts from the lowercased asset name, then removes each listed entry from it.
         uiName = name.ToLower();
 
-        foreach (var bad in ScriptsCollection.Tools.Helper_BadNamesForUI) {
+        foreach (var bad in Constants.BAD_NAMES_FOR_UI) {
 
             if (name.Contains(bad)) {
 
@@ -47,19 +51,17 @@ public partial class GunData : ScriptableObject {
 
     private bool IsExplosive()
     {
-        // Only Bazooka and Grenade count as explosive.
-        return type == Gun.Type.Bazooka || type == Gun.Type.Grenade;
+        // Only Bazooka and the M32 grenade launcher count as explosive.
+        return type == Gun.Type.Bazooka || type == Gun.Type.M32;
     }
 
     private bool Validate ( Gun.Type t )
     {
         // Is bullet gun
-        bool can = category == Gun.Category.Default  || category == Gun.Category.Shotgun ||
-                   category == Gun.Category.Rifle    || category == Gun.Category.Submachine
-                   || category == Gun.Category.Sniper;
+        bool can = category == Gun.Category.Assault || category == Gun.Category.Sniper;
 
         // With Invalid, any bullet category passes and the gun type is not compared.
-        if (t == Gun.Type.Invalid) return can; // No check needed, is the default value
+        if (t == Gun.Type.None) return can; // No check needed, is the default value
 
         // The same gun
         return can && t == type;
@@ -67,9 +69,9 @@ public partial class GunData : ScriptableObject {
 
     public string GetName()
     {
-        // Falls back to weaponName itself when there is no custom entry.
-        return ScriptsCollection.Tools.weapon_custom_name_ref.ContainsKey(weaponName) ?
-                            ScriptsCollection.Tools.weapon_custom_name_ref[weaponName] : weaponName;
+        // Falls back to weaponName itself when there is no localised entry.
+        return SayKit.HasKey(weaponName) ?
+                            SayKit.Get(weaponName) : weaponName;
     }
 
     private System.Collections.IEnumerable HoldAnimations()
@@ -93,7 +95,7 @@ public partial class GunData : ScriptableObject {
             case Upgrade.Type.Damage:
                 // Damage bar: the value relative to the initial damage, times defaultDamage * 10.
                 // With defaultDamage 10, a value of 20 gives (20 / 10) * 10 * 10 = 200.
-                return Mathf.RoundToInt ((value / GetInitial(Upgrade.Type.Damage)) * Debugger.Instance.save.savedData.settings.defaultDamage * 10);
+                return Mathf.RoundToInt ((value / GetInitial(Upgrade.Type.Damage)) * Constants.DEFAULT_DAMAGE * 10);
 
                 case Upgrade.Type.FireRate:
                 // A value equal to the initial fire rate gives UPGRADE_MAX + 1.
@@ -119,11 +121,7 @@ public partial class GunData : ScriptableObject {
                 return 0;
 
             case Upgrade.Type.RealoadSpeed:
-                // Flamethrower uses its own scale (value / 7). The + 1 is added before rounding.
-                if (type != Gun.Type.Flamethrower)
-                    return (Mathf.RoundToInt(value * (Constants.UPGRADE_MAX)));
-
-                return Mathf.RoundToInt(((value) / 7f) * (Constants.UPGRADE_MAX) + 1);
+                return (Mathf.RoundToInt(value * (Constants.UPGRADE_MAX)));
         }
 
         // Types with no case here, such as Invalid and Silencer, show 0.
@@ -147,7 +145,7 @@ public partial class GunData : ScriptableObject {
         // Retrieve the UPGRADE DATA object per type of gun
         // It has different ways of managing the data due to the lack of standard on data values
 
-        var upg = upgrades.FindCase(u => u.type == upgrade);
+        var upg = upgrades.Find(u => u.type == upgrade);
 
         // Not found ?
         if (upg == null) return GetInitial(upgrade);
@@ -156,6 +154,25 @@ public partial class GunData : ScriptableObject {
         int val = upg.GetValue(level);
 
         return Translate(upg.type, val);
+    }
+
+    /// <summary>
+    /// The magazine size at an upgrade level.
+    /// </summary>
+    private int GetLimit(int level)
+    {
+        return Mathf.RoundToInt(GetUpgradeValue(Upgrade.Type.Ammo, level));
+    }
+
+    /// <summary>
+    /// Puts an upgrade value (0 to 100) on the range that this gun's attachment for the upgrade
+    /// gives: 50 on 10..30 is 20.
+    /// </summary>
+    private float GetUpgradeLimite(Upgrade.Type upgrade, int value)
+    {
+        AttachmentsData.Data limits = The.Resources.GetAttachment(type, upgrade);
+
+        return Mathf.Lerp(limits.min, limits.max, value / 100f);
     }
 
     private float Translate(Upgrade.Type upgrade, int value)
@@ -256,7 +273,7 @@ public partial class GunData : ScriptableObject {
         switch(upgrade)
         {
             case Upgrade.Type.Damage:
-                return Debugger.Instance.save.savedData.settings.defaultDamage;
+                return Constants.DEFAULT_DAMAGE;
             case Upgrade.Type.FireRate:
                 // Cooldown 30 gives an initial fire rate of 2.
                 return  gun.cooldown / 15f; // Normalization
@@ -277,6 +294,6 @@ public partial class GunData : ScriptableObject {
     // Note: Find function is not Item[] or List<> friendly
     public Upgrade GetUpgrade(Upgrade.Type upgrade)
     {
-        return upgrades.FindCase(u => u.type == upgrade);
+        return upgrades.Find(u => u.type == upgrade);
     }
 }

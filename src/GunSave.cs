@@ -13,4 +13,5 @@ public class GunSave
     public List<int> skins;
     public int selected_skin;
     public List<int> unlocked_parts;
+    public bool reward_skin_shown;
 }

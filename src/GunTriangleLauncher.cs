@@ -9,8 +9,13 @@ public class GunTriangleLauncher : Gun
     public List<ILockable> destinations;
 
     //Polymorphism Refactor
+    /// <summary>
+    /// The launcher's projectile splits towards the destinations it holds.
+    /// </summary>
     public override GameObject GetPlayerBullet(Vector3 position)
     {
-        return null;
+        GameObject bullet = base.GetPlayerBullet(position);
+        bullet.GetComponent<SplittingProjectile>().splitterEnemies = destinations;
+        return bullet;
     }
 }

@@ -1,9 +1,15 @@
-public class Health
+using UnityEngine;
+
+public class Health : MonoBehaviour
 {
     public int maxHealth = 10;
     public int currentHealth = 10;
     public float headshotMultiplier = 2;
     public System.Action<int> onDamaged;
+    /// <summary>
+    /// While true, damage takes nothing off.
+    /// </summary>
+    public bool invincible;
 
     public void ResetHealthTo(int health)
     {
@@ -17,15 +23,17 @@ public class Health
 
     public int OnDamage(int damage)
     {
-        currentHealth -= damage;
+        if (!invincible)
+            currentHealth -= damage;
         return currentHealth;
     }
 
-    public int OnDamage(int damage, Hitbox box)
+    public int OnDamage(int damage, Hitbox? box)
     {
         // A null box always costs 1, whatever the damage. Headshots multiply, then truncate: 3 ×
         // 1.5 = 4.5 becomes 4.
-        currentHealth -= (int)(box == null? 1 : box.headshot? damage*headshotMultiplier : damage);
+        if (!invincible)
+            currentHealth -= (int)(box == null? 1 : box == Hitbox.Head? damage*headshotMultiplier : damage);
         return currentHealth;
     }
 

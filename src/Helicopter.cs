@@ -29,6 +29,7 @@ public class Helicopter : FlyingObject, ILockable
 	/// </summary>
 	protected override void Awake()
 	{
+		base.Awake();
 	}
 	private void Start()
 	{

@@ -1,9 +1,14 @@
+using UnityEngine;
+
 /// <summary>
-/// MissVector is 0, so a default Hit value is MissVector, not Hit.
+/// What a look-at ray met: the point and the IHittable there (null for scenery or a miss), and
+/// where the shot's trail ends on a miss (point stays zero).
 /// </summary>
-public enum Hit
+public class Hit
 {
-	MissVector,
-	Hit,
-	Miss
+	public Vector3 point;
+
+	public IHittable target;
+
+	public Vector3 trailEnd;
 }

@@ -18,7 +18,7 @@ public class HittableHazard : HittableObject, IExplodable
         Activate();
     }
 
-    public void OnExplosion(Explosive.ExplosionData data)
+    public override void OnExplosion(Explosive.ExplosionData data)
     {
         Activate();
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [RequireComponent(typeof(Rigidbody))]
-public class HittableObject : MonoBehaviour, IHittable
+public class HittableObject : MonoBehaviour, IHittable, IExplodable
 {
     [SerializeField] protected bool destroysProjectile;
     [SerializeField] private GameObject hitEffect;
@@ -16,6 +16,14 @@ public class HittableObject : MonoBehaviour, IHittable
 
     public virtual void OnHit(Projectile.HitData data)
     {
+    }
+
+    /// <summary>
+    /// An explosion counts as a hit at its position.
+    /// </summary>
+    public virtual void OnExplosion(Explosive.ExplosionData data)
+    {
+        OnHit(new Projectile.HitData { hitPoint = data.position });
     }
 
     public bool DestroysProjectile()

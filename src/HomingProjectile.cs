@@ -12,9 +12,15 @@ public class HomingProjectile : Projectile
     private Vector3 rayOrigin;
 
     public float destroyTimer;
+
+    /// <summary>
+    /// Without a target, how far along the camera's forward the point it homes on lies.
+    /// </summary>
+    public float homingGaugeDist = 100f;
     
     private ILockable _target;
     private float _timer;
+    private Transform t;
 
     private void Start()
     {

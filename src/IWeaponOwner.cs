@@ -9,4 +9,11 @@ public interface IWeaponOwner
 	void AimAt(Transform target);
 
 	void UpdateAim(Transform target);
+
+	bool DestroysProjectile();
+
+	/// <summary>
+	/// -2 for the player, -1 for an enemy.
+	/// </summary>
+	int GetUniqueID();
 }

@@ -8,6 +8,17 @@ public class IceCube : BreakableObject
     [SerializeField] private List<DeadlyPhysics> killingObjects;
     [SerializeField] private List<GameObject> extraEffects;
 
+    /// <summary>
+    /// How far the cube has frozen over, 0 to 0.99; the renderer shows it and Explosive raises it.
+    /// </summary>
+    [System.Serializable]
+    public class Filling
+    {
+        [Range(0f, 1f)] public float value;
+    }
+
+    public Filling filling = new Filling();
+
     private Collider _collider;
     private MaterialPropertyBlock _block;
     private MeshRenderer _renderer;
@@ -28,6 +39,12 @@ public class IceCube : BreakableObject
             .Append(DOTween.To(() => filling.value, value => filling.value = value, 0.33f, 3f))
             .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.66f, 4f))
             .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.99f, 5f));
+    }
+
+    private void LateUpdate()
+    {
+        _block.SetFloat("_Filling", filling.value);
+        _renderer.SetPropertyBlock(_block);
     }
 
     private void OnDestroy()

@@ -14,9 +14,9 @@ public class LaserBulletTracker : UIBulletTracker
 
 	protected override void UpdateBullets()
 	{
-		// BulletsLeft divided by BulletsCount minus 1, clamped to 0..1. For example, 5 of 11 gives
-		// 0.5.
-		this.UpdateValue(Mathf.Clamp01((float)weapon.BulletsLeft / ((float)weapon.BulletsCount - 1f)));
+		// Rounds left divided by the magazine size minus 1, clamped to 0..1. For example, 5 of 11
+		// gives 0.5.
+		this.UpdateValue(Mathf.Clamp01((float)weapon.GetBullets() / ((float)weapon.GetBulletsFromAttachment() - 1f)));
 	}
 
 	protected override void Initialize()
@@ -30,6 +30,8 @@ public class LaserBulletTracker : UIBulletTracker
 		if (this.floatedValue != value)
 		{
 			this.floatedValue = value;
+			this.fill.fillAmount = value;
+			this.text.text = weapon.GetBullets().ToString();
 		}
 	}
 }

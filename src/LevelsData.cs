@@ -44,26 +44,6 @@ public partial class LevelsData : ScriptableObject {
         {
             return mode == ShootingMode.Sniper;
         }
-
-        private System.Collections.IEnumerable GetRange()
-        {
-            // Null ranges are replaced with new instances, so the returned list always holds four
-            // non-null entries in the order short, long, level end, short-if-end.
-            if (sniperRanges.shortRange == null) sniperRanges.shortRange = new SniperShootingRange.RangeParams();
-            if (sniperRanges.longRange == null) sniperRanges.longRange = new SniperShootingRange.RangeParams();
-            if (sniperRanges.levelEnd == null) sniperRanges.levelEnd = new SniperShootingRange.RangeParams();
-            if (sniperRanges.shortRangeIfEnd == null) sniperRanges.shortRangeIfEnd = new SniperShootingRange.RangeParams();
-
-
-
-            return new List<SniperShootingRange.RangeParams>()
-            {
-                sniperRanges.shortRange,
-                sniperRanges.longRange,
-                sniperRanges.levelEnd,
-                sniperRanges.shortRangeIfEnd,
-            };
-        }
     }
 
     public bool OnBuild ()
@@ -76,7 +56,7 @@ public partial class LevelsData : ScriptableObject {
                 Debugger.Instance.LoadSave();
             }
 
-            WorldsData.Setup     setup = Debugger.Instance.save.savedData.setup;
+            WorldsData.Setup     setup = Debugger.Instance.setup;
 
             // 20 flags, one per world in the list below. The counts must match.
             setup.enableBossesPerWorld = new List<bool>() { true, true, true, true, true, true, true, true, true, true,
@@ -110,14 +90,7 @@ public partial class LevelsData : ScriptableObject {
 
             for(int i = 0; i < setup.worlds.Count; i ++)
                 setup.worlds[i] = new WorldInfo(setup.worlds[i]);
-
-            // Sets playedAccumative to 100000.
-            Debugger.Instance.SetTime(100000);
         }
-
-        // Rebuilt on every call, even when the setup block above is skipped.
-        zero_level  = new Levels(worlds_levels.world_0);
-        first_level = new Levels(worlds_levels.world_1);
 
         // Always returns true.
         return true;
@@ -131,16 +104,15 @@ public partial class LevelsData : ScriptableObject {
 
     public void StucturePrint ()
     {
+        Debug.Log("Levels: " + worlds_levels.GetCount() + ", bosses: " + worlds_bosses.GetCount() + ", sniper ranges: " + range_map.GetCount());
     }
 
-    bool ContainedInGeneral(Levels data, WorldInfo.Type world, string name)
+    /// <summary>
+    /// The world code of a level id: "Level_FOR_1_7_ApocalypseNow" gives "FOR".
+    /// </summary>
+    string GetWorld(string id)
     {
-        bool success = false;
-        // Walks the whole general list with no early exit; true if any level name matches.
-        var general = Levels.GetGeneralOf(world);
-        general.ForeachLevel(l => { if (l.name == name) success = true; });
-
-        return success;
+        return id.Split('_')[1];
     }
 
     void AddToMap(WorldMap map, string id)
@@ -261,11 +233,5 @@ public partial class LevelsData : ScriptableObject {
                 continue;
             }
         }
-
-        // Check to verify whether explosive/special levels are inside the asset list
-        ContainedInGeneral(zero_level, WorldInfo.Type.SkyIslands, "Level_TIL_2_6_Chaos");
-        ContainedInGeneral(first_level, WorldInfo.Type.Forest, "Level_FOR_1_7_ApocalypseNow");
-        ContainedInGeneral(first_level, WorldInfo.Type.Forest, "Level_FOR_1_9_BomberRains");
-        ContainedInGeneral(first_level, WorldInfo.Type.Forest, "Level_FOR_1_10_Embers");
     }
 }

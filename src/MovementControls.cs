@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 using DG.Tweening;
-using Enums.Unity;
 using Lean.Touch;
 using UnityEngine;
 
@@ -19,9 +17,17 @@ public class MovementControls
     private float _sideWidth;
     private float _sideHeight;
 
+    /// <summary>
+    /// A held touch turns the camera; once every finger is lifted the turn stops.
+    /// </summary>
     public virtual void Update(float deltaTime, List<LeanFinger> fingers)
     {
-        
+        _sensitivity = Var.save.settings.sensitivity_setting;
+
+        if (fingers.Count > 0)
+            OnMoveCam(fingers);
+        else
+            StopCam();
     }
 
     private void OnMoveCam(List<LeanFinger> moveFingers)

@@ -2,19 +2,18 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Cinemachine;
-using GalleZo.Services;
 using Sirenix.OdinInspector;
 
 using DG.Tweening;
-using Mkey;
 using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
 /// The player as shooter and hit target. Start reads Character, Health and PlayerCamera from this
-/// GameObject, so all three must be present.
+/// GameObject, so all three must be present. It also needs a CharacterController and a
+/// FirstPersonHands child.
 /// </summary>
-public class Player : MonoBehaviour, IHittable
+public class Player : MonoBehaviour, IHittable, IWeaponOwner
 {
     private const string target_Y = "Target_Y";
     private const string target_X = "Target_X";
@@ -23,11 +22,15 @@ public class Player : MonoBehaviour, IHittable
     public static Action<float> onReloadingProgress = delegate { };
     public static Action<Gun> onWeaponUpdated = delegate { };
 
+    public static Player current;
+
     private Character _character;
     private PlayerCamera _cam;
     private Transform _followTarget;
     private Vector2 _previousLook;
     private Health _health;
+    private FirstPersonHands _hands;
+    private bool _reloading;
 
     private Gun _gun;
 
@@ -38,6 +41,7 @@ public class Player : MonoBehaviour, IHittable
     public Gun CurrentGun => _gun;
 
     public Health Health => _health;
+    public CharacterController Controller => _character.Controller;
     public ShootingMode Mode => _mode;
 
     public bool UseControls
@@ -48,20 +52,19 @@ public class Player : MonoBehaviour, IHittable
     public Camera Cam => _cam.Cam;
 
     /// <summary>
-    /// Applies the sniper range only in sniper mode; third-person mode marks enemies as in game.
+    /// Applies the sniper range only in sniper mode.
     /// </summary>
     public void Initialize(ShootingMode mode, SniperShootingRange range)
     {
         _mode = mode;
         _mainCam = Camera.main;
 
-        if (mode == ShootingMode.SNIPER)
+        // Initialize may come before Start, so the camera is taken here too.
+        _cam = GetComponent<PlayerCamera>();
+        if (mode == ShootingMode.Sniper)
         {
             _cam.SetRange(range);
         }
-
-        if (_mode == ShootingMode.THIRD)
-            GameplayManager.Instance.EnemyManager.InGame = true;
     }
 
     private void Start()
@@ -69,28 +72,37 @@ public class Player : MonoBehaviour, IHittable
         _character = GetComponent<Character>();
         _health = GetComponent<Health>();
         _cam = GetComponent<PlayerCamera>();
+        _hands = GetComponentInChildren<FirstPersonHands>(true);
 
         for (int i = 0; i < _character.animators.Count; i++) _character.animators[i].updateMode = AnimatorUpdateMode.Normal;
 
         TurnOffShadows();
 
-        _gun = GameData.Instance.playerProgress.GetSelectedWeaponStats();
-        _gun.Init(this, true, true, _cam.Cam.transform);
+        // The save's selected gun of the level's category, held under the camera.
+        GunData data = The.Resources.GetGunData(Var.save.arsenal.selected_guns[Var.GetCategoryFromMode(_mode)]);
+        _gun = Instantiate(data.gun, _cam.Cam.transform);
+        _gun.Initialize(data, this);
+        GameEvents.onWeaponUpdated(_gun);
 
-        Weapons.Instance.Show(_gun.WeaponType, _gun.Index);
+        _hands.SetGun(_gun);
 
         AddWeapon();
 
-        TogglePlayerModel(_mode == ShootingMode.FIRST ? Cameras.FIRST : Cameras.THIRD);
+        _cam.ChangeMode(_mode == ShootingMode.Sniper ? Cameras.FirstPerson : Cameras.ThirdPerson);
+        TogglePlayerModel(_cam.Mode);
 
         _followTarget = _cam.Cam.transform;
+
+        current = this;
+        GameEvents.onPlayerCreated(this);
+        Actor.onCameraTargetChanged();
     }
 
     private void TogglePlayerModel(Cameras cam)
     {
-        GetComponent<Player_GunController>().TogglePlayerModel(cam);
+        _hands.gameObject.SetActive(cam == Cameras.FirstPerson);
 
-        if (cam == Cameras.FIRST)
+        if (cam == Cameras.FirstPerson)
         {
             GameObject[] thirdItems = _cam.ThirdPerson.gameObject.GetDescendantsWithTag("Player_3rdPerson").Select(item => item.gameObject).ToArray();
             for (int i = 0; i < thirdItems.Length; i++)
@@ -100,44 +112,11 @@ public class Player : MonoBehaviour, IHittable
         }
     }
 
-    private void CheckRequiredWeapon(Gun.Type gt)
-	{
-        if(GameplayManager.Instance != null && GameplayManager.Instance.GameModes.mainGameModes.OneShotKill)
-		{
-            _gun.GetSingleHitWeaponIndex();
-		}
-	}
-
     //Weapons are added to the _gun (used in weapon calculations)
     //By calculating the full weapon equipped list, the weapon upgrades are calculating at the same time
     public void AddWeapon()
     {
-        CheckRequiredWeapon(_gun.WeaponType);
-
-        PlayerAttachmentData regportData = Selections.Regular_Support.Get();
-
-        PlayerAttachmentData[] data = new PlayerAttachmentData[]
-        {
-            Selections.Optics.Get(),
-            Selections.Barrels.Get(),
-            Selections.Underbarrels.Get(),
-            Selections.Grips.Get(),
-            Selections.Rears.Get(),
-            Selections.Bodies.Get(),
-            regportData,
-            Selections.Stickers.Get() // must be last as -_customData ends up altered
-        };
-
-        // Pairs the selected custom support attachment with its maxed version; SelectedIndex must
-        // be a valid index into CustomData.
-        PlayerAttachment[] regportSaveData = new PlayerAttachment[] { regportData.CustomData[regportData.SelectedIndex], regportData.maxedAttachment };
-
-        _gun.AttachWeapon(data, regportSaveData);
- 
-        Player_GunController pgC = GetComponent<Player_GunController>();
-
-        if (pgC != null)
-            pgC.SetAnimationLayers(_gun.WeaponType, _gun.Index);
+        _gun.UpdateAttachments();
     }
 
     private void TurnOffShadows()
@@ -157,14 +136,18 @@ public class Player : MonoBehaviour, IHittable
     public void OnHit(Projectile.HitData data)
     {
         if(_health != null)
-            _health.OnHit(data.damage);
+            _health.OnDamage(data.damage);
 
         PlayHurtSound(data);
+
+        GameEvents.onPlayerHit(this, data);
+        if (!_health.IsAlive())
+            GameEvents.onPlayerKilled(this, data);
     }
 
     private void PlayHurtSound(Projectile.HitData data)
     {
-        ShakyCam.Shake(0.1f, 0.35f);
+        The.Camera.GetMainCam().Shake(transform.position, 0.1f, 0.35f);
 
         Vector3 direction = data.direction;
         direction.Normalize();
@@ -173,24 +156,18 @@ public class Player : MonoBehaviour, IHittable
         if (data.rb != null)
             data.rb.AddForce(direction * 2.5f + Vector3.up * 2.5f + -transform.right * -transform.right.x * 1.5f, ForceMode.Impulse);
 
-        // A source ID of -2 picks the menu track instead of the hurt track.
+        // A source ID of -2 (the player's own shot) only muffles the music; any other source
+        // plays the hurt sound.
         if (data.source.GetUniqueID() == -2)
-            GameplayManager.Instance.MusicPlayer.CrossFade(MusicType.MENU);
+            The.UISounds.MuffleMusic();
         else
-            GameplayManager.Instance.MusicPlayer.CrossFade(MusicType.HURT);
+            The.UISounds.playerHurt.Play();
 
         float preRicochetDelay = 1.05f;
-        if (EmphasisManager.Instance != null && EmphasisManager.Instance.boostedHealth)
-            preRicochetDelay = 0.4f;
 
-        // Empty tween used as a timer: after 1.05 s, or 0.4 s with boosted health, the level's
-        // music returns. OnKill also fires if the tween is killed early.
-        DOTween.To(() => 0, value => { }, 0, preRicochetDelay).OnKill(() => GameplayManager.Instance.MusicPlayer.CrossFade(Level.Location));
-    }
-
-    public void RemoveSpecialBullet()
-    {
-        _gun.specialBullet = null;
+        // Empty tween used as a timer: after 1.05 s the music returns. OnKill also fires if the
+        // tween is killed early.
+        DOTween.To(() => 0, value => { }, 0, preRicochetDelay).OnKill(() => The.UISounds.UnMuffleMusic());
     }
 
     //Shoots a bullet towards the given direction
@@ -198,13 +175,14 @@ public class Player : MonoBehaviour, IHittable
     //All shooting logic is handled by the gun
     private void OnShoot(Vector3 direction, bool removeBullet = true)
     {
-        _cam.ApplyRecoil(_gun.CamRecoil);
-        _gun.Shoot(direction, removeBullet);
+        GunData data = _gun.GetData();
+        The.Camera.GetMainCam().Shake(_gun.GetShootPoint(), data.shakeAmp, data.shakeFreq, data.shakeTime);
+        _gun.Shoot(direction, this);
 
-        Weapons.Instance.Animate(_gun.WeaponType, RandomValues.Instance.Value(0, 1000));
+        _hands.PlayShoot();
 
         if(removeBullet)
-            _gun.specialBullet = null;
+            _gun.RemoveBullet();
 
         CheckReload();
     }
@@ -213,7 +191,7 @@ public class Player : MonoBehaviour, IHittable
     {
         // Starts a reload only when the magazine is empty and none is running. Reload runs on
         // kill, so also when the tween is killed before reaching 1.
-        if(!IsReloading() && _gun.Bullet.ammo <= 0)
+        if(!IsReloading() && _gun.IsEmpty())
 		{
             DOVirtual.Float(0f, 1f, GetReloadTime(), time => ProgressReload(time)).OnKill(() => _gun.Reload());
 		}
@@ -221,56 +199,28 @@ public class Player : MonoBehaviour, IHittable
 
     private float GetReloadTime()
 	{
-        float reloadTime = _gun.ReloadTime;
-
-        if(GameplayManager.Instance != null && GameplayManager.Instance.ArenaHandler.inArena == true && _gun.IsLinearShootingAnger())
-		{
-            float timeSpanPassed = GameplayManager.Instance.TimeSpanPassed;
-            // Guards the division below, where a zero span would give an infinite or NaN result.
-            if (timeSpanPassed <= 0)
-                timeSpanPassed = 1;
-
-            Gun.BulletProps bullet = _gun.Bullet;
-
-            if(bullet.ammo <= 0)
-			{
-                MinMaxFloat minMaxReloadTime = _gun.MinMaxReloadTime;
-                float currentReload = _gun.CurrentReloadTime;
-                float reduceAmount = (currentReload / (timeSpanPassed / 1.33f)) * timeSpanPassed;
-
-                float newReloadTime = currentReload - reduceAmount;
-                // Clamped to the gun's minimum; the result is stored on the gun, so later reloads
-                // start from it.
-                if (newReloadTime < minMaxReloadTime.min)
-                    newReloadTime = minMaxReloadTime.min;
-
-                _gun.SetReload(newReloadTime);
-                reloadTime = newReloadTime;
-            }
-		}
+        float reloadTime = _gun.GetUpgradeValue(Upgrade.Type.RealoadSpeed);
 
         return reloadTime;
     }
 
     public void ReloadAnimation()
 	{
-        Weapons.Instance.Animate(_gun.WeaponType, Weapons.Instance.GetAnimator(_gun.WeaponType).GetAnimationHash(Weapons.ANIM_RELOAD));
+        _hands.Animator.SetTrigger(Character.trigger_reload);
 	}
 
     public void ProgressReload(float time)
 	{
-        _gun.ReloadProgress(out float currentTime);
-
-        ReloadTick(currentTime);
+        ReloadTick(time);
     }
 
     private void ReloadTick(float ReloadProgress)
 	{
-        HUD.Reload(ReloadProgress);
+        _reloading = ReloadProgress < 1f;
         onReloadingProgress?.Invoke(ReloadProgress);
     }
 
-    public bool IsReloading() => HUD.reloading;
+    public bool IsReloading() => _reloading;
 
     public Transform GetTarget()
     {
@@ -285,14 +235,40 @@ public class Player : MonoBehaviour, IHittable
     public bool Shoot(UICrosshair crosshair, int bulletIndex)
     {
         Vector3 direction = CalculateDirection(_mainCam.NormalizedToScreenPoint(crosshair.Center), bulletIndex);
-        // Only the last pellet consumes the round and clears the special bullet: with 8 pellets,
-        // indices 0 to 6 keep it and index 7 removes it.
-        bool removeBullet = bulletIndex == _gun.Pellets - 1;
+        // Only the last pellet consumes the round: with 8 pellets, indices 0 to 6 keep it and
+        // index 7 takes it.
+        bool removeBullet = bulletIndex == _gun.GetData().bulletsPerShot - 1;
 
         OnShoot(direction, removeBullet);
 
         // True tells the caller the shot is complete.
         return removeBullet;
+    }
+
+    /// <summary>
+    /// Shoots one round at the centre of the screen.
+    /// </summary>
+    public void Shoot()
+    {
+        OnShoot(CalculateDirection(_mainCam.ViewportToScreenPoint(new Vector3(0.5f, 0.5f)), 0));
+    }
+
+    /// <summary>
+    /// missRange shifts the aim point off the hit before normalising.
+    /// </summary>
+    public void Shoot(Hit hit, Vector3 missRange)
+    {
+        OnShoot((hit.point - _gun.GetShootPoint() + missRange).normalized);
+    }
+
+    public void AimAt(Transform target)
+    {
+        transform.forward = (target.position - transform.position).normalized;
+    }
+
+    public void UpdateAim(Transform target)
+    {
+        AimAt(target);
     }
 
     private Vector3 CalculateDirection(Vector3 center, int bulletIndex)
@@ -302,7 +278,7 @@ public class Player : MonoBehaviour, IHittable
 
         if (Physics.Raycast(ray, out hit, 1000f))
         {
-            return (hit.point - _gun.StartPos().position).normalized;
+            return (hit.point - _gun.GetShootPoint()).normalized;
         }
 
         // A zero direction when nothing lies within 1000 units.
@@ -316,17 +292,13 @@ public class Player : MonoBehaviour, IHittable
 
     private void Update()
     {
-        // Gun props update every frame, even while controls are off.
-        if (_mode == ShootingMode.FIRST || (_cam && _cam.cam == Cameras.THIRD))
-            _gun.UpdateProps();
-
         if (_useControls == false)
             return;
 
         Vector2 look = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
         float camYaw = _cam.Cam.transform.rotation.eulerAngles.y;
 
-        if (_mode == ShootingMode.FIRST)
+        if (_cam.Mode == Cameras.FirstPerson)
         {
             // First person: the body follows camera yaw only; pitch stays with the camera.
             transform.rotation = Quaternion.Euler(0f, camYaw, 0f);
@@ -340,7 +312,7 @@ public class Player : MonoBehaviour, IHittable
             transform.forward = Vector3.Slerp(transform.forward, dir, Time.deltaTime * 15f);
         }
 
-        if (_mode == ShootingMode.THIRD && Input.GetKeyDown(KeyCode.Space))
+        if (_cam.Mode == Cameras.ThirdPerson && Input.GetKeyDown(KeyCode.Space))
         {
             CharacterController cc = _character.Controller;
             // The whole hop happens in this one Move call.
@@ -349,18 +321,22 @@ public class Player : MonoBehaviour, IHittable
 
         if (Input.GetButtonDown("Switch Shooting Mode"))
         {
-            _mode = _mode == ShootingMode.FIRST ? ShootingMode.THIRD : ShootingMode.FIRST;
-            _cam.ChangeMode(_mode == ShootingMode.FIRST ? Cameras.FIRST : Cameras.THIRD);
-            TogglePlayerModel(_mode == ShootingMode.FIRST ? Cameras.FIRST : Cameras.THIRD);
+            _cam.ChangeMode(_cam.Mode == Cameras.FirstPerson ? Cameras.ThirdPerson : Cameras.FirstPerson);
+            TogglePlayerModel(_cam.Mode);
 
-            if (_mode == ShootingMode.FIRST)
-                _gun.AttachWeapon(Selections.Optics.Get());
+            if (_cam.Mode == Cameras.FirstPerson)
+                _gun.UpdateAttachments();
         }
     }
 
     public bool DestroysProjectile()
     {
         return true;
+    }
+
+    public int GetUniqueID()
+    {
+        return -2;
     }
 
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 public partial class PlayerProgression
 {
     public List<WeaponSave> weapons;
-    public AttachmentSave attachments;
+    public List<AttachmentSave> attachments;
 
     /// <summary>
     /// Returns null when no save exists for the type.
@@ -28,29 +28,24 @@ public partial class PlayerProgression
     }
 
     public int GetAttachmentLevel(AttachmentData.Type attachment) {
-        // Lookup by enum name throws if the map lacks that id.
-        return AppManager.Instance.AttachmentData.map[attachment.ToString()].upgrade.level;
+        // The saved level of the attachment, looked up by enum name.
+        return attachments.Find(x => x.id == attachment.ToString()).level;
     }
 
     public void UpgradeAttachment(AttachmentData.Type attachment, int increase = 1) {
         string idAttach = attachment.ToString();
         // The lookup runs before the increase, so a missing id throws before the level changes.
-        AttachmentsData.Data attachData = AppManager.Instance.AttachmentData.map[idAttach];
-        attachments[attachment] += increase;
-        UIController.OnChangeUpgrade(attachData.supportedGun, (Upgrade.Type)attachData.spot);
+        AttachmentsData.Data attachData = The.Resources.attachmentsData.map[idAttach];
+        attachments.Find(x => x.id == idAttach).level += increase;
     }
 
     public int GetUpgradeLevel(Gun.Type gun, Upgrade.Type upgrade) {
-        // Atajo para crosshair que es igual que cañon
-        if (upgrade == Upgrade.Type.CrossHair)
-            upgrade = Upgrade.Type.Barrel;
-
         // The level is the attachment's numeric enum value.
         return (int)GetAttachment(gun, upgrade);
     }
 
     public AttachmentData.Type GetAttachment(Gun.Type gun, Upgrade.Type type) {
-        AttachmentsData attachmentData = AppManager.Instance.AttachmentData;
+        AttachmentsData attachmentData = The.Resources.attachmentsData;
         // First throws if the gun has no save.
         WeaponSave save = weapons
           .First(x => x.type == gun);

@@ -16,4 +16,23 @@ public class PlayerSave
 	public bool explosive_type_unlocked;
 
 	public bool no_ads_offer_displayed;
+
+	/// <summary>
+	/// The level the no-ads offer was last shown at, and which offer shows next.
+	/// </summary>
+	public int no_ads_offer_last_level;
+
+	public int no_ads_offer_index;
+
+	public bool boss_readable;
+
+	public int times_boss_skip;
+
+	public int skins_for_headshots;
+
+	public int skin_headshots;
+
+	public Gun.Type current_skin_gun;
+
+	public Gun.Type current_epic_skin_gun;
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GalleZo.Services;
 using System.Linq;
 
 /// <summary>
@@ -65,7 +64,7 @@ public class Projectile : MonoBehaviour
     private ProjectileHitEffect _hitControl;
 
     // <- Refers to the gun which was used to shoot this projectile
-    private Gun _sourceGun;
+    protected Gun _sourceGun;
 
     private void Awake()
     {
@@ -175,15 +174,16 @@ public class Projectile : MonoBehaviour
     private void KillProjectile(HitInfo hit)
     {
         if(_sourceGun.projectileDestroyParticle != null)
-             new ProjectileSpawner
+             Instantiate
                 (
                     _sourceGun.projectileDestroyParticle,
-                    transform,
-                    transform.rotation,
-                    transform.localScale,
-                    null
+                    hit.point,
+                    transform.rotation
                 )
-                .WithHit(hit).Get();
+                .transform.localScale = transform.localScale;
+
+        // A stop on something that is not hittable is a miss.
+        GameEvents.onHit(this, hit.point, hit.collider.GetComponent<IHittable>() == null);
 
         // Destroy is deferred to the end of the frame, so the caller keeps running this step.
         Destroy(gameObject);
@@ -194,7 +194,12 @@ public class Projectile : MonoBehaviour
     //This way the object lies flat against the surface of the object.
     private void AddBulletHole(HitInfo hit)
     {
-        PoolManager.Instance.bulletHolePool.Create(hit.normal, hit.point, hit.rigidbody, true);
+        Transform hole = _sourceGun.GetBulletHole().transform;
+
+        hole.position = hit.point;
+        hole.up = hit.normal;
+        // A hole on a moving body moves with it.
+        hole.SetParent(hit.rigidbody != null ? hit.rigidbody.transform : null, true);
     }
 
     private void Update()
@@ -269,12 +274,12 @@ public class Projectile : MonoBehaviour
         _hitControl.OnDestroyParticle(hit);
 
         // Fade out the VFX before the projectile is removed
-        if (_sourceGun.SelfDestructiveCollision && _sourceGun.WeaponType == Gun.Type.RIFLE)
+        if (_sourceGun.SelfDestructiveCollision && _sourceGun.GetData().category == Gun.Category.Assault)
         {
-            if (GetComponentInChildren<VFX_Set.VFXController>())
+            if (GetComponentInChildren<TrailRenderer>())
             {
-                GetComponentInChildren<VFX_Set.VFXController>().smoothDestroyVFX();
-                // Rifles with self-destructive collision fade their VFX for 0.5 s before removal.
+                GetComponentInChildren<TrailRenderer>().autodestruct = true;
+                // Assault guns with self-destructive collision fade their trail for 0.5 s before removal.
                 Destroy(gameObject, 0.5f);
             }
         }
@@ -326,7 +331,7 @@ public class Projectile : MonoBehaviour
         //Sort the objects based upon how close they are to the start point
         SortHits(_newHits);
 
-        // Lets only the first shield in this scan play an impulse.
+        // Lets only the first shield in this scan play its hit effect.
         bool hitCheck = false;
 
         // For each object iterate over
@@ -350,10 +355,6 @@ public class Projectile : MonoBehaviour
 
             data.extraForce = extraForce;
 
-            // Go through the damage fall off
-            _sourceGun.FallOff(_newHits[j].distance);
-
-            // FallOff above runs for every hit in the scan, including ones skipped afterwards.
             if(_canHit)
             {
                 if (info.collider.gameObject != gameObject)
@@ -371,6 +372,7 @@ public class Projectile : MonoBehaviour
 
                         _hittables.Add(hittable);
                         hittable.OnHit(data);
+                        GameEvents.onHit(this, data.hitPoint, false);
 
                         //<-- This is the spawn hit FX  in the world
                         if (!_hitControl.CanHitMultiple())
@@ -388,23 +390,23 @@ public class Projectile : MonoBehaviour
                     }
                 }
 
-                if (info.collider.transform.root.gameObject.layer == LayerMask.NameToLayer("Shield"))
+                if (info.collider.transform.root.gameObject.layer == LayerMask.NameToLayer(Character.layer_shielding))
                 {
-                    if (info.collider.transform.root.GetComponent<ShieldState>())
+                    if (info.collider.transform.root.GetComponent<IHittable>() != null)
                     {
                         if (hitCheck == false)
                         { //play shield hit effects
                             hitCheck = true;
-                            info.collider.transform.root.GetComponent<ShieldState>().CreateShieldImpulse(info);
+                            PlayHitEffect(info);
                         }
                     }
                 }
 
                 // Matched by the instantiated name, so renaming the prefab stops pickups
                 // exploding; billboard colliders are left alone.
-                if (info.collider.transform.root.name == "PickupBlock(Clone)" && info.collider.transform.GetComponent<PickupContainer_Billboard>() == null)
+                if (info.collider.transform.root.name == "GemBox(Clone)" && info.collider.transform.GetComponent<Billboard>() == null)
                 {
-                    info.collider.transform.root.gameObject.GetComponent<PickupBlock>().ExplodePickup();
+                    info.collider.transform.root.gameObject.GetComponent<GemBox>().Break();
                 }
             }
 
@@ -414,7 +416,7 @@ public class Projectile : MonoBehaviour
             // <-- This is the spawn hit FX function
             // So this is an IF statement that checks if 
             // the object was a multiHit object 
-			if (_hitControl.CanHitMultiple() || !_sourceGun.DestroysProjectile())
+			if (_hitControl.CanHitMultiple())
 				continue;
 
             // True when the layer bit is already in the gun's ignore mask, since OR-ing it then
@@ -423,19 +425,7 @@ public class Projectile : MonoBehaviour
                 continue;
 
             if (!data.source.DestroysProjectile() && info.collider != null)
-            {
-                // Water effects push the struck Rigidbody with 200 × extraForce instead of
-                // stopping.
-                if(_hitControl as WaterProjectileHit_FX != null)
-                {
-                    Rigidbody rigidbody = info.collider.attachedRigidbody;
-
-                    if (rigidbody != null)
-                        rigidbody.AddForce(direction * 200f * extraForce, ForceMode.Force);
-                }
-
                 continue;
-            }
 
             // <-- This is more logic to reduce any bug. If the _gunOwner is a
             // player and the projectile hit is a player then don't destroy the projectile

@@ -1,9 +1,5 @@
 using UnityEngine;
 
-using GalleZo.Services;
-
-using Mkey;
-
 public class ProjectileHitEffect : MonoBehaviour
 {
     [SerializeField]
@@ -22,21 +18,21 @@ public class ProjectileHitEffect : MonoBehaviour
 
     protected virtual void CreateEffect(Projectile.HitInfo hit)
     {
-        var clone = PoolManager.Instance.effectHittablesPool.Create(hit.point, hit.normal);
+        var clone = hitEffect != null ? Instantiate(hitEffect, hit.point, Quaternion.identity) : null;
 
-        // The pool can return null; then neither effect nor ricochet sound plays.
+        // Without a hitEffect there is no clone; then neither effect nor ricochet sound plays.
         if (clone != null)
         {
             clone.transform.position = hit.point;
             clone.transform.up = hit.normal;
 
             _effect = clone;
-            // hitEffect must be assigned, since its name is copied onto the pooled object.
+            // The clone takes hitEffect's own name.
             _effect.name = hitEffect.name;
 
             // Play a ricochet sound
             if (RicochetSfx)
-                Sound_Manager.Instance.RicochetSoundPlayer(Sound_Manager.Instance.Ricochet_SFX);
+                The.UISounds.projectileRicochet.Play3D();
         }
     }
 

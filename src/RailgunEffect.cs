@@ -16,17 +16,21 @@ public class RailgunEffect : ProjectileHitEffect
 		// Each hit spawns a copy of the serialized trail at the impact point, facing along the
 		// surface normal, so the trail itself stays as a template.
 		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.trail, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
-		gameObject.AddComponent<KillAfterVFXDone>();
 		gameObject.transform.localScale = this.trail.transform.localScale;
 		gameObject.transform.parent = this.trail.transform.parent;
 		ParticleSystem.MainModule main = gameObject.GetComponent<ParticleSystem>().main;
+		UnityEngine.Object.Destroy(gameObject, main.duration);
 		// Local scaling makes the copy's particles follow the scale it was given above.
 		main.scalingMode = ParticleSystemScalingMode.Local;
-		SoundManager.PlayEnvSound(this.projectileHitEffect, hit.point);
+		this.projectileHitEffect.Play3D();
 	}
 
+	/// <summary>
+	/// The railgun leaves its trail copy instead of the default hit effect.
+	/// </summary>
 	public override void OnDestroyParticle(Projectile.HitInfo hit)
 	{
+		PlayHitEffect(hit);
 	}
 
 	public RailgunEffect()

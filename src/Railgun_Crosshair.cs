@@ -1,5 +1,5 @@
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class Railgun_Crosshair : UICrosshair
 {
@@ -44,9 +44,12 @@ public class Railgun_Crosshair : UICrosshair
 
 	public override Vector2 GetScreenPos()
 	{
-		// Aims 40% of the target's maxHeight above its position. For example, maxHeight 2 gives
-		// 0.8 units up.
-		return _cam.WorldToScreenPoint(weapon.target.target.position + Vector3.up * (weapon.target.maxHeight * 0.4f));
+		// Aims at the locked target's lock point; with none locked, the base position.
+		if (this.enemy == null)
+		{
+			return base.GetScreenPos();
+		}
+		return _cam.WorldToScreenPoint(this.enemy.ReturnTarget());
 	}
 
 	private void ResetCrosshair()
@@ -62,7 +65,18 @@ public class Railgun_Crosshair : UICrosshair
 	{
 	}
 
+	/// <summary>
+	/// Locks on the alive target nearest the screen centre; the lock visuals show while one is held.
+	/// </summary>
 	private void Update()
 	{
+		Vector2 centre = new Vector2(Screen.width, Screen.height) * 0.5f;
+		this.enemy = FindObjectsOfType<MonoBehaviour>().OfType<ILockable>().Where(l => l.AliveCheck())
+			.OrderBy(l => Vector2.Distance(_cam.WorldToScreenPoint(l.ReturnTarget()), centre)).FirstOrDefault();
+		bool locked = this.enemy != null;
+		this.outerCircle.gameObject.SetActive(locked);
+		this.innerCircle.gameObject.SetActive(locked);
+		this.triangle.gameObject.SetActive(locked);
+		this.soundWaves.gameObject.SetActive(locked);
 	}
 }

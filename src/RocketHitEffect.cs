@@ -6,14 +6,8 @@ public class RocketHitEffect : ProjectileHitEffect
 {
 	public override void OnDestroyParticle(Projectile.HitInfo hit)
 	{
-		Box box = Box.White(null, 270f);
-		EventBus<PostProcessEvent>.Publish(new PostProcessEvent
-		{
-			test = box
-		});
 		Vector3 point = hit.point;
-		float radius = this.projectile.radius;
-		float damage = this.projectile.GetDamage(hit);
+		float radius = this.radius;
 		if (this.glare)
 		{
 			UnityEngine.Object.Instantiate<GameObject>(this.glare, point, Quaternion.identity);
@@ -23,7 +17,7 @@ public class RocketHitEffect : ProjectileHitEffect
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.burnFX, point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 			// Burn size grows with blast radius: radius 10 gives scale 3.
 			gameObject.transform.localScale = Vector3.one * radius * 0.3f;
-			gameObject.AddComponent<KillAfterVFXDone>();
+			UnityEngine.Object.Destroy(gameObject, gameObject.GetComponent<ParticleSystem>().main.duration);
 		}
 		if (this.debris)
 		{
@@ -32,13 +26,13 @@ public class RocketHitEffect : ProjectileHitEffect
 			// 2, 4), and radius 0 spawns none.
 			while ((float)i < radius)
 			{
-				Real.Instantiate(this.debris, point, Quaternion.LookRotation(UnityEngine.Random.onUnitSphere));
+				UnityEngine.Object.Instantiate(this.debris, point, Quaternion.LookRotation(UnityEngine.Random.onUnitSphere));
 				i += 2;
 			}
 		}
 		if (this.explosionSound)
 		{
-			SoundManager.PlayEnvSound(this.explosionSound, point);
+			this.explosionSound.Play3D();
 		}
 	}
 
@@ -49,12 +43,32 @@ public class RocketHitEffect : ProjectileHitEffect
 
 	protected override void CreateEffect(Projectile.HitInfo hit)
 	{
-		Real.Instantiate(this.effect, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+		UnityEngine.Object.Instantiate(this.effect, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 	}
 
 	public RocketHitEffect()
 	{
 	}
+
+	[SerializeField]
+	private GameObject glare;
+
+	[SerializeField]
+	private GameObject burnFX;
+
+	[SerializeField]
+	private GameObject debris;
+
+	[SerializeField]
+	private GameObject effect;
+
+	[SerializeField]
+	private SoundEffect explosionSound;
+
+	/// <summary>
+	/// The blast radius, which sizes the burn mark and the debris count.
+	/// </summary>
+	public float radius = 8f;
 
 	public float shakeAmp;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,19 +9,73 @@ using UnityEngine;
 [Serializable]
 public class SaveData
 {
+	/// <summary>
+	/// A new game: nothing earned, the first level of the first world, the default gun of each
+	/// category unlocked and selected, music and sounds on.
+	/// </summary>
 	public SaveData Reset()
 	{
-		return null;
+		level = 0;
+		cash = 0;
+		keys = 0;
+		phones = 0;
+		gems = 0;
+		world = new WorldSave
+		{
+			current_level_name = string.Empty,
+			level_index = new WorldSave.LevelCompletions(),
+			boss_index = new WorldSave.LevelCompletions(),
+			automatic_index = new WorldSave.LevelCompletions(),
+			explosive_index = new WorldSave.LevelCompletions(),
+			completed_levels = new List<string>(),
+			completed_levels_in_this_world = new List<string>()
+		};
+		cooldowns = new Cooldowns
+		{
+			skin_unlock_indexes = new Cooldowns.SkinUnlockIndex(),
+			epic_skin_unlock_indexes = new Cooldowns.SkinUnlockIndex()
+		};
+		arsenal = new Arsenal
+		{
+			selected_guns = new GunMap(),
+			guns = new List<GunSave>(),
+			attachments = new List<AttachmentSave>()
+		};
+		foreach (Gun.Category category in new[] { Gun.Category.Sniper, Gun.Category.Assault, Gun.Category.Explosive })
+		{
+			Gun.Type gun = Var.GetDefaultFromCategory(category);
+			arsenal.selected_guns[category] = gun;
+			arsenal.guns.Add(new GunSave { type = gun, unlocked = true, attachments = new List<string>(), skins = new List<int>(), unlocked_parts = new List<int>() });
+		}
+		player = new PlayerSave();
+		settings = new SettingsSave { music_enabled = true, sounds_enabled = true, blood_enabled = true };
+		progression = null;
+		return this;
 	}
 
+	/// <summary>
+	/// Moves on one level; after the last level of a world's structure the next world starts
+	/// (after the last world, the first again).
+	/// </summary>
 	public void NextLevel()
 	{
+		level++;
+		world.current_world_index++;
+		if (world.current_world_index >= WorldInfo.GetWorldStructure(world.current_world).structure.Count)
+		{
+			world.current_world_index = 0;
+			world.current_world = (world.current_world + 1) % WorldInfo.GetStructure().worlds.Count;
+			world.completed_levels_in_this_world.Clear();
+			PlayerPrefs.SetInt("World", world.current_world);
+		}
 	}
 
+	/// <summary>
+	/// The level's number within the current world, from 0.
+	/// </summary>
 	public int GetWorldLevel()
 	{
-		int result = default(int);
-		return result;
+		return world.current_world_index;
 	}
 
 	/// <summary>
@@ -28,28 +83,64 @@ public class SaveData
 	/// </summary>
 	public void AddCash(int amount = 1)
 	{
+		cash += amount;
 	}
 
 	public void AddGems(int amount = 1)
 	{
+		gems += amount;
 	}
 
 	public bool IsLevelAlreadyCompleted(string name)
 	{
-		bool result = default(bool);
-		return result;
+		return world.completed_levels.Contains(name);
 	}
 
 	public void AddNewCompleted(string name)
 	{
+		world.completed_levels.Add(name);
 	}
 
 	public void AddNewCompletedForWorld(string name)
 	{
+		world.completed_levels_in_this_world.Add(name);
 	}
 
+	/// <summary>
+	/// The gem chest room's state; a save from before it existed gets a new one.
+	/// </summary>
+	public GemChestRoomSave GetGemChestRoom()
+	{
+		if (gem_chest_room == null)
+		{
+			gem_chest_room = new GemChestRoomSave();
+		}
+		return gem_chest_room;
+	}
+
+	/// <summary>
+	/// Carries the guns an old save unlocked (PlayerProgression) over into the arsenal, then drops
+	/// the old record.
+	/// </summary>
 	public void ConvertOldUserData()
 	{
+		if (progression == null)
+		{
+			return;
+		}
+		foreach (var weapon in progression.weapons)
+		{
+			GunSave gun = arsenal.guns.Find(x => x.type == weapon.type);
+			if (gun == null)
+			{
+				arsenal.guns.Add(new GunSave { type = weapon.type, unlocked = weapon.unlocked, attachments = new List<string>(), skins = new List<int>(), unlocked_parts = new List<int>() });
+			}
+			else
+			{
+				gun.unlocked |= weapon.unlocked;
+			}
+		}
+		progression = null;
 	}
 
 	public int level;
@@ -73,4 +164,6 @@ public class SaveData
 	public SettingsSave settings;
 
 	public PlayerProgression progression;
+
+	public GemChestRoomSave gem_chest_room;
 }

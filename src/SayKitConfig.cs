@@ -1,4 +1,3 @@
-using SayKit.Attribution;
 using System;
 
 /// <summary>

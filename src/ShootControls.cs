@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Lean.Touch;
@@ -16,9 +17,22 @@ public abstract class ShootControls
 
     protected bool gun;
 
+    /// <summary>
+    /// Raised on every shot the touches ask for.
+    /// </summary>
+    public Action onShoot = delegate { };
+
     public abstract void Update(float deltaTime, List<LeanFinger> fingers, Vector2 center, bool canShoot);
 
+    /// <summary>
+    /// Drops the shot handlers, so a disposed control fires nothing.
+    /// </summary>
+    public void Dispose() {
+        onShoot = delegate { };
+    }
+
     public virtual void SetShootDelay(Gun gun, float delay) {
+        this._delay = delay;
     }
 
 
@@ -58,10 +72,16 @@ public class ShootOnHold : ShootControls
         if (!canShoot)
             return;
 
+        if (UpdateDelay(deltaTime))
+            Fire();
     }
 
+    /// <summary>
+    /// Holding fires again each time the delay is met.
+    /// </summary>
     private void Fire() {
-
+        Reset();
+        onShoot();
     }
 }
 
@@ -96,10 +116,11 @@ public class ShootOnReleaseControls : ShootControls
             return;
         }
 
-
+        UpdateDelay(deltaTime);
     }
 
     private void Fire() {
+        onShoot();
     }
 
 }

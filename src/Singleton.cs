@@ -9,12 +9,41 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     private static System.Object _lock = new System.Object();
 
     private static T instance;
-    public static T Instance => null;
+    /// <summary>
+    /// The scene's T, else a new GameObject that carries one; null once the application quits.
+    /// </summary>
+    public static T Instance
+    {
+        get
+        {
+            if (shuttingDown)
+            {
+                return null;
+            }
+
+            lock (_lock)
+            {
+                if (instance == null)
+                {
+                    instance = FindObjectOfType<T>();
+                    if (instance == null)
+                    {
+                        var singletonObject = new GameObject(typeof(T).Name + " (Singleton)");
+                        instance = singletonObject.AddComponent<T>();
+                        DontDestroyOnLoad(singletonObject);
+                    }
+                }
+                return instance;
+            }
+        }
+    }
 
     private void OnApplicationQuit()
     {
+        shuttingDown = true;
     }
     private void OnDestroy()
     {
+        shuttingDown = true;
     }
 }

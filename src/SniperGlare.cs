@@ -6,17 +6,17 @@ public class SniperGlare : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		if (CameraController.Instance)
+		if (The.Camera)
 		{
-			CameraController.Instance.Add(new Action<float, Cameras>(this.OnFovChange));
+			CinemaCameraController.onZoomLevelsUpdate += new Action<float, Cameras>(this.OnFovChange);
 		}
 	}
 
 	private void OnDisable()
 	{
-		if (CameraController.Instance)
+		if (The.Camera)
 		{
-			CameraController.Instance.Remove(new Action<float, Cameras>(this.OnFovChange));
+			CinemaCameraController.onZoomLevelsUpdate -= new Action<float, Cameras>(this.OnFovChange);
 		}
 	}
 
@@ -24,7 +24,7 @@ public class SniperGlare : MonoBehaviour
 	{
 		// The ratio compares the current FOV with a base of 50 on the main camera and 120 on any
 		// other.
-		float ratio = fov / ((activeCam == Cameras.Main) ? 50f : 120f);
+		float ratio = fov / ((activeCam == Cameras.DefaultShot) ? 50f : 120f);
 		this.bigGlare.SetActive(ratio < 0.25f);
 		// Size snaps to fifths: FOV 30 on Main gives ratio 0.6, step 3 and scale 0.8.
 		int step = Mathf.RoundToInt(ratio * 5f);

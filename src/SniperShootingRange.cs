@@ -8,5 +8,7 @@ public enum SniperShootingRange
 	// Token: 0x040002B0 RID: 688
 	Short = 2,
 	// Token: 0x040002B1 RID: 689
-	Medium = 4
+	Medium = 4,
+	Direct_Vision = 8,
+	No_Sniper = 16
 }

@@ -1,12 +1,10 @@
 using System;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.Audio;
 using DG.Tweening;
 using Sirenix.Serialization;
 using Cinemachine;
 
-using GameToolSuite;
 
 using Random = UnityEngine.Random;
 
@@ -145,11 +143,16 @@ public class Sounds : ScriptableObject
     public SoundEffect inventorySelect;
     public SoundEffect inventorySwitchTab;
 
+    /// <summary>
+    /// Turns the music down to the mixer's floor (-80 dB) over 0.25 s; UnMuffleMusic brings it back.
+    /// </summary>
     public void MuffleMusic()
     {
+        mixer.DOSetFloat("BGM Volume", -80f, 0.25f);
     }
     public void UnMuffleMusic()
     {
+        mixer.DOSetFloat("BGM Volume", 0f, 0.25f);
     }
 
     public void muteVehicles() {

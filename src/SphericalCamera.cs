@@ -20,14 +20,17 @@ public class SphericalCamera : MonoBehaviour
     public void Initialize(CameraConfig config)
     {
         _vcam = GetComponent<CinemachineVirtualCamera>();
+        _perlin = _vcam.GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
+        _config = config;
+        GetPlayer();
     }
     void OnEnable()
     {
-       
+        GameEvents.onGameStatusChanged += OnGameEnd;
     }
     void OnDisable()
     {
-      
+        GameEvents.onGameStatusChanged -= OnGameEnd;
     }
     /// <summary>
     /// Success frames the player from directly behind; failure frames it from further back and
@@ -35,13 +38,15 @@ public class SphericalCamera : MonoBehaviour
     /// </summary>
     void OnGameEnd(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
     {
+        if (status == ObjectivesTracker.Status.None)
+            return;
         _gameEnd = true;
         var pTransform = Player.current.transform;
         var tweenPos = Camera.main.transform.position;
-        if (status == ObjectivesTracker.Status.Success)
-            tweenPos = pTransform.position + new Vector3(0, 0, -M.Units(2.0f));
+        if (status == ObjectivesTracker.Status.Win)
+            tweenPos = pTransform.position + new Vector3(0, 0, -2.0f);
         else
-            tweenPos = pTransform.position + new Vector3(0,M.Units(0.35f),-M.Units(3));
+            tweenPos = pTransform.position + new Vector3(0, 0.35f, -3f);
 
         // Winds any running shake's time scale from 1 to 0 over 0.2 s, so it slows to a stop
         // instead of freezing mid-offset.
@@ -54,7 +59,7 @@ public class SphericalCamera : MonoBehaviour
         Camera.main.transform.DOLookAt(pTransform.position + (pTransform.forward * 0.5f),1);
 
 
-        var linearity = status == ObjectivesTracker.Status.Success ? 5 : 1; 
+        var linearity = status == ObjectivesTracker.Status.Win ? 5 : 1; 
         Camera.main.transform.DOMove(tweenPos, 1.2f)
             .SetEase(Ease.OutQuint, linearity, 0.7f)
             .SetAutoKill(true);
@@ -62,14 +67,14 @@ public class SphericalCamera : MonoBehaviour
     void ZoomChanged(float fov, Cameras type)
     {
         // Only zoom changes for the regular camera alter this lens.
-        if (type != Cameras.Regular)
+        if (type != Cameras.DefaultShot)
             return;
         _vcam.m_Lens.FieldOfView = fov;
     }
     void OnShot(Vector3 hitpoint)
     {
         AddRecoil(0.02f); 
-        Shake(Player.current.Weapon.FireService.FiringPosition(), 0.2f, .002f, 0.1f);
+        Shake(hitpoint, 0.2f, .002f, 0.1f);
     }
     /// <summary>
     /// Before the round ends this only runs RegainControl. Afterwards it pulls the camera toward
@@ -120,7 +125,7 @@ public class SphericalCamera : MonoBehaviour
 
     float GetUpgradedValue()
     {
-        var v = Player.current.Weapon.GetAttachmentValue(Gun.Attachment.Advanced_Precision);
+        var v = Player.current.CurrentGun.GetUpgradeValue(Upgrade.Type.Stability);
         return v;
 
     }
@@ -134,10 +139,10 @@ public class SphericalCamera : MonoBehaviour
         if (Player.current == null || Player.current == _player)
             return;
         
-        if (Player.current.Weapon != null && Player.current.Weapon.Manager != null)
+        if (Player.current.CurrentGun != null)
         {
-            Player.current.Weapon.Manager.OnZoomChanged += ZoomChanged;
-            Player.current.Weapon.OnShot += OnShot;
+            CinemaCameraController.onZoomLevelsUpdate += ZoomChanged;
+            Controls.onShoot += OnShot;
         }
         
         _upgrade = GetUpgradedValue();

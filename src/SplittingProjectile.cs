@@ -10,9 +10,7 @@ public class SplittingProjectile : Projectile
 		this.forward = base.transform.forward;
 		if (this.enemies == null)
 		{
-			this.enemies = (from e in base.gameObject.GetAllInTransform()
-			where e.HasComponent<ILockable>()
-			select e.GetComponent<ILockable>()).ToList<ILockable>();
+			this.enemies = base.gameObject.GetComponentsInChildren<ILockable>().ToList<ILockable>();
 		}
 		// Targets handed in through splitterEnemies replace any found among the children.
 		if (this.splitterEnemies != null)
@@ -23,12 +21,15 @@ public class SplittingProjectile : Projectile
 		// skip entries.
 		for (int i = this.enemies.Count - 1; i >= 0; i--)
 		{
-			if (this.enemies[i].GetPosition() == Vector3.zero)
+			if (this.enemies[i].ReturnTarget() == Vector3.zero)
 			{
 				this.enemies.RemoveAt(i);
 			}
 		}
 		this.autoDetonate += this.splitDelay;
+		// The warning sounds splitDelay before the split.
+		base.Invoke(nameof(PlayPreDestructSound), this.autoDetonate - this.splitDelay);
+		base.Invoke(nameof(SelfDestruct), this.autoDetonate);
 	}
 
 	private void OnDestroy()
@@ -43,25 +44,27 @@ public class SplittingProjectile : Projectile
 
 	private void PlayPreDestructSound()
 	{
+		The.UISounds.trianglePreSplit.Play3D();
 	}
 
 	private void SelfDestruct()
 	{
-		Real.Destroy(base.gameObject);
+		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
 	private void SpawnProjectiles()
 	{
-		if (!this.projectileLine)
+		if (!this.childProjectile)
 		{
 			return;
 		}
+		The.UISounds.triangleSplit.Play3D();
 		for (int i = 0; i < this.splitPositions.Count; i++)
 		{
 			ILockable nearest;
 			if (this.enemies.Count > 0)
 			{
-				nearest = this.enemies.GetNearest(this.splitPositions[i].position);
+				nearest = this.enemies.OrderBy(e => (e.ReturnTarget() - this.splitPositions[i].position).sqrMagnitude).First();
 				// Each target is claimed by one split point only. Once the list is empty, the
 				// remaining parts fly along the original forward.
 				this.enemies.Remove(nearest);
@@ -71,23 +74,28 @@ public class SplittingProjectile : Projectile
 				nearest = null;
 			}
 			Vector3 forward = this.forward;
-			NetMsg netMsg = NetMsg.Server;
-			if (nearest != null && nearest.GetPosition() != Vector3.zero && !this.dumb)
+			ILockable target = null;
+			if (nearest != null && nearest.ReturnTarget() != Vector3.zero && !this.dumb)
 			{
-				Vector3 normalized = (nearest.GetPosition() - this.splitPositions[i].transform.position).normalized;
+				Vector3 normalized = (nearest.ReturnTarget() - this.splitPositions[i].transform.position).normalized;
 				// The vertical component is dropped, so aimed parts turn only in the horizontal
 				// plane.
 				normalized.y = 0f;
 				forward = normalized;
-				netMsg = NetMsg.Others;
+				target = nearest;
 			}
 			forward.Normalize();
 			Quaternion rotation = Quaternion.LookRotation(forward);
-			this.projectileLine.Add(netMsg, BodyType.Kinematic, "", delegate(GameObject spawned)
-			{
-				spawned.transform.position = this.splitPositions[i].position;
-				spawned.transform.rotation = rotation;
-			});
+			// Each part flies on from its split point as a homing projectile of the same gun.
+			HomingProjectile spawned = UnityEngine.Object.Instantiate(this.childProjectile);
+			spawned.transform.position = this.splitPositions[i].position;
+			spawned.transform.rotation = rotation;
+			spawned.SetOwner(base.GetOwner());
+			spawned.SetDamage(Mathf.RoundToInt(this._sourceGun.GetUpgradeValue(Upgrade.Type.Damage)));
+			// An empty hittables list lets the part strike hittables (it has no shooter to spare).
+			spawned.AddToHittables(null);
+			spawned.SetDestination(target);
+			spawned.MoveTowards(this._sourceGun, forward);
 		}
 	}
 
@@ -115,4 +123,21 @@ public class SplittingProjectile : Projectile
 	public float splitDistance;
 
 	public List<ILockable> enemies;
+
+	/// <summary>
+	/// Targets handed in by the launcher; when set they replace those found among the children.
+	/// </summary>
+	public List<ILockable> splitterEnemies;
+
+	/// <summary>
+	/// Seconds of flight before the projectile splits on its own (Start adds splitDelay).
+	/// </summary>
+	public float autoDetonate;
+
+	/// <summary>
+	/// A dumb projectile's parts fly straight along its forward, aiming at no target.
+	/// </summary>
+	public bool dumb;
+
+	private Vector3 forward;
 }

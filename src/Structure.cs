@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using I2.Loc;
 using UnityEngine;
 
 // Token: 0x020000A2 RID: 162

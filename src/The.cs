@@ -1,5 +1,3 @@
-using Agate.AI;
-using I2.Loc;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;

@@ -38,5 +38,7 @@ public enum UI
 	// Token: 0x04000699 RID: 1689
 	Exit,
 	// Token: 0x0400069A RID: 1690
-	EpicSkinUnlocked
+	EpicSkinUnlocked,
+	Loading,
+	Tutorial
 }

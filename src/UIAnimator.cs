@@ -11,7 +11,13 @@ public class UIAnimator : MonoBehaviour
     private void OnEnable()
     {
         // Rebuilt on every enable, so the entrance animation replays whenever the panel is shown.
-        _sequence = UIAnimationHandler.AnimateUI(gameObject.GetRectTransform());
+        // The panel pops in from zero scale, on unscaled time so it also plays while paused.
+        transform.localScale = Vector3.zero;
+        _sequence = DOTween.Sequence()
+            .Append(transform.DOScale(Vector3.one, 0.3f).SetEase(Ease.OutBack))
+            .SetUpdate(true)
+            .OnStart(() => onStart?.Invoke())
+            .OnComplete(() => onComplete?.Invoke());
     }
 
     public Sequence GetSequence()

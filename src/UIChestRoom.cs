@@ -85,7 +85,7 @@ public class UIChestRoom : UIPanel
 
 	private int _unlocked;
 
-	private UIWeaponToUnlock _weaponUI;
+	private UIChestRoomNewGun _weaponUI;
 
 	private int _bestCash;
 

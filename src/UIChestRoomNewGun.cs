@@ -14,10 +14,14 @@ public class UIChestRoomNewGun : MonoBehaviour
 
 	public void Display(GunData gun, Action onClose)
 	{
+		_onClose = onClose;
+		weaponName.text = gun.GetName();
+		gameObject.SetActive(true);
 	}
 
 	public void Exit()
 	{
+		gameObject.SetActive(false);
 		// Display must run first: _onClose is invoked unchecked, so a null callback throws.
 		_onClose();
 	}

@@ -10,7 +10,7 @@ public class UIController : MonoBehaviour
 	private Dictionary<Headers, UIHeader> headers;
 	private Dictionary<UI, UIPanel> panels;
 
-	public PurchasesLoadingController spinner;
+	public Spinner spinner;
 	public GameObject noConnection;
 	public GameObject noConnectionTop;
 
@@ -84,7 +84,6 @@ public class UIController : MonoBehaviour
 
 	public void Hide(UI panel) {
 		if(panels[panel].gameObject.activeSelf) {
-			// Only calls the panel's Hide. The object stays active, and Show skips active panels.
 			panels[panel].Hide();
 		}
 	}

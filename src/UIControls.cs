@@ -1,55 +1,59 @@
 using System;
+using Lean.Touch;
 using UnityEngine;
 using UnityEngine.UI;
 
 public class UIControls : MonoBehaviour
 {
+	/// <summary>
+	/// True while a finger that went down on the gameplay UI is held: that touch is the UI's.
+	/// </summary>
+	public bool Active => LeanTouch.Fingers.Exists(finger => finger.StartedOverGui);
+
+	/// <summary>
+	/// True while a finger is over a UI element.
+	/// </summary>
+	public bool Pressed => LeanTouch.Fingers.Exists(finger => finger.IsOverGui);
+
 	private void Awake()
 	{
-		
+		fireImg = fireButton.GetComponent<Image>();
 	}
 
 	public void UpdateUI(Focus focus, bool canShoot, ShootingMode _mode)
 	{
-		// Fire button shows only in Game focus and never in Vehicle mode.
-		fireButton.SetActive(focus == Focus.Game && _mode != ShootingMode.Vehicle);
+		// Fire button shows only in Default focus.
+		fireButton.SetActive(focus == Focus.Default);
 	}
 
 	private void UpdateReload(float progress)
 	{
-		fireImg.fillAmount = MathUtilities.Clamp(progress);
+		fireImg.fillAmount = Mathf.Clamp01(progress);
 	}
 
 	private void OnEnable()
 	{
 		// Removing before adding keeps exactly one subscription even if OnEnable runs twice;
 		// Delegate.Remove matches by target and method, so a fresh delegate instance works.
-		SideButton.OnSideButtonPressed = (Action<float, Vector2>)Delegate.Remove(SideButton.OnSideButtonPressed, new Action<float, Vector2>(SideScrolling));
-		SideButton.OnSideButtonPressed = (Action<float, Vector2>)Delegate.Combine(SideButton.OnSideButtonPressed, new Action<float, Vector2>(SideScrolling));
+		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Remove(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
+		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Combine(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
+		Player.onReloadingProgress += UpdateReload;
 	}
 
 	private void OnDisable()
 	{
-		SideButton.OnSideButtonPressed = (Action<float, Vector2>)Delegate.Remove(SideButton.OnSideButtonPressed, new Action<float, Vector2>(SideScrolling));
+		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Remove(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
+		Player.onReloadingProgress -= UpdateReload;
 	}
 
 	private void SideScrolling(float amount, Vector2 delta)
 	{
-		// Side swipes apply only while focus is Game or MiniGame.
-		if(UIManager.instance.GetFocus() != Focus.MiniGame && UIManager.instance.GetFocus() != Focus.Game) return;
+		// Side swipes apply only while focus is Default.
+		if(The.Controls.GetFocus() != Focus.Default) return;
 		
-		// With a focused vehicle, only non-negative swipes pass, and only once traversed reaches
-		// 0.998; otherwise scrolling and camera motion are zeroed so stale values don't persist.
-		if(LevelManager.player.movement.GetFocusedVehicle() == null || amount >= 0f && LevelManager.player.movement.GetFocusedVehicle().traversed >= 0.998f)
-		{
-			LevelManager.player.sideScrolling = amount;
-			LevelManager.player.cameraMotion = delta;
-		}
-		else
-		{
-			LevelManager.player.sideScrolling = 0f;
-			LevelManager.player.cameraMotion = Vector2.zero;
-		}
+		// The horizontal swipe (delta.x) turns the player's camera sideways and the vertical one
+		// (amount) turns it up and down.
+		Player.current.GetComponent<PlayerCamera>().Rotate(new Vector2(delta.x, amount));
 	}
 
 	public void GameUpdate(float delta, int fingerCount)

@@ -17,6 +17,11 @@ public class UICrosshair : MonoBehaviour
 		return Vector2.zero;
 	}
 
+	/// <summary>
+	/// The crosshair's centre in 0..1 of the screen (the UI is laid out in screen pixels).
+	/// </summary>
+	public Vector2 Center => new Vector2(crossHairCenter.position.x / Screen.width, crossHairCenter.position.y / Screen.height);
+
 	public Cameras GetCamType()
 	{
 		return type;
@@ -32,12 +37,12 @@ public class UICrosshair : MonoBehaviour
 	/// </summary>
 	public void OnShoot()
 	{
-		effect.Shoot();
+		effect.OnShoot();
 	}
 
 	public void OnEnemyTakeDamage()
 	{
-		effect.Hit();
+		effect.OnHit();
 	}
 
 	public void PlayShootEffect()

@@ -15,7 +15,7 @@ public class UICrosshairShootHandler : MonoBehaviour
 	public void Shoot()
 	{
 		// Restarts ThirdGunShoot from its first frame on layer 0, even mid-play.
-		_hands.animator.Play("ThirdGunShoot", 0, 0f);
+		_hands.Animator.Play("ThirdGunShoot", 0, 0f);
 	}
 
 	public void SetGun(Gun gun)

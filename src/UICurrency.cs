@@ -6,17 +6,23 @@ public class UICurrency : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		
+		// The counter shows the saved amount as soon as it appears.
+		UpdateValueTo(GetAmount());
 	}
 
+	/// <summary>
+	/// Counts from the shown amount to the saved one over time, after delay.
+	/// </summary>
 	public void UpdateCurrency(float time = 0, float delay = 0.2f)
 	{
-		
+		_increaseTween.Kill();
+		_increaseTween = DOTween.To(() => _count, UpdateValueTo, GetAmount(), time).SetDelay(delay);
 	}
 
 	public void UpdateValueTo(int newValue)
 	{
-		
+		_count = newValue;
+		value.text = newValue.ToString();
 	}
 
 	public bool KeepShowing()
@@ -29,9 +35,13 @@ public class UICurrency : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// Adds to the shown amount, e.g. as each flying coin arrives, with a punch of the icon.
+	/// </summary>
 	public void Add(int amount)
 	{
-		
+		UpdateValueTo(_count + amount);
+		icon.DOPunchScale(Vector3.one * 0.2f, 0.2f);
 	}
 
 	private int GetAmount()
@@ -40,31 +50,38 @@ public class UICurrency : MonoBehaviour
 		{
 			case UICurrencies.Types.Cash:
 			{
-				// Shown amount is the player's balance plus the matching added value on the
-				// controller; e.g. 100 plus 25 shows 125.
-				return LevelManager.player.GetCurrency() + Custody.instance.playerController.currencyAdded;
+				// Shown amount is the player's saved balance.
+				return Var.save.cash;
 			}
 			case UICurrencies.Types.Keys:
 			{
-				return LevelManager.player.GetCase() + Custody.instance.playerController.casesAdded;
+				return Var.save.keys;
 			}
 			case UICurrencies.Types.Gems:
 			{
-				return LevelManager.player.GetGems() + Custody.instance.playerController.gemsAdded;
+				return Var.save.gems;
 			}
 		}
 		// Any other type, Phone included, reads as zero.
 		return 0;
 	}
 
+	/// <summary>
+	/// Where flying currency heads for: the reference point on the counter.
+	/// </summary>
 	public Vector3 GetReferencePos()
 	{
-		return default(Vector3);
+		return reference.position;
 	}
 
 	public void Activate(bool active)
 	{
-		
+		gameObject.SetActive(active);
+	}
+
+	private void Deactivate()
+	{
+		Activate(false);
 	}
 
 	[SerializeField]
@@ -77,6 +94,11 @@ public class UICurrency : MonoBehaviour
 	private RectTransform reference;
 
 	public UICurrencies.Types currency;
+
+	/// <summary>
+	/// The flying piece of this currency (FlyingCurrency spawns it).
+	/// </summary>
+	public GameObject prefab;
 
 	private int _count;
 

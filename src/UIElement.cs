@@ -54,4 +54,9 @@ public class UIElement : MonoBehaviour
 		// renaming that method breaks this call without a compile error.
 		Invoke("StartTween", delay +.05f);
 	}
+
+	private void StartTween() {
+		_tween = CreateAnimation().SetAutoKill(autokill).SetUpdate(timescaleIndependant);
+		AddCallbacks();
+	}
 }

@@ -12,18 +12,18 @@ public class UIEpicSkinUnlocked : UISkinUnlocked
 	{
 		int num;
 		// Progress 1 selects skin_005; any other value selects skin_006.
-		if(PlayerController.epicSkinUnlockProgress == 1)
+		if(Var.save.player.skin_epic_unlock_progress == 1)
 		{
-			num = Custody.instance.collectables.skins.GetSkin("skin_005");
+			num = The.Resources.GetGunData(_gun).skins.skins.FindIndex(s => s.name == "skin_005");
 		}
 		else
 		{
-			num = Custody.instance.collectables.skins.GetSkin("skin_006");
+			num = The.Resources.GetGunData(_gun).skins.skins.FindIndex(s => s.name == "skin_006");
 		}
 		// A result of -1 falls back to skin index 0 with a warning.
 		if(num == -1)
 		{
-			Debug.LogWarning("[EpicSkinUnlock] " + PlayerController.epicSkinUnlockProgress + " is not a valide epic skin");
+			Debug.LogWarning("[EpicSkinUnlock] " + Var.save.player.skin_epic_unlock_progress + " is not a valide epic skin");
 			num = 0;
 		}
 		return num;

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Exit confirmation panel with handlers for its yes and no answers.
 /// </summary>
@@ -5,11 +7,11 @@ public class UIExit : UIPanel
 {
 	public void OnYes()
 	{
-		
+		Application.Quit();
 	}
 
 	public void OnNo()
 	{
-		
+		Hide();
 	}
 }

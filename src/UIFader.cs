@@ -1,3 +1,5 @@
+using System;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -52,6 +54,32 @@ public class UIFader : MonoBehaviour
 
     public void Begin()
     {
+        // A new scene starts covered in black and fades in over about a second.
+        alpha = 1;
+        fadeDamp = 1;
+        fadeColor = Color.black;
+        FadeIn();
+    }
+
+    /// <summary>
+    /// Covers the screen with color in the first half of time, calls onDone once covered, then
+    /// uncovers it in the second half. Unscaled time, so it also runs while paused.
+    /// </summary>
+    public void Fade(Color color, float time, Action onDone)
+    {
+        isFadeIn = false;
+        gameObject.SetActive(true);
+        img.enabled = true;
+        SetImageColor(new Color(color.r, color.g, color.b, 0f));
+        DOTween.Sequence()
+            .Append(img.DOFade(1f, time / 2f))
+            .AppendCallback(() =>
+            {
+                if (onDone != null) onDone();
+            })
+            .Append(img.DOFade(0f, time / 2f))
+            .OnComplete(() => img.enabled = false)
+            .SetUpdate(true);
     }
 
     public void FadeIn() 
@@ -90,5 +118,6 @@ public class UIFader : MonoBehaviour
 
     public void SetImageColor(Color color)
     {
+        img.color = color;
     }
 }

@@ -29,7 +29,7 @@ public class UIGameplayObjectives : MonoBehaviour {
 			}
 		}
 		
-		tracker.onObjectivesDataUpdated += OnObjectivesUpdated;
+		GameEvents.onObjectivesUpdated += OnObjectivesUpdated;
 	}
 
 	private void AddElement(int key, UIGameplayObjectiveElement element) {
@@ -41,7 +41,7 @@ public class UIGameplayObjectives : MonoBehaviour {
 	}
 
 	private void OnEnable() {
-		ServiceLocator.Get<ObjectivesTracker>(out var tracker);
+		var tracker = The.Tracker;
 		
 		// No tracker means there is no progress to read, so the elements are left as they are.
 		if(tracker == null) return;
@@ -57,11 +57,11 @@ public class UIGameplayObjectives : MonoBehaviour {
 	}
 
 	private void OnDisable() {
-		ServiceLocator.Get<ObjectivesTracker>(out ObjectivesTracker tracker);
+		ObjectivesTracker tracker = The.Tracker;
 		
 		if(tracker == null) return;
 		
-		tracker.onObjectivesDataUpdated -= OnObjectivesUpdated;
+		GameEvents.onObjectivesUpdated -= OnObjectivesUpdated;
 	}
 
 	private void OnObjectivesUpdated(ObjectivesTracker tracker) {

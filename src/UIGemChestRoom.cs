@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using Lean.Touch;
-using SaveLoadSystem;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -25,6 +25,7 @@ public class UIGemChestRoom : UIPanel
     [SerializeField] private Text adValue;
     [SerializeField] private Text dealerText;
     [SerializeField] private Text weaponNameText;
+    [SerializeField] private List<Config.Slot> slots;
 
     private UIGemChestRoomTopUI _topUI;
     private Config _config;
@@ -53,6 +54,7 @@ public class UIGemChestRoom : UIPanel
     {
         public List<Slot> slots;
 
+        [Serializable]
         public class Slot
         {
             public int[] rewards;
@@ -60,7 +62,7 @@ public class UIGemChestRoom : UIPanel
         }
     }
 
-    private UIWeaponToUnlock _weaponUI;
+    private UIChestRoomNewGun _weaponUI;
     private Tween _textTween;
 
     private void OnEnable()
@@ -77,14 +79,15 @@ public class UIGemChestRoom : UIPanel
     {
         LoadConfig();
 
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
 
         var save = inventory.GetGemChestRoom();
         save.OnUnlocked();
         _purchases = save.purchases;
 
-        _topUI = new UIGemChestRoomTopUI();
+        _topUI = FindObjectOfType<UIGemChestRoomTopUI>();
         _topUI.LoadContent();
+        _weaponUI = _topUI.newGunUI;
 
         for (var index = 0; index < suitcases.Length; index++)
         {
@@ -102,21 +105,25 @@ public class UIGemChestRoom : UIPanel
 
         watchAd.LoadContent();
 
-        var gemRoomConfig = ServiceLocator.Get<LevelsService>().GetConfiguration().gemRoom;
-        var room = gemRoomConfig.Find(t => t.area == SceneManager.Environment);
+        // The remote config lists the guns as "Type:requirement" pairs separated by commas.
+        var room = The.Resources.remoteConfig.epic_chest_room_guns;
 
-        if (room != null)
+        if (!string.IsNullOrEmpty(room))
         {
             _gunTable = new GunTable
             {
-                data = room.deliveries
+                data = room.Split(',').Select(e => e.Split(':')).Select(p => new GunTable.Data
+                {
+                    gun = (Gun.Type)Enum.Parse(typeof(Gun.Type), p[0].Trim()),
+                    requirement = int.Parse(p[1])
+                }).ToList()
             };
         }
     }
 
     private void OnAdWatch()
     {
-        SaveTrigger.Save();
+        Var.SaveGame();
     }
 
     public void AllowCollecting()
@@ -148,10 +155,9 @@ public class UIGemChestRoom : UIPanel
     {
         // The Hidden check keeps a popup that is already showing from being reopened and
         // subscribed twice.
-        if (_weaponUI && _weaponUI.Hidden)
+        if (_weaponUI && !_weaponUI.gameObject.activeSelf)
         {
-            _weaponUI.Open();
-            _weaponUI.OnPopupHidden += CloseNewGun;
+            _weaponUI.Display(The.Resources.GetGunData(_gun), CloseNewGun);
         }
 
         CheckPopupAvailability(_gunTable);
@@ -166,7 +172,7 @@ public class UIGemChestRoom : UIPanel
         {
             if (_collected >= gun.requirement)
             {
-                weaponNameText.text = gun.gun.ToCleanString();
+                weaponNameText.text = gun.gun.ToString();
                 weaponNameText.gameObject.SetActive(true);
                 weaponDefault = false;
                 break;
@@ -192,14 +198,14 @@ public class UIGemChestRoom : UIPanel
         if (_collected >= _required)
         {
             ToggleBlock(true);
-            Wait.Seconds(1f, CheckUnlock);
+            DOVirtual.DelayedCall(1f, CheckUnlock);
         }
         else
         {
             UpdateProgress();
         }
 
-        SaveTrigger.ForceRequest();
+        Var.SaveGame();
     }
 
     private void ToggleBlock(bool block)
@@ -212,7 +218,7 @@ public class UIGemChestRoom : UIPanel
     {
         ToggleBlock(false);
         _weaponUnlocked = false;
-        _weaponUI.OnPopupHidden -= CloseNewGun;
+        // Display hands CloseNewGun to the popup afresh each time, so nothing stays subscribed.
 
         // Parts beyond the requirement are dropped: with 10 required and 12 collected, the count
         // goes back to 0.
@@ -221,7 +227,7 @@ public class UIGemChestRoom : UIPanel
 
         UpdateProgress(0f);
         // Delayed by the same 0.3s as the bar's shrink to zero.
-        Wait.Seconds(.3f, () => SetGun());
+        DOVirtual.DelayedCall(.3f, () => SetGun());
     }
 
     private void CheckUnlock()
@@ -229,8 +235,7 @@ public class UIGemChestRoom : UIPanel
         if (_weaponUnlocked)
             return;
 
-        _weaponUI.Open();
-        _weaponUI.OnPopupHidden += CloseNewGun;
+        _weaponUI.Display(The.Resources.GetGunData(_gun), CloseNewGun);
     }
 
     private void FingerDown(LeanFinger finger)
@@ -240,22 +245,22 @@ public class UIGemChestRoom : UIPanel
             || !_canCollect)
             return;
 
-        UIGameplay.ForceHide(Layer.Main);
+        UIController.Get.Hide(UI.Gameplay);
     }
 
     public override void Hide()
     {
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
         var save = inventory.GetGemChestRoom();
         save.purchases.Clear();
         save.purchases.AddRange(_purchases);
 
-        SaveTrigger.RequestIfFull();
+        Var.SaveGame();
     }
 
     private IEnumerator GenerateRewards()
     {
-        OverlayInteractions.SetClick();
+        blocker.SetActive(false);
 
         yield return new WaitForSeconds(.5f);
     }
@@ -264,8 +269,8 @@ public class UIGemChestRoom : UIPanel
     {
         _config = new Config();
 
-        var levelsData = ServiceLocator.Get<LevelsService>().GetConfiguration();
-        _config.slots = levelsData.RoomsOfGemsConfiguration.slots;
+        // The scene sets the slots: the suitcases' rewards and costs.
+        _config.slots = slots;
     }
 
     /// <summary>
@@ -313,7 +318,7 @@ public class UIGemChestRoom : UIPanel
 
             bool end = i == 3;
 
-            Wait.Function<float>(this, temp, f =>
+            DOVirtual.Float(0f, 1f, duration, f =>
             {
                 if (obj)
                 {
@@ -322,11 +327,11 @@ public class UIGemChestRoom : UIPanel
 
                     if (end)
                     {
-                        Wait.Seconds(0.1f, finishFlying);
-                        Wait.Seconds(0.1f, Blink);
+                        DOVirtual.DelayedCall(0.1f, finishFlying.Invoke);
+                        DOVirtual.DelayedCall(0.1f, Blink);
                     }
                 }
-            });
+            }).SetDelay(temp);
         }
     }
 
@@ -339,9 +344,9 @@ public class UIGemChestRoom : UIPanel
         if (obj)
             Destroy(obj);
 
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
         // Takes the stored total rather than adding to the local count.
-        _collected = inventory.MythicSpecial.collected;
+        _collected = inventory.arsenal.epic_parts;
 
         UpdateProgress();
     }
@@ -353,8 +358,8 @@ public class UIGemChestRoom : UIPanel
         var ratio = Mathf.Min((float)_collected / (float)_required, 1f);
 
         // Old tweens are killed first so repeated calls do not run against each other.
-        slicedProgress.gameObject.TryDestroyTweens();
-        progress.TryDestroyTweens();
+        slicedProgress.DOKill();
+        progress.DOKill();
 
         if (ratio <= 0)
         {
@@ -373,7 +378,7 @@ public class UIGemChestRoom : UIPanel
             slicedProgress.transform.localScale = Vector3.one;
             progress.transform.localScale = Vector3.one;
 
-            slicedProgress.gameObject.SetSequence(_ => slicedProgress.Ratio = _, ratio, time);
+            slicedProgress.DOFill(ratio, time);
             progress.DOScale(new Vector3(ratio, 1, 0), time);
         }
 
@@ -386,7 +391,7 @@ public class UIGemChestRoom : UIPanel
         for (var i = 0; i < _gunTable.data.Count; i++)
         {
             var data = _gunTable.data[i];
-            Debug.Log($"{(Gun.FullName)data.gun}: {data.requirement}");
+            Debug.Log($"{data.gun}: {data.requirement}");
         }
     }
 

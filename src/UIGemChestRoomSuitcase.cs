@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using SaveLoadSystem;
 using TMPro;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -34,7 +33,7 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
 
     public void SaveOffset()
     {
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
         var room = inventory.GetGemChestRoom();
         var ofs = room.offsets;
 
@@ -61,7 +60,7 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
 
     public void LoadOffset()
     {
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
         var room = inventory.GetGemChestRoom();
         var ofs = room.offsets;
 
@@ -91,7 +90,7 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
 
     public void Reposition(int index)
     {
-        offsets.Reposition(index);
+        offsets.Reposition(index, reward.transform.parent, rewardIcon, iconRend.transform, cost, reward);
     }
 
     public void Set(UIGemChestRoom.Config.Slot slot, int index, bool gems)
@@ -102,7 +101,8 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
         _gems = gems;
         _index = index;
 
-        var amount = slot.rewards[index];
+        // index is the purchase id, 30 + the suitcase's place, which indexes the slot's arrays.
+        var amount = slot.rewards[index - 30];
         // A reward of zero or less hides the suitcase and skips the rest of the setup.
         if (amount <= 0)
         {
@@ -110,10 +110,10 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
             return;
         }
 
-        var costValue = slot.costs[index];
+        var costValue = slot.costs[index - 30];
 
         cost.text = costValue.ToString();
-        reward.text = NumberFormatter.FormatCashNoDecimal(amount);
+        reward.text = amount.ToString("N0");
         // The icon narrows as the text widens: 100 units of width gives 1.5, 200 gives 1.0.
         rewardIcon.localScale = new Vector3(2f - reward.preferredWidth / 2f * .01f, 1f, 1f);
 
@@ -123,7 +123,7 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
         rend.material.mainTexture = gems ? gemsTex : cashTex;
 
         const int indByOne = 1;
-        rend.material.mainTextureOffset = new Vector2(index * indByOne, 0f);
+        rend.material.mainTextureOffset = new Vector2((index - 30) * indByOne, 0f);
     }
 
     public void Open(Action<int> callback)
@@ -133,12 +133,12 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
 
         _animator.SetTrigger("open");
 
-        ServiceLocator.Get<Inventory>(out var inventory);
+        var inventory = Var.save;
         var data = inventory.GetGemChestRoom();
         // The purchase is recorded before the reward is added.
         data.purchases.Add(_index);
 
-        var value = _slot.rewards[_index];
+        var value = _slot.rewards[_index - 30];
 
         if (_gems)
         {
@@ -150,8 +150,8 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
         }
 
         // The spawn and the callback both run a second after the open trigger is set.
-        Wait.Seconds(1f, () => SpawnReward());
-        Wait.Seconds(1f, () => callback.Invoke(_index));
+        DOVirtual.DelayedCall(1f, () => SpawnReward());
+        DOVirtual.DelayedCall(1f, () => callback.Invoke(_index));
     }
 
     public bool CanBeOpened()
@@ -161,7 +161,7 @@ public class UIGemChestRoomSuitcase : MonoBehaviour
 
     public int GetPrice()
     {
-        return _slot.costs[_index];
+        return _slot.costs[_index - 30];
     }
 
     public bool IsGems()

@@ -37,18 +37,18 @@ public class UIInventoryItemSlot : MonoBehaviour
 	/// </summary>
 	public void SetGun(Gun.Type gun, Action<GunData, bool> onSelection, bool selected = false)
 	{
-		this._data = User.Current.GetGun(gun);
+		this._data = The.Resources.GetGunData(gun);
 		this._callback = onSelection;
-		this._available = User.Current.IsGunAvailable(gun);
+		this._available = Var.save.arsenal.guns.Exists(g => g.type == gun && g.unlocked);
 		if (!this._available)
 		{
-			bool flag = GunTechUpgradeUnlockData.IsGunOnLockState(gun);
+			bool flag = Var.save.arsenal.guns.Exists(g => g.type == gun);
 			bool flag2 = false;
 			if (flag)
 			{
-				// Looks one level ahead. For example, at upgradeLevel 3 this asks for the gun of
-				// level 4.
-				Gun.Type gunOfUnlockState = GunTechUpgradeUnlockData.GetGunOfUnlockState((int)User.Current.upgradeLevel + 1);
+				// Looks one gun ahead: the first gun of the game's list that the save does not
+				// hold unlocked.
+				Gun.Type gunOfUnlockState = Var.GetNextUnlockableGun();
 				flag2 = (gun == gunOfUnlockState);
 			}
 			if (flag && flag2)
@@ -81,11 +81,6 @@ public class UIInventoryItemSlot : MonoBehaviour
 			this.UpdateGameObjects();
 			return;
 		}
-		// A gun the user has not purchased shows zero bullets in its preview.
-		if (!User.Current.GetUserGunPurchasedState(this._data.type))
-		{
-			this._data.bulletsCount = 0;
-		}
 		this.CreateGun();
 	}
 
@@ -103,7 +98,7 @@ public class UIInventoryItemSlot : MonoBehaviour
 		this._displayGun.transform.localPosition = Vector3.zero;
 		this._displayGun.transform.localRotation = Quaternion.identity;
 		this._displayGun.transform.localScale = Vector3.one * 0.2f;
-		this._displayGun.UpdateGun(this._data);
+		this._displayGun.Initialize(this._data);
 		// This runs after UpdateGun and replaces the zero position, moving the model 0.5 units
 		// back along the slot's local z.
 		this._displayGun.transform.localPosition = new Vector3(0f, 0f, -0.5f);
@@ -124,7 +119,7 @@ public class UIInventoryItemSlot : MonoBehaviour
 		this.SetEmpty();
 		if (this._available)
 		{
-			this._data = User.Current.GetGun(type);
+			this._data = The.Resources.GetGunData(type);
 			this.CreateGun();
 		}
 	}

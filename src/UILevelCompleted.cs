@@ -1,11 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Sirenix.OdinInspector;
-using Progress = World.Progress;
 
 /// <summary>
 /// Level-complete panel. Show advances the super-boss schedule, picks the buttons, and decides
@@ -44,10 +44,9 @@ public class UILevelCompleted : UIPanel
     
     public override void Show()
     {
-        // Levels is zero-based, so CurrentLevel must be at least 1. For example, CurrentLevel 5
-        // reads index 4.
-        var info = LevelGeneratorManager.Instance
-            .Levels[Progress.CurrentLevel - 1];
+        // The level just completed. The save already counts the next one, so the completed level
+        // reads level - 1.
+        var info = Var.completedLevelInfo;
         
         // Both skin panels start hidden each time the panel opens.
         newSkinsText.SetActive(false);
@@ -58,68 +57,67 @@ public class UILevelCompleted : UIPanel
         
         // Fill level to next
         int add = 22;
-        level.text = "Level " + (World.Progress.CurrentLevel - 1);
-        // Reads, for example, "+22 " followed by the kill-objective name of the current world.
+        level.text = "Level " + (Var.save.level - 1);
+        // Reads, for example, "+22 Kills".
         levelText.text = "+" + add + " " 
-                               + Utils.ObjectiveNameToText(World.FeatureTypeInfo.OfWorld(
-                                  World.Progress.CurrentWorld).objKill);
+                               + "Kills";
 
-        if (info.type == World.Level.Type.NormalBoss)
+        if (info.type == Level.Type.NormalBoss)
         {
-            LocalDataSaver.Instance.bossReadable = true;
+            Var.save.player.boss_readable = true;
         }
         
         base.Show();
         
-        if (info.type is World.Level.Type.SuperBoss or World.Level.Type.SuperBossInfinite)
+        if (info.type is Level.Type.SuperBoss or Level.Type.SuperBossInfinite)
         {
             // The schedule moves only when the completed level is the scheduled one, so other
             // levels never shift it.
-            if (World.Progress.CurrentLevel == LocalDataSaver.Instance.LastBossSuperLevel 
-                || World.Progress.CurrentLevel == LocalDataSaver.Instance.LastBossSuperInfNoClickableLevel)
+            if (Var.save.level == Var.save.cooldowns.super_boss_level 
+                || Var.save.level == Var.save.cooldowns.super_boss_infinite_level)
             {
                 // The stage cycles 0, 1, 2 and then wraps back to 0.
-                var state = LocalDataSaver.Instance.SuperBossStage;
+                var state = Var.save.cooldowns.super_boss_stage;
                 state += 1;
                 if (state >= 3)
-                    LocalDataSaver.Instance.SuperBossStage = 0;
+                    Var.save.cooldowns.super_boss_stage = 0;
                 else
-                    LocalDataSaver.Instance.SuperBossStage = state;
+                    Var.save.cooldowns.super_boss_stage = state;
                 
-                // SuperBoss levels move LastBossSuperLevel and infinite ones move the other
-                // counter. Within a cycle the gap is SuperBossDistance. After the third stage
-                // (state 3) it is SuperBossCooldown instead.
-                if (GameManager.LevelData.type == World.Level.Type.SuperBoss)
+                // SuperBoss levels move super_boss_level and infinite ones move the other
+                // counter. Within a cycle the gap is super_boss_distance. After the third stage
+                // (state 3) it is super_boss_cooldown instead.
+                if (info.type == Level.Type.SuperBoss)
                 {
-                    LocalDataSaver.Instance.LastBossSuperLevel
+                    Var.save.cooldowns.super_boss_level
                         += (state >= 3) 
-                            ? LocalDataSaver.Instance.SuperBossCooldown 
-                            : LocalDataSaver.Instance.SuperBossDistance;
+                            ? Var.save.cooldowns.super_boss_cooldown 
+                            : Var.save.cooldowns.super_boss_distance;
                 }
                 else
                 {
-                    LocalDataSaver.Instance.LastBossSuperInfNoClickableLevel
+                    Var.save.cooldowns.super_boss_infinite_level
                         += (state >= 3) 
-                            ? LocalDataSaver.Instance.SuperBossCooldown 
-                            : LocalDataSaver.Instance.SuperBossDistance;
+                            ? Var.save.cooldowns.super_boss_cooldown 
+                            : Var.save.cooldowns.super_boss_distance;
                 }
             }
         }
 
-        if (SceneSwitcher.Instance.InAGame)
+        if (The.Gameplay != null)
         {
             // The StackPlus tutorial opens only after a Normal level, and only when
             // ShowInterstitial returns false.
-            if (!AdSdk.Instance.ShowInterstitial(InterstitialAdSdk.Type.LevelEnd)
-                && info.type == World.Level.Type.Normal)
+            if (!Gameplay.ShowInterstitial("level_end", Var.save.level)
+                && info.type == Level.Type.Normal)
             {
                 // It opens one frame later, after this panel has finished showing.
                 StartCoroutine(WaitFrame(() =>
                 {
-                    if (TutorialShower.Instance.ContainsTutorial(
+                    if (UITutorial.ContainsTutorial(
                         UITutorial.TutorialType.StackPlus, out var tut) && !tut.IsShown)
                     {
-                        UIManager.Instance.Show<UITutorial>()
+                        UIController.Get.ShowAndReturn<UITutorial>(UI.Tutorial)
                             .Init(UITutorial.TutorialType.StackPlus);
                         tut.IsShown = true;
                     }
@@ -130,7 +128,7 @@ public class UILevelCompleted : UIPanel
             {
                 // Otherwise the tutorial is marked shown without being displayed, so it is not
                 // offered again.
-                if (TutorialShower.Instance.ContainsTutorial(
+                if (UITutorial.ContainsTutorial(
                     UITutorial.TutorialType.StackPlus, out var tut) && !tut.IsShown)
                     tut.IsShown = true;
             }
@@ -143,9 +141,9 @@ public class UILevelCompleted : UIPanel
     /// </summary>
     private void ButtonSetup(World.LevelInfo info)
     {
-        nextBtn.SetActive(info.type == World.Level.Type.Normal );
-        noThanks.SetActive(info.type == World.Level.Type.NormalBoss && LocalDataSaver.Instance.TimesBossSkip < 3);
-        // Matches the 15 allies granted in OnBossReward.
+        nextBtn.SetActive(info.type == Level.Type.Normal );
+        noThanks.SetActive(info.type == Level.Type.NormalBoss && Var.save.player.times_boss_skip < 3);
+        // Matches the 15 granted in OnBossReward.
         bossReward.text = "+15 Allies Killed";
     }
 
@@ -159,11 +157,11 @@ public class UILevelCompleted : UIPanel
     
     private void UpdateTexts()
     {
-        if (LocalDataSaver.Instance.SkinsForHeadshots > LocalDataSaver.Instance.SkinHeadshots)
+        if (Var.save.player.skins_for_headshots > Var.save.player.skin_headshots)
         {
             // Remaining headshots, clamped to 1..9999. For example, 40 needed with 25 done shows
             // "15 Headshots". At or past the goal it shows 0.
-            headshot.text = Mathf.Clamp(LocalDataSaver.Instance.SkinsForHeadshots - LocalDataSaver.Instance.SkinHeadshots, 1, 9999) + " Headshots";
+            headshot.text = Mathf.Clamp(Var.save.player.skins_for_headshots - Var.save.player.skin_headshots, 1, 9999) + " Headshots";
         }
         else
         {
@@ -173,37 +171,36 @@ public class UILevelCompleted : UIPanel
 
     private void FillAmount(Text text, int amount, float delay = .1f)
     {
-        StartCoroutine(SideRoutine.Lerp(value =>
+        DOVirtual.Float(0f, 1f, delay, value =>
         {
             // The int cast truncates toward zero while the text counts up to amount.
             var val = (int) Mathf.Lerp(-1, amount, value);
             text.text = val.ToString();
-        }, delay));
+        });
     }
 
     public void OnNext()
     {
-        UIManager.Instance.Show<UIInterstitialTransition>().Init(() =>
+        UIFader.Instance.Fade(Color.black, 1f, () =>
         {
-            // The come-back action runs before the next level is generated, inside the transition
+            // The come-back action runs before the next level is loaded, inside the transition
             // callback.
             _comeBackAction?.Invoke();
-            LevelGeneratorManager.Instance
-                .GenerateLevel();
+            Gameplay
+                .SetNextLevel();
         });
     }
 
     /// <summary>
-    /// True if any skin's saved count has reached its requirement; an empty list gives false. The
-    /// save list is indexed by position i, so it must align with skins and be at least as long.
+    /// True if the gun's save already holds any of these skins; an empty list gives false.
     /// </summary>
     private bool CheckSkinAvailability(Gun.Type type, List<int> skins)
     {
         return skins.Where((id, i) =>
         {
-            var info = AssetDatabase.Instance.GetSkin(type, id);
-            var save = LocalDataSaver.Instance.GunSkins(type, info.skinType)[i];
-            return save.Count >= info.requirement;
+            var info = Var.save.arsenal.guns.Find(g => g.type == type);
+            var save = info.skins;
+            return save.Contains(id);
         }).Any();
     }
 
@@ -213,15 +210,15 @@ public class UILevelCompleted : UIPanel
 
         // An unlocking skin's requirement is subtracted before the fill is shown.
         if (_skinWillUnlock)
-            progress -= LocalDataSaver.Instance.GetCurrentSkinRequirement(false);
+            progress -= The.Resources.remoteConfig.ui_level_completed_skins_limit;
 
         SetupFill(skinIcon, skinFill, false, 
-            LocalDataSaver.Instance.Cycle == 0 && LocalDataSaver.Instance.SkinProgress == 0);
+            Var.save.cooldowns.skin_unlock_index == 0 && Var.save.player.skin_unlock_progress == 0);
 
-        // First run only, with Cycle 0 and progress 0: a slower fill, then after 2.5s progress is
-        // set to 15.
-        bool isFirst = LocalDataSaver.Instance.Cycle == 0 &&
-                       LocalDataSaver.Instance.SkinProgress == 0;
+        // First run only, with no skin unlocked yet and progress 0: a slower fill, then after 2.5s
+        // progress is set to 15.
+        bool isFirst = Var.save.cooldowns.skin_unlock_index == 0 &&
+                       Var.save.player.skin_unlock_progress == 0;
         
         StartCoroutine(ChangeFillAndText(skinFill, false, false,
             isFirst ? 0.7f : .6f,
@@ -230,32 +227,32 @@ public class UILevelCompleted : UIPanel
             isFirst ? (() =>
             {
                 SetProgress(false, 15);
-                // Re-entering is not a loop, because SkinProgress is now 15 and isFirst becomes
+                // Re-entering is not a loop, because skin_unlock_progress is now 15 and isFirst becomes
                 // false.
                 UpdateProgress();
             }) : (Action) null));
 
         if (_skinWillUnlock)
         {
-            var info = AssetDatabase.Instance.GetSkin(_skinGun, LocalDataSaver.Instance.LastSkinId(_skinGun, false));
-            // The first saved entry of this skin type is dropped before the progress is reset.
-            LocalDataSaver.Instance.GunSkins(_skinGun, info.skinType).RemoveAt(0);
+            var info = Var.save.arsenal.guns.Find(g => g.type == _skinGun);
+            // The skin to unlock joins the gun's saved skins before the progress is reset.
+            info.skins.Add(Var.save.cooldowns.GetSkinUnlockIndex(_skinGun, false));
             
-            var gun = GunManager.Instance.GetGun(_skinGun);
-            // If the reward skin was already shown, UIUnlockSkin opens. Otherwise it is only
+            var gun = info;
+            // If the reward skin was already shown, UISkinUnlocked opens. Otherwise it is only
             // marked as shown.
-            if (gun.IsRewardSkinShowedToUser())
+            if (gun.reward_skin_shown)
             { // show newly unlocked skin
-                UIManager.Instance.Show<UIUnlockSkin>()
-                    .Init(_skinGun, info.skinType, LocalDataSaver.Instance.LastSkinId(_skinGun, false));
+                UIController.Get
+                    .Show(UI.SkinUnlocked);
             }
             else
             { // skip showing 
-                gun.ShowRewardSkinToUser();
+                gun.reward_skin_shown = true;
             }
 
-            // The requirement is read after the RemoveAt above.
-            SetProgress(false, LocalDataSaver.Instance.GetCurrentSkinRequirement(false));
+            // The progress restarts from the requirement once the skin is unlocked.
+            SetProgress(false, The.Resources.remoteConfig.ui_level_completed_skins_limit);
         }
     }
     
@@ -267,52 +264,78 @@ public class UILevelCompleted : UIPanel
         int progress = GetProgress(true);
 
         if (_epicSkinWillUnlock)
-            progress -= LocalDataSaver.Instance.GetCurrentSkinRequirement(true);
+            progress -= The.Resources.remoteConfig.ui_level_completed_skins_limit;
 
         StartCoroutine(ChangeFillAndText(epicSmallFill, true, false, 0.6f, 
             progress == 0 && !_epicSkinWillUnlock));
 
         if (_epicSkinWillUnlock)
         {
-            var info = AssetDatabase.Instance.GetSkin(_epicSkinGun, LocalDataSaver.Instance.LastSkinId(_epicSkinGun, true));
-            LocalDataSaver.Instance
-                .GunSkins(_epicSkinGun, info.skinType).RemoveAt(0);
+            var info = Var.save.arsenal.guns.Find(g => g.type == _epicSkinGun);
+            info
+                .skins.Add(Var.save.cooldowns.GetSkinUnlockIndex(_epicSkinGun, true));
             
-            var gun = GunManager.Instance.GetGun(_epicSkinGun);
-            if (gun.IsRewardSkinShowedToUser())
+            var gun = info;
+            if (gun.reward_skin_shown)
             { // show newly unlocked skin
-                UIManager.Instance.Show<UIUnlockSkin>()
-                    .Init(_epicSkinGun, info.skinType, LocalDataSaver.Instance.LastSkinId(_epicSkinGun, true));
+                UIController.Get
+                    .Show(UI.EpicSkinUnlocked);
             }
             else
             { // skip showing 
-                gun.ShowRewardSkinToUser();
+                gun.reward_skin_shown = true;
             }
 
-            SetProgress(true, LocalDataSaver.Instance.GetCurrentSkinRequirement(true));
+            SetProgress(true, The.Resources.remoteConfig.ui_level_completed_skins_limit);
         }
     }
 
+    /// <summary>
+    /// Fills the track's bar to its saved share of the requirement over time, and the percentage
+    /// text on the normal track; an empty bar is set at once. changeText passes on to SetupFill,
+    /// which fades out a track whose gun changes. delay seconds later, onDone runs.
+    /// </summary>
+    private IEnumerator ChangeFillAndText(Image fill, bool epic, bool changeText, float time, bool empty,
+        float delay = 0, Action onDone = null)
+    {
+        if (empty)
+        {
+            fill.fillAmount = 0;
+        }
+        else
+        {
+            fill.DOFillAmount((float) GetProgress(epic) / The.Resources.remoteConfig.ui_level_completed_skins_limit, time);
+            yield return new WaitForSeconds(time);
+        }
+
+        if (!epic)
+            skinPercentage.text = Mathf.RoundToInt(fill.fillAmount * 100) + "%";
+        SetupFill(epic ? epicIcon : skinIcon, fill, epic, false, changeText);
+
+        yield return new WaitForSeconds(delay);
+        onDone?.Invoke();
+    }
+
     private int GetProgress(bool epic) =>
-        !epic ? LocalDataSaver.Instance.SkinProgress : LocalDataSaver.Instance.EpicSkinProgress;
+        !epic ? Var.save.player.skin_unlock_progress : Var.save.player.skin_epic_unlock_progress;
 
     private void SetProgress(bool epic, int progress)
     {
         if (!epic)
-            LocalDataSaver.Instance.SkinProgress = progress;
+            Var.save.player.skin_unlock_progress = progress;
         else
-            LocalDataSaver.Instance.EpicSkinProgress = progress;
+            Var.save.player.skin_epic_unlock_progress = progress;
     }
 
     /// <summary>
-    /// Sprite index on the normal track: lucky explode 3, lucky 0, explode 2, otherwise 1. On the
-    /// epic track: lucky 1, otherwise 0.
+    /// The normal track shows the explosive skin sprite for an explosive gun and the assault one
+    /// otherwise. The epic track shows the epic sprite.
     /// </summary>
     private void SetupFill(Image icon, Image fill, bool epic, bool isFirst, bool changeText = false)
     {
-        var gun = GunManager.Instance.GetGun(
-            !epic ? LocalDataSaver.Instance.CurrentSkinGun
-                : LocalDataSaver.Instance.CurrentEpicSkinGun
+        var gun = The.Resources.GetGunData(
+            !epic ? Var.save.player.current_skin_gun
+                : Var.save.player.current_epic_skin_gun
         );
 
         bool newGun = false;
@@ -321,32 +344,22 @@ public class UILevelCompleted : UIPanel
             
             if (!epic)
             {
-                skinIcon.sprite = gun.PlayerSkins.ElementAt((int) LocalDataSaver.Instance.CurrentSkinGun).Value[
-                    LocalDataSaver.Instance.LuckySkin
-                        ? gun.PlayerSkins
-                            .ElementAt((int) LocalDataSaver.Instance.CurrentSkinGun)
-                            .Key.Explode
-                            ? 3
-                            : 0
-                        : gun.PlayerSkins
-                            .ElementAt((int) LocalDataSaver.Instance.CurrentSkinGun)
-                            .Key.Explode
-                            ? 2
-                            : 1
-                ].SkinIcon;
+                skinIcon.sprite =
+                    gun.category == Gun.Category.Explosive
+                            ? explodeSkin
+                            : assaultSkin;
 
-                // True when the current skin gun differs from the gun GetUnseenGun returns.
-                newGun = LocalDataSaver.Instance.CurrentSkinGun !=
-                         GunManager.Instance.GetUnseenGun(false).Type;
+                // True when the current skin gun differs from the first gun whose reward skin
+                // the player has not seen yet.
+                newGun = Var.save.player.current_skin_gun !=
+                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown).type;
             }
             else
             {
-                skinIcon.sprite = gun.EpicSkins.Skins[LocalDataSaver.Instance.LuckySkin
-                    ? 1
-                    : 0].SkinIcon;
+                skinIcon.sprite = epicLargeSprite;
 
-                newGun = LocalDataSaver.Instance.CurrentEpicSkinGun !=
-                         GunManager.Instance.GetUnseenGun(true).Type;
+                newGun = Var.save.player.current_epic_skin_gun !=
+                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown).type;
             }
         }
         
@@ -383,22 +396,20 @@ public class UILevelCompleted : UIPanel
     
     public void OnBossReward()
     {
-        // Grants 15 allies, flying from the boss button's screen position.
-        LocalDataSaver.Instance.Allies += 15;
-        UIManager.Instance.Show<UICoinsWindow>().Init(
-            Camera.main.WorldToScreenPoint(bossBtn.transform.position),
-            Vector3.zero,
-            15, true, true, false);
+        // Grants 15 cash, flying from the boss button's screen position.
+        Var.save.AddCash(15);
+        FlyingCurrency.Spawn(UICurrencies.Types.Cash, 15,
+            Camera.main.WorldToScreenPoint(bossBtn.transform.position));
         
-        // The transition starts one frame later, after the coins window has opened.
+        // The transition starts one frame later, after the coins have set off.
         StartCoroutine(WaitFrame(OnNext));
     }
 
     public void OnNoThanks()
     {
         // Once this reaches 3, ButtonSetup keeps No Thanks hidden.
-        LocalDataSaver.Instance
-            .TimesBossSkip += 1;
+        Var.save.player
+            .times_boss_skip += 1;
         StartCoroutine(WaitFrame(OnNext));
     }
 }

@@ -1,4 +1,3 @@
-using Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,40 +7,27 @@ public class UILevelFailed : UIPanel
 
     public void OnRestart()
     {
-        var info = WorldManager.Instance.WorldInfoFor(LevelGeneratorManager.Instance.levelInfo.worldId);
+        var info = The.Gameplay.World.Info;
         // The failure is reported before the transition starts.
-        AdSdk.Instance.AnalyticsLevelFailed(LocalDataSaver.Instance.LevelPurchasePrice, info.objKill);
+        Debug.Log("Level failed: " + info.currentLevel + " (" + info.type + ")");
         
-        UIManager.Instance.Show<UIInterstitialTransition>()
-            .Init(() =>
+        UIFader.Instance
+            .Fade(Color.black, 1f, () =>
             {
-                switch (GameManager.LevelData.type)
+                switch (info.type)
                 {
-                    case World.Level.Type.Normal:
+                    case Level.Type.Normal:
                         break;
-                    // Boss levels clear the enemies of every ally and enemy wave before reloading.
+                    // Boss levels drop the tracked enemies before reloading.
                     // Normal levels are reloaded untouched.
-                    case World.Level.Type.NormalBoss:
+                    case Level.Type.NormalBoss:
                     {
-                        for (int i = 0; i < GameManager.LevelData.allyWaves.Length; i++)
-                        {
-
-                            var wave = GameManager.LevelData.allyWaves[i];
-                            
-                            wave.enemies.Clear();
-                        }
-                        for (int i = 0; i < GameManager.LevelData.enemyWaves.Length; i++)
-                        {
-
-                            var wave = GameManager.LevelData.enemyWaves[i];
-                            
-                            wave.enemies.Clear();
-                        }
+                        The.Tracker.Enemies.Clear();
                         break;
                     }
                 }
                 // Every level type reloads the scene.
-                SceneSwitcher.Instance.Reload();
+                Gameplay.Restart();
             });
     }
 
@@ -49,14 +35,14 @@ public class UILevelFailed : UIPanel
     {
         switch (status)
         {
-            case ObjectivesTracker.Status.Killed:
+            case ObjectivesTracker.Status.LostWrongKill:
                 reason.text = "An important objective was killed!";
                 break;
-            case ObjectivesTracker.Status.NotEnough:
+            case ObjectivesTracker.Status.LostEsacped:
                 reason.text = "You didn't complete the level objective!";
                 break;
-            // Success leaves the reason text unchanged.
-            case ObjectivesTracker.Status.Success:
+            // Win leaves the reason text unchanged.
+            case ObjectivesTracker.Status.Win:
                 break;
         }
     }

@@ -1,4 +1,3 @@
-using Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,7 @@ public class UINewCategoryUnlocked : UIPanel
     {
         // Any mode other than Automatic shows the explosive sprite.
         icon.sprite = mode == ShootingMode.Automatic ? automatic : explosive;
-        text.text = Utils.ShootingModeText(mode);
+        text.text = SayKit.Get(mode.ToString());
 
         // Returns this so Init can be chained after Show.
         return this;

@@ -8,12 +8,13 @@ public class UINoAdsOffer : UIPanel
 
     public override void Show()
     {
+        ShowNoConnection();
     }
 
     private void ShowNoConnection()
     { 
-        LocalDataSaver.Instance.ShownNoAdsOfferLastTime = 
-            LocalDataSaver.Instance.Level;
+        Var.save.player.no_ads_offer_last_level = 
+            Var.save.level;
         
         base.Show();
             
@@ -34,7 +35,7 @@ public class UINoAdsOffer : UIPanel
         {
             Purchaser.Instance.CheckPurchases();
             Banner.Instance.Show();
-            LocalDataSaver.Instance.NoAdsOfferIndex += 1;
+            Var.save.player.no_ads_offer_index += 1;
         }
         
         Hide();
@@ -43,8 +44,8 @@ public class UINoAdsOffer : UIPanel
             // After a purchase the level-complete buttons are refreshed one frame later.
             StartCoroutine(WaitFrame(() =>
             {
-                UIManager.Instance.Show<UILevelCompleted>()
-                    .SetButton(LevelGeneratorManager.Instance.levelInfo);
+                UIController.Get.ShowAndReturn<UILevelCompleted>(UI.LevelCompleted)
+                    .SetButton(Var.completedLevelInfo);
             }));
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Unity;
 using UnityEngine.UI;
 
 public partial class UIObjectIndicator : MonoBehaviour
@@ -25,7 +24,7 @@ public partial class UIObjectIndicator : MonoBehaviour
     
     private void Awake()
     {
-        TrackableSpawner.onSpawn += TrackObject;
+        GameEvents.onTrackableCreated += TrackObject;
 
         _cam = Camera.main;
         // Pointers are clones of the prefab's first child.
@@ -40,22 +39,30 @@ public partial class UIObjectIndicator : MonoBehaviour
 
     private void OnEnable()
     {
-        Controller.onStart += Init;
+        GameEvents.onGameReady += Init;
     }
 
     private void OnDisable()
     {
-        Controller.onStart -= Init;
+        GameEvents.onGameReady -= Init;
+    }
+
+    /// <summary>
+    /// Once the game is ready, the pointers follow the main camera it runs with.
+    /// </summary>
+    private void Init()
+    {
+        _cam = Camera.main;
     }
     
     private void TrackObject(ITrackable obj)
     {
-        // Duplicates are detected by equal GetRect results. Objects whose ShowTracker is false get
+        // Duplicates are detected by equal GetReference results. Objects without a track icon get
         // no pointer.
-        if (!_trackables.Any(_ => _.trackable.GetRect().Equals(obj.GetRect()))
-            && obj.ShowTracker())
+        if (!_trackables.Any(_ => _.trackable.GetReference().Equals(obj.GetReference()))
+            && obj.GetTrackIcon() != null)
         {
-            Debug.Log($"Tracking : {obj.GetRect()}");
+            Debug.Log($"Tracking : {obj.GetReference()}");
             
             var trackData = new TrackData()
             {
@@ -91,7 +98,7 @@ public partial class UIObjectIndicator : MonoBehaviour
         {
             var obj = t.trackable;
             
-            var rt = (RectTransform) prefab.transform;
+            var rt = t.uiTracker;
             var angle = Mathf.Atan2(_center.y - rt.position.y, _center.x - rt.position.x);
             
             // The -90° turn makes the pointer's up axis, rather than its right axis, face the
@@ -100,7 +107,7 @@ public partial class UIObjectIndicator : MonoBehaviour
                                   * Quaternion.Euler(new Vector3(0, 0, -90));
 
 
-            var worldP = obj.GetRect();
+            var worldP = obj.GetReference();
             if (worldP == null)
             {
                 StopTracking(obj);

@@ -23,10 +23,7 @@ public class UIObjectiveElement : MonoBehaviour
                     case World.FeatureType.ShootWith:
                     {
                         objective.text = "Shoot enemies ";
-                        // amount is treated as a 1-based gun index, and 0 also maps to 0. For
-                        // example, amount 3 reads GetGunElements()[2].
-                        var amountImage = (amount == 0 ? amount : amount - 1);
-                        img.sprite =  GunManager.Instance.GetGunElements()[amountImage].Icon;
+                        img.sprite = gunSprite;
 
                         break;
                     }
@@ -64,17 +61,17 @@ public class UIObjectiveElement : MonoBehaviour
         catch (Exception e)
         {
             // Bad objective data is reported rather than thrown, so the window still opens.
-            CrashlyticsManager.Exception(e);
+            Debug.LogException(e);
         }
     }
 
     private void UpdateAmount(int amount)
     {
-        StartCoroutine(SideRoutine.Lerp(value =>
+        DOVirtual.Float(0f, 1f, 0.6f, value =>
         {
             // Counts from -1 up to amount, formatted as a float.
             amountText.text = Mathf.Lerp(-1, amount, value)
                 .ToString();
-        }, 0.6f));
+        });
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Unity;
 using UnityEngine.UI;
 
 public class UIObjectivesWindow : UIPanel
@@ -13,14 +12,14 @@ public class UIObjectivesWindow : UIPanel
     public override void Show()
     {
         // On level 1 the player is invincible while the start tutorial is up.
-        if (World.Progress.CurrentLevel == 1)
+        if (Var.save.level == 1)
         {
-            LevelGeneratorManager.Instance.invincible = true;
+            The.Director.GetPlayer().Health.invincible = true;
             // Show tutorial
-            if (TutorialShower.Instance.ContainsTutorial(
+            if (UITutorial.ContainsTutorial(
                 UITutorial.TutorialType.Start, out var tut) && !tut.IsShown)
             {
-                UIManager.Instance.Show<UITutorial>()
+                UIController.Get.ShowAndReturn<UITutorial>(UI.Tutorial)
                     .Init(UITutorial.TutorialType.Start,
                         () => {
                             StartCoroutine(WaitFrame(() =>
@@ -29,7 +28,7 @@ public class UIObjectivesWindow : UIPanel
                                 // marked shown. UILevelCompleted is deactivated while base.Show
                                 // runs and re-enabled afterwards.
                                 tut.IsShown = true;
-                                var levelCompleted = UIManager.Instance.Get<UILevelCompleted>();
+                                var levelCompleted = UIController.Get.GetPanel<UILevelCompleted>(UI.LevelCompleted);
                                 levelCompleted.gameObject.SetActive(false);
                                 base.Show();
                                 levelCompleted.gameObject.SetActive(true);
@@ -41,8 +40,8 @@ public class UIObjectivesWindow : UIPanel
             else
             {
                 // Without the tutorial, invincibility is cleared and the tutorial is marked shown.
-                LevelGeneratorManager.Instance.invincible = false;
-                if (TutorialShower.Instance.ContainsTutorial(
+                The.Director.GetPlayer().Health.invincible = false;
+                if (UITutorial.ContainsTutorial(
                     UITutorial.TutorialType.Start, out tut) && !tut.IsShown)
                     tut.IsShown = true;
                 

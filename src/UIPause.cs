@@ -22,6 +22,6 @@ public class UIPause : UIPanel
 
     public void Home()
     {
-        ApplicationLoader.Instance.Begin();
+        Gameplay.RestartWithFade();
     }
 }

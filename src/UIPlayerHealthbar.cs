@@ -1,4 +1,3 @@
-using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,18 +16,23 @@ public partial class UIPlayerHealthbar : MonoBehaviour
     {
         // Each enable binds the bar to the current level's player.
         Init();
-        SetPlayer(LevelGeneratorManager.Instance.GetPlayer());
+        SetPlayer(The.Director.GetPlayer());
+    }
+
+    private void Init()
+    {
+        GameEvents.onPlayerHit += Damage;
     }
     
     private void OnDisable()
     {
-        _player.onDamage -= Damage;
+        GameEvents.onPlayerHit -= Damage;
     }
 
     private void UpdateHealth()
     {
-        // The bar mirrors HealthPercent.
-        lifebar.SetProgress(_player.HealthPercent);
+        // The bar mirrors the health percentage.
+        lifebar.SetFill(_player.Health.Percentage());
     }
 
     private void Damage(Player player, Projectile.HitData data)

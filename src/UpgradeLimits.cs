@@ -5,12 +5,17 @@ using UnityEngine;
 [Serializable]
 public class UpgradeLimits
 {
+	/// <summary>
+	/// The reference stability of the steadiest gun; stability bars are scaled against five times it.
+	/// </summary>
+	public const float MAX_FREF_GUNSTAB = 1f;
+
 	// Token: 0x04000541 RID: 1345
 	public Upgrade.Type upgrade;
 
 	// Token: 0x04000542 RID: 1346
-	public float min;
+	public int min;
 
 	// Token: 0x04000543 RID: 1347
-	public float max;
+	public int max;
 }

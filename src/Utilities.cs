@@ -1,17 +1,20 @@
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.Events;
 using System.Collections.Generic;
+using System.Linq;
 
 public class Utilities : MonoBehaviour
 {
     /// <summary>
-    /// Check if a certain event is assigned/hooked. We cannot check onClick() directly so we invoke then undo the invocation
+    /// Check if a certain event is assigned/hooked: warns when the event has no persistent listener
     /// </summary>
     /// <param name="ev">!Event</param>
     public static void CheckEvent(UnityEventBase ev, GameObject obj)
     {
-
+        if (ev.GetPersistentEventCount() == 0)
+        {
+            Debug.LogWarning(obj.name + " has an event with nothing hooked to it", obj);
+        }
     }
 
     /// <summary>
@@ -21,7 +24,10 @@ public class Utilities : MonoBehaviour
     /// <param name="layerNumber">Layer index in tag manager</param>
     public static void SetLayer(GameObject go, int layerNumber)
     {
-
+        foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+        {
+            t.gameObject.layer = layerNumber;
+        }
     }
 
     /// <summary>
@@ -31,25 +37,30 @@ public class Utilities : MonoBehaviour
     /// <param name="layerName">Layer name in tag manager</param>
     public static void SetLayer(GameObject go, string layerName)
     {
-
+        SetLayer(go, LayerMask.NameToLayer(layerName));
     }
 
     // load game prefab on top of canvases
     public static GameObject LoadGameObjectOnUI(GameObject prefab, Transform parent, Vector3 targetScale)
     {
-        return new GameObject();
+        GameObject go = Instantiate(prefab, parent, false);
+        go.transform.localScale = targetScale;
+        return go;
     }
 
     // convert world pos to UI camera so the icon will be overlay
     public static Vector3 WorldToAnotherCameraWorld(Vector3 worldPos, string UICamLayer)
     {
-        return new Vector3();
+        // The UI camera is the one whose culling mask draws UICamLayer.
+        int layer = LayerMask.NameToLayer(UICamLayer);
+        Camera uiCam = System.Array.Find(FindObjectsOfType<Camera>(), c => (c.cullingMask & (1 << layer)) != 0);
+        return WorldToWorld(worldPos, Camera.main, uiCam);
     }
 
     //Get world position from camera and screen pos, you can use camera's ViewporttoWorldPoint instead
     public static Vector3 WorldToWorld(Vector3 worldPos, Camera camWorld, Camera camScreen)
     {
-        return new Vector3();
+        return camScreen.ScreenToWorldPoint(camWorld.WorldToScreenPoint(worldPos));
     }
 
     public static Gradient LerpGradient(Gradient a, Gradient b, float t)
@@ -67,9 +78,32 @@ public class Utilities : MonoBehaviour
         return Lerp(a, b, t, false, true);
     }
 
+    /// <summary>
+    /// Samples both gradients at every key time of either and blends the samples by t; noAlpha
+    /// keeps a's alpha keys, noColor keeps a's colour keys.
+    /// </summary>
     private static Gradient Lerp(Gradient a, Gradient b, float t, bool noAlpha, bool noColor)
     {
-        return new Gradient();
+        var times = new List<float>();
+        foreach (var key in a.colorKeys) times.Add(key.time);
+        foreach (var key in b.colorKeys) times.Add(key.time);
+        foreach (var key in a.alphaKeys) times.Add(key.time);
+        foreach (var key in b.alphaKeys) times.Add(key.time);
+        times = times.Distinct().OrderBy(x => x).Take(8).ToList();
+
+        var colors = new GradientColorKey[times.Count];
+        var alphas = new GradientAlphaKey[times.Count];
+        for (int i = 0; i < times.Count; i++)
+        {
+            Color c = Color.Lerp(a.Evaluate(times[i]), b.Evaluate(times[i]), t);
+            colors[i] = new GradientColorKey(c, times[i]);
+            alphas[i] = new GradientAlphaKey(c.a, times[i]);
+        }
+
+        var gradient = new Gradient();
+        gradient.colorKeys = noColor ? a.colorKeys : colors;
+        gradient.alphaKeys = noAlpha ? a.alphaKeys : alphas;
+        return gradient;
     }
 
     /// <summary>
@@ -77,7 +111,7 @@ public class Utilities : MonoBehaviour
     /// </summary>
     public static bool CoinFlip()
     {
-        return false;
+        return Random.value < 0.5f;
     }
 
     /// <summary>
@@ -178,19 +212,19 @@ public class Utilities : MonoBehaviour
     {
     }
 
-    public static int RandomRange(MersenneTwister.MTRandom mt, int min, int max)
+    public static int RandomRange(System.Random mt, int min, int max)
     {
-        return 0;
+        return mt.Next(min, max);
     }
 
     public static int[] Split(string str, char splitter = ',')
     {
-        return null;
+        return str.Split(splitter).Select(int.Parse).ToArray();
     }
 
     public static float[] SplitFloat(string str, char splitter = ',')
     {
-        return null;
+        return str.Split(splitter).Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
     }
 
     public static List<string> romanNumerals;

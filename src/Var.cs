@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Sirenix.Serialization;
 using UnityEngine;
-using UnityEngine.Purchasing.Security;
 
 public class Var
 {
@@ -22,8 +20,6 @@ public class Var
 	public static void LoadGame()
 	{
 		LoadData<SaveData>( save_game, ( success, data ) => {
-			checks.ResetGameDataState();
-			
 			if( success ) {
 				Debug.LogFormat( "Loaded game: {0}", data );
 				save = data;
@@ -38,153 +34,23 @@ public class Var
 	{
 		UnityEngine.Debug.Log( "Init game save" );
 		
-		save = new SaveData();
-		
-		var mode = new ModeData();
-		for( int j = 0; j < enum_<ShootingMode.Type>.Count; j++ ) {
-			mode.uniqueLevelsCompleted.Add( new List<string>() );
-			mode.maxRankLevelUnlockedPerWorld.Add( new bint( 0 ) );
-			mode.categoryWorldOnActive.Add( 0 );
-		}
-		
-		var worldCat = new WorldPerCategory();
-		for( int j = 0; j < enum_<Gun.Category>.Count; j++ )
-			worldCat.catWorld.Add( new bint( 0 ) );
-
-		for( int i = 0; i < enum_<ShootingMode.Type>.Count; i++ ) {
-			mode.maxWorldUnlockedPerCategory.Add( (WorldPerCategory)worldCat.Clone() );
-		}
-
-		save.modeData = mode;
-		
-		var gunData = new GunData();
-		// includes the default weapon
-		gunData.unlocked.Add( Gun.Type.Pistol );
-		
-		for( int i = 0; i < enum_<Gun.Type>.Count; i++ )
-		{
-			gunData.killsCount.Add( new bint( 0 ) );
-			gunData.skinAvailable.Add( new List<int>() );
-		}
-
-		save.gunData = gunData;
-
-		UpgradesData upgradesData = new UpgradesData();
-		for( int i = 0; i < enum_<Gun.Type>.Count; i++ ) 
-		{
-			var ug = new UpgradesData.GunUpgrade();
-			
-			for( int j = 0; j < enum_<Upgrade.Type>.Count; j++ ) {
-				ug.unlockedUpgrades.Add( new bint( 0 ) );
-			}
-
-			upgradesData.allUpgrades.Add( ug );
-		}
-
-		save.upgradesData = upgradesData;
-		
-		var currencyData = new CurrencyData();
-
-		for( int i = 0; i < enum_<CurrencyType.Type>.Count; i++ ) {
-			currencyData.data.Add( 0 );
-		}
-
-		save.currencyData = currencyData;
-
-		save.levelData = new LevelData();
-
-		var checklist = new Checklist();
-		for( int i = 0; i < enum_<CountTargetType.Type>.Count; i++ ) {
-			var hc = new HudChecklist();
-			for( int j = 0; j < enum_<Checklist.Type>.Count; j++ ) {
-				var card         = new CheckCard();
-				card.countTarget = i;
-				card.count       = 0;
-				card.max         = 1;
-
-				var chest = new ChestRewardType();
-				chest.currency.type = (CurrencyType.Type)UnityEngine.Random.Range( 0, 1 );
-
-				card.rewardChest = chest;
-				if( Application.isEditor ) {
-					card.id = "TestChecklistEditor" + j + i;
-				} else {
-					card.id = "TestChecklist" + j + i;
-				}
-				
-				hc.cards.Add( card );
-			}
-			
-			checklist.list.Add( hc );
-		}
-		
-
-		for( int i = 0; i < enum_<checks.Kind>.Count; i++ ) {
-			checklist.currentKillsByType.Add( 0 );
-		}
-		
-		save.checklistData = new ChecklistData() { list = checklist };
-		
-		var chestRoom = new GemChestRoomState();
-		foreach( ChestIcon.ChestType chestType in Enum.GetValues( typeof( ChestIcon.ChestType ) ) ) {
-			chestRoom.chestTypeData.Add( chestType, new List<GemChestRoomState.ChestData>() );
-		}
-		
-		save.gunChestState = chestRoom;
+		save = new SaveData().Reset();
 	}
 	
 	private static void CalculateWorldFromLevel( int worldCount )
 	{
 	}
 
-	public static int CheckWorldMax( int max )
-	{
-		if( save.modeData.currentMaxWorld >= World.Type.C_missionGD_animals ) {
-			for( int c = 0; c < enum_<Gun.Category>.Count; c++ ) {
-				for( int m = 0; m < enum_<ShootingMode.Type>.Count; m++ ) {
-					save.modeData.maxWorldUnlockedPerCategory[m].catWorld[c].val = (int)World.Type.U_maploadout;
-				}
-			}
-
-			save.modeData.maxRankLevelUnlockedPerWorld = new List<bint>();
-
-			for( int j = 0; j < enum_<ShootingMode.Type>.Count; j++ ) {
-				save.modeData.uniqueLevelsCompleted.Add( new List<string>() );
-				save.modeData.maxRankLevelUnlockedPerWorld.Add( new bint( (int)World.Type.U_maploadout ) );
-				save.modeData.categoryWorldOnActive.Add( 0 );
-			}
-
-			World.Type mapBackup = save.modeData.currentMaxWorld;
-			save.modeData.currentMaxWorld = World.Type.C_missionGD_animals;
-
-			return (int)mapBackup;
-		}
-
-		int maxRank = save.modeData.maxRankLevelUnlockedPerWorld[(int)save.currentMode].val;
-		if( maxRank > max ) {
-			save.modeData.currentMaxWorld = (World.Type)maxRank;
-			return maxRank;
-		}
-
-		if( save.modeData.currentMaxWorld > World.Type.M4_modern_A )
-			max = save.modeData.maxRankLevelUnlockedPerWorld[(int)save.currentMode].val;
-
-		return max;
-	}
-
 	public static Gun.Type GetDefaultFromCategory( Gun.Category cat )
 	{
 		switch( cat ) {
-			case Gun.Category.Melee: return Gun.Type.Ninja;
-			case Gun.Category.Pistol: return Gun.Type.Pistol;
-			case Gun.Category.Rifle: return Gun.Type.M4A4;
-			case Gun.Category.Shot: return Gun.Type.SPAS12;
-			case Gun.Category.Sniper: return Gun.Type.Sniper_50;
-			case Gun.Category.SMG: return Gun.Type.MP5;
+			case Gun.Category.Assault: return Gun.Type.M4A1;
+			case Gun.Category.Sniper: return Gun.Type.Sniper;
+			case Gun.Category.Explosive: return Gun.Type.M32;
 		}
 
 		Debug.LogErrorFormat( "Wrong category for default: {0}. Default to rifle", cat );
-		return Gun.Type.M4A4;
+		return Gun.Type.M4A1;
 	}
 
 	public static void SaveData( object data, string name )
@@ -225,16 +91,15 @@ public class Var
 		       Application.platform == RuntimePlatform.Android;
 	}
 
+	/// <summary>
+	/// The gun of the running level's mode and the skin it unlocks next.
+	/// </summary>
 	public static UISkinUnlocked.SkinConfig GetSkinConfig()
 	{
-		var shootingMode = compass.Get<ShootingMode.Result>();
-		var gunSkin = hud.I.garage.skins.list.
-			FirstOrDefault( x => x.data.id == ( (int)shootingMode.data.gunData.gun.GetGun().type ).ToString() );
-		var result = hud.I.garage.skins.skins.Find( x => x.view.primaryWeaponSkinId == ( (int)shootingMode.data.gunData.skin.type ).ToString() );
+		var gun = save.arsenal.selected_guns[GetCategoryFromMode( The.Gameplay.World.Info.mode )];
+		var result = new UISkinUnlocked.SkinConfig { gun = gun, skin = save.cooldowns.GetSkinUnlockIndex( gun ) };
 
-		if( result != null ) return result;
-
-		return gunSkin;
+		return result;
 	}
 
 	public static void ResizeGameObjectForUI( GameObject go, Transform scaleParent, float z, float maxScale = 500.0f,
@@ -266,7 +131,7 @@ public class Var
 	{
 		if( available == null ) return false;
 
-		var skins = Var.save.gunData.skinAvailable[(int)gun];
+		var skins = Var.save.arsenal.guns.Find( x => x.type == gun ).skins;
 		
 		foreach( var avail in available ) {
 			if( skins.Contains( avail ) )
@@ -278,38 +143,29 @@ public class Var
 
 	public static void NextLevel( World.LevelInfo info )
 	{
-		var curr    = save.modeData.uniqueLevelsCompleted[(int)save.currentMode];
-		var currMap = curr.FirstOrDefault( x => x == info.sceneName );
-
-		if( String.IsNullOrEmpty( currMap ) ) 
+		if( !save.IsLevelAlreadyCompleted( info.currentLevel ) ) 
 		{
-			save.modeData.uniqueLevelsCompleted[(int)save.currentMode].Add( info.sceneName );
+			save.AddNewCompleted( info.currentLevel );
+			save.AddNewCompletedForWorld( info.currentLevel );
 		}
 
-		if( !string.IsNullOrEmpty( save.currentPlayableName ) ) {
-			save.LastPlayedLevel = save.currentPlayableName;
-		}
+		// The world's count of completed levels of this kind picks the next one of that kind.
+		WorldSave.LevelCompletions completions = info.type.IsBoss() ? save.world.boss_index : ( info.type == Level.Type.Automatic ? save.world.automatic_index : ( info.type.IsExplosive() ? save.world.explosive_index : save.world.level_index ) );
+		completions.IncrementInt( GetWorldType() );
 
-		AutoSave.Instance.Save();
+		save.NextLevel();
+		SaveGame();
 	}
 
-	public static bool CanShowEpicGunShop()
-	{
-		int current = (int)save.modeData.currentMaxWorld;
-		int world = (int)save.unlockingBossGunData.nextGunType.world;
-
-		if( current + 1 == world )
-			return true;
-		
-		return false;
-	}
-
+	/// <summary>
+	/// The first gun of the table the player lacks decides: its popup shows once enough parts are
+	/// collected for it.
+	/// </summary>
 	static bool CheckPopupAvailability( UIGemChestRoom.GunTable table )
 	{
-		for( int i = (int)World.Type.M4_modern_A; i < (int)save.modeData.currentMaxWorld; i++ ) {
-			GunInfo info = table.tables.FirstOrDefault( x => x.info.world == (World.Type)i );
-			if( info != null && info.info != null )
-				return info.info.configs.unlockInWorld == null || info.info.configs.unlockInWorld == (World.Type)i;
+		foreach( var info in table.data ) {
+			if( !save.arsenal.guns.Exists( x => x.type == info.gun && x.unlocked ) )
+				return save.arsenal.epic_parts >= info.requirement;
 		}
 
 		return false;
@@ -317,22 +173,27 @@ public class Var
 
 	public static bool IsLevelPlayed( string name )
 	{
-		return save.modeData.uniqueLevelsCompleted[(int)save.currentMode].Find( x => x.Equals( name ) ) != null;
+		return save.IsLevelAlreadyCompleted( name );
 	}
 
 	public static bool IsLevelPlayedInWorld( string name )
 	{
-		return false;
+		return save.world.completed_levels_in_this_world.Contains( name );
 	}
 
 	public static float GetSensitivity()
 	{
-		return save.settings.sensitivity;
+		return save.settings.sensitivity_setting;
 	}
 
 	public static Gun.Category GetCategoryFromMode(ShootingMode mode)
 	{
-		return (Gun.Category)Var.save.modeData.categoryWorldOnActive[(int)mode.type];
+		switch( mode ) {
+			case ShootingMode.Automatic: return Gun.Category.Assault;
+			case ShootingMode.Explosive: return Gun.Category.Explosive;
+		}
+
+		return Gun.Category.Sniper;
 	}
 	
 	public static void ParseJson<T>( string toParse, Action<bool, T> fallback )
@@ -344,53 +205,25 @@ public class Var
 
 	public static int GetWorldIndex()
 	{
-		switch( save.currentMode ) {
-			case ShootingMode.Type.Campaign:
-				return (int)World.Type.C_missionGD_animals;
-			case ShootingMode.Type.WorldTour:
-				return (int)World.Type.J_overpass;
-			case ShootingMode.Type.TestDragon:
-				return (int)World.Type.T_regularToxic;
-		}
-
-		return save.modeData.maxRankLevelUnlockedPerWorld[(int)save.currentMode];
+		return save.world.current_world;
 	}
 
+	/// <summary>
+	/// The save counts worlds from 0; WorldInfo.Type starts with Invalid.
+	/// </summary>
 	public static WorldInfo.Type GetWorldType()
 	{
-		switch( save.currentMode )
-		{
-			case ShootingMode.Type.Campaign:
-				return WorldInfo.Type.Campaign;
-			case ShootingMode.Type.WorldTour:
-				return WorldInfo.Type.WorldTour;
-			default:
-				return WorldInfo.Type.Modern;
-		}
+		return (WorldInfo.Type)( save.world.current_world + 1 );
 	}
 
 	public static UpgradeLimits GetUpgradeLimit(Upgrade.Type type)
 	{
-		for( int i = 0; i < upgradeMinMax.upgradesLimit.types.Count; i++ )
-			if( upgradeMinMax.upgradesLimit.types[i].type == type )
-				return upgradeMinMax.upgradesLimit.types[i].limits;
-
-		return null;
+		return upgradeMinMax.minMax.Find( x => x.upgrade == type );
 	}
 
 	public static string GetAttachmentIdFromUpgrade( Gun.Type gun, Upgrade.Type type )
 	{
-		if( upgradeMinMax == null ) return null;
-
-		var attachments = upgradeMinMax.attachmentsData.data.Find( x => x.name.Equals( type.ToString() ) );
-
-		if( type == Upgrade.Type.Clip ) {
-
-			if( gun == Gun.Type.SPAS12 || gun == Gun.Type.USAS )
-				attachments = upgradeMinMax.attachmentsData.data.Find( x => x.name.Equals( "MULTI_CLIPS" ) );
-		}
-
-		return attachments.id;
+		return The.Resources.GetAttachment( gun, type ).id;
 	}
 
 	public static void LoadUpgradeMinMax()
@@ -403,90 +236,26 @@ public class Var
 
 	public static Gun.Type GetNextUnlockableGun()
 	{
-		Gun.Type gun = Gun.Type.Pistol;
-
-		for( int i = 0; i < enum_<Gun.Type>.Count; i++ ) {
-			if( !save.gunData.unlocked.Contains( (Gun.Type)i ) ) {
-				gun = (Gun.Type)i;
-				return gun;
-			}
+		foreach( var gun in The.Resources.guns ) {
+			if( !save.arsenal.guns.Exists( x => x.type == gun.type && x.unlocked ) )
+				return gun.type;
 		}
 
-		World.Type secretWorld = (World.Type)save.unlockingBossGunData.nextGunType.world;
-		World.Type worldMax    = save.modeData.currentMaxWorld;
-
-		if( worldMax >= secretWorld ) {
-			gun = save.unlockingBossGunData.nextGunType.gunType;
-			save.unlockingBossGunData.unlockedNextGun = false;
-			return gun;
-		}
-
-		for( int i = (int)save.currentMode; i < (int)save.currentMode + 1; i++ ) {
-			if( World.Types[(ShootingMode.Type)i].last == worldMax && worldMax != World.Type.C_missionGD_animals ) {
-				save.unlockingBossGunData.unlockedNextGun  = true;
-				save.unlockingBossGunData.nextGunType.world = (World.Type)(int)worldMax + 1;
-
-				if( save.unlockingBossGunData.nextGunType.world == World.Type.C_missionGD_animals ) {
-					save.unlockingBossGunData.nextGunType.gunType = Gun.Type.SCAR;
-				} else {
-					switch( save.currentCategory ) {
-						case Gun.Category.Melee: break;
-						case Gun.Category.Pistol:
-							save.unlockingBossGunData.nextGunType.gunType = Gun.Type.Revolver_621;
-							break;
-						case Gun.Category.Rifle:
-							save.unlockingBossGunData.nextGunType.gunType = Gun.Type.SCAR;
-							break;
-						case Gun.Category.Shot:
-							save.unlockingBossGunData.nextGunType.gunType = Gun.Type.XM1014;
-							break;
-						case Gun.Category.Sniper:
-							save.unlockingBossGunData.nextGunType.gunType = Gun.Type.Model_700;
-							break;
-						case Gun.Category.SMG:
-							save.unlockingBossGunData.nextGunType.gunType = Gun.Type.UMP45;
-							break;
-						default: throw new ArgumentOutOfRangeException();
-					}
-				}
-			}
-		}
-
-		return save.currentPlayableName.Contains( "M16" ) ? Gun.Type.M4A4 : save.unlockingBossGunData.nextGunType.gunType;
+		return Gun.Type.Pistol;
 	}
 
 	public static int GetCurrencyAmount( string value, out string key )
 	{
-		key = null;
-		if( value.Contains( CurrencyType.EARLY_ACCESS_CREDIT ) ) {
-			key = CurrencyType.EARLY_ACCESS_CREDIT;
-			bint credit;
-			Var.save.currencyData.TryGetCurrency( CurrencyType.Type.EarlyAccessCredit, out credit );
-			return credit;
-		} else if( value.Contains( CurrencyType.CREDIT ) ) {
-			key = CurrencyType.CREDIT;
-			bint credit;
-			Var.save.currencyData.TryGetCurrency( CurrencyType.Type.Credit, out credit );
-			return credit;
-		} else if( value.Contains( CurrencyType.CASH ) ) {
-			key = CurrencyType.CASH;
-			bint credit;
-			Var.save.currencyData.TryGetCurrency( CurrencyType.Type.Cash, out credit );
-			return credit;
-		} else if( value.Contains( CurrencyType.GEM ) ) {
-			key = CurrencyType.GEM;
-			bint credit;
-			Var.save.currencyData.TryGetCurrency( CurrencyType.Type.Gems, out credit );
-			return credit;
-		} else if( value.Contains( CurrencyType.EXPERIENCE ) ) {
-			key = CurrencyType.EXPERIENCE;
-			bint credit;
-			Var.save.currencyData.TryGetCurrency( CurrencyType.Type.Experience, out credit );
-			return save.currencyData.data[(int)CurrencyType.Type.Experience];
+		if( value.Contains( "GEM" ) ) {
+			key = "GEM";
+			return save.gems;
+		} else if( value.Contains( "KEY" ) ) {
+			key = "KEY";
+			return save.keys;
 		}
 
 		key = "CASH";
-		return save.currencyData.data[(int)CurrencyType.Type.Cash];
+		return save.cash;
 	}
 
 	public static bool IsIos()
@@ -501,16 +270,16 @@ public class Var
 	
 	public static bool GetSoundsEnabled()
 	{
-		return save.soundsEnabled == 0;
+		return save.settings.sounds_enabled;
 	}
 	
 	public static bool GetMusicEnabled()
 	{
-		return save.musicEnabled == 0;
+		return save.settings.music_enabled;
 	}
 
 	public static bool IsEnglish()
 	{
-		return save.settings.gameLanguage == "english" || save.settings.gameLanguage == "englishToBeTranslated";
+		return SayKit.language == SystemLanguage.English;
 	}
 }

@@ -22,6 +22,13 @@ public abstract class Vehicle : MonoBehaviour
 		{
 			this._initialBounds = componentInChildren.bounds;
 		}
+		// Seats are looked up by type; of two seats of one type, the later one is kept.
+		this.seatMap = new Dictionary<Vehicle.Seats, Vehicle.SeatData>();
+		foreach (Vehicle.SeatData seat in this.seats)
+		{
+			this.seatMap[seat.type] = seat;
+		}
+		this._alive = true;
 	}
 
 	/// <summary>
@@ -99,9 +106,12 @@ public abstract class Vehicle : MonoBehaviour
 		return !this.IsVehicleAvailable() && this.HasDriver() && !this.Driving;
 	}
 
+	/// <summary>
+	/// A vehicle can be boarded while it is intact and has a seat left.
+	/// </summary>
 	public bool IsVehicleAvailable()
 	{
-		return false;
+		return this.HasFreeSeats();
 	}
 
 	public virtual bool ShouldLeaveWhileDrive()
@@ -109,8 +119,12 @@ public abstract class Vehicle : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// Asks the pathfinder to rescan the ground the vehicle covers.
+	/// </summary>
 	protected virtual void UpdateGraph(Bounds bounds)
 	{
+		AstarPath.active.UpdateGraphs(bounds);
 	}
 
 	protected virtual void OnArrived()

@@ -1,7 +1,5 @@
-using Com.TheFallenGames.OH.Model;
 using System;
 using System.Collections.Generic;
-using TDTK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,6 +50,16 @@ public class WatchAdButton : MonoBehaviour
 
     private void OnClick()
     {
+    }
+
+    /// <summary>
+    /// Shows the watch-ad objects while a rewarded ad is available, the waiting ones otherwise.
+    /// </summary>
+    public void LoadContent()
+    {
+        bool available = Gameplay.IsRewardedAvailable(_adId);
+        _watchAd.SetActive(available);
+        _waitForAd.SetActive(!available);
     }
 
     public bool IsAdAvailable()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using EnumValues;
 
 [System.Serializable]
 [Obsolete]
@@ -23,9 +22,6 @@ public class WeaponSave
 
     public void SetAttachment(Upgrade.Type upgrade, AttachmentData.Type attach) {
         slots[(int)upgrade] = attach;
-        // Listeners receive the weapon type, the slot and the new attachment, after the slot is
-        // written.
-        EventManager.RaiseEvent(Events.UI_OnUpgradePickerOpened.ToString(), type, upgrade, attach);
     }
 
     public AttachmentData.Type GetAttachment(Upgrade.Type upgrade) {

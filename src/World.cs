@@ -2,48 +2,46 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using AIDirectorTypes;
-using Core.Addressables;
-using Core.Analytics;
-using Core.Localization;
-using Core.Menu;
-using Core.Platforms;
-using Core.MaxAds;
-using Gameplay.Enemy;
-using Gameplay.LevelGeneration;
-using Gameplay.Player;
-using Gameplay.TutEnforcement;
-using Gameplay.Weapons;
-using PlayerData.TemporalPlayerData;
-using PlayerData.TemporalPlayerData.NotPermanentData;
-using PlayerData.TemporalPlayerData.PermanentData;
-using PlayerData.TimeMachine;
-using PlayerData.TimeMachine.ObjectiveTimeMachine;
-using PlayerData.TimeMachine.ObjectiveTimeMachine.Objectives;
-using Scenes;
-using Sounds;
-using UI;
-using UI.BattleIndicator;
-using UI.Popups;
-using UI.SubMenus;
 using UnityEngine;
 
 public partial class World : MonoBehaviour
 {
     public void Initialize(AIDirector director)
     {
+        _director = director;
+        WorldInfo.Initialize();
     }
 
+    /// <summary>
+    /// The shooting mode follows the level type, the sniper range comes from GetRange, and a drone
+    /// comes along when its cooldown has run out.
+    /// </summary>
     private void GenerateRandomInfo(PlayerSpot spot)
     {
+        this._levelInfo.mode = this._levelInfo.type == Level.Type.Automatic ? ShootingMode.Automatic : (this._levelInfo.type.IsExplosive() ? ShootingMode.Explosive : ShootingMode.Sniper);
+        this._levelInfo.range = this.GetRange(this._levelInfo.currentLevel, this._levelInfo.type);
+        this._levelInfo.hasDrone = Var.save.cooldowns.drone_cooldown == 0;
     }
 
+    /// <summary>
+    /// The player spots settle the level's info first; then every spot of the level starts with it.
+    /// </summary>
     private void InitializeSpots(PlayerSpot[] spots, AIDirector director)
     {
+        foreach (PlayerSpot spot in spots)
+        {
+            this.GenerateRandomInfo(spot);
+        }
+        foreach (Spot spot in this._level.GetComponentsInChildren<Spot>())
+        {
+            spot.Initialize(director, this._levelInfo);
+        }
     }
 
     public void Load(Action onDone)
     {
+        this._doneCallback = onDone;
+        base.StartCoroutine(this.LoadLevel());
     }
 
     /// <summary>
@@ -66,11 +64,6 @@ public partial class World : MonoBehaviour
             blocking = this._block || this._level == null || this._level.LoadPercent < 1f;
             yield return null;
         }
-        // Boss and explosive levels do not start the tutorial prompt.
-        if (!(this._level == null) && !this._level.Type.IsBoss() && !this._level.Type.IsExplosive())
-        {
-            TutorialEnforcer.StartBoo(this._level.ExitDoorSpot);
-        }
         if (this._doneCallback != null)
         {
             this._doneCallback();
@@ -78,27 +71,78 @@ public partial class World : MonoBehaviour
         yield break;
     }
 
+    /// <summary>
+    /// Picks the level the save points at (or debugInfo's), by the type the world's structure
+    /// gives it, and instantiates it in place of the current one.
+    /// </summary>
     private void GenerateLevel()
     {
+        if (this._level != null)
+        {
+            Destroy(this._level.gameObject);
+            this._level = null;
+        }
+        WorldInfo.Type world = Var.GetWorldType();
+        bool debug = !string.IsNullOrEmpty(World.debugInfo.currentLevel);
+        this._levelInfo = new World.LevelInfo();
+        this._levelInfo.type = debug ? World.debugInfo.type : WorldInfo.GetLevelType();
+        if (debug)
+        {
+            this._levelInfo.currentLevel = World.debugInfo.currentLevel;
+        }
+        else if (this._levelInfo.type.IsBoss())
+        {
+            this._levelInfo.currentLevel = this.GetBoss(world, Var.save.world.GetBossIndex(world));
+        }
+        else if (this._levelInfo.type == Level.Type.Automatic)
+        {
+            this._levelInfo.currentLevel = this.GetAutomatic(world, Var.save.world.GetAutomaticIndex(world));
+        }
+        else if (this._levelInfo.type.IsExplosive())
+        {
+            this._levelInfo.currentLevel = this.GetExplosive(world, Var.save.world.GetExplosiveIndex(world));
+        }
+        else
+        {
+            this._levelInfo.currentLevel = this.PushAndReturnLevel(world, this.GenerateFullLevelList(world).list, Var.save.world.GetIndex(world));
+        }
+        Var.save.world.current_level_name = this._levelInfo.currentLevel;
+        this.InstantiateLevel(this._levelInfo.currentLevel, "Levels");
+        if (this._level == null)
+        {
+            this.GenerateFallback();
+        }
     }
 
+    /// <summary>
+    /// The world's first general level, played as a normal level.
+    /// </summary>
     private void GenerateFallback()
     {
+        this._levelInfo.type = Level.Type.Normal;
+        this._levelInfo.currentLevel = WorldInfo.general.Get(Var.GetWorldType())[0];
+        this.InstantiateLevel(this._levelInfo.currentLevel, "Levels");
     }
 
+    /// <summary>
+    /// The lists repeat: index counts the world's completed levels of that kind.
+    /// </summary>
     private string GetBoss(WorldInfo.Type type, int index)
     {
-        return null;
+        List<string> levels = WorldInfo.bosses.Get(type);
+        return levels[index % levels.Count];
     }
 
     private string GetAutomatic(WorldInfo.Type type, int index)
     {
-        return null;
+        List<string> levels = WorldInfo.automatic.Get(type);
+        return levels[index % levels.Count];
     }
 
     private string GetExplosive(WorldInfo.Type type, int index)
     {
-        return null;
+        List<string> levels = WorldInfo.explosive.Get(type);
+        return levels[index % levels.Count];
     }
 
     private void InstantiateLevel(string name, string folder)
@@ -137,13 +181,24 @@ public partial class World : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The level has started: the director gets it, its spots start, the pathfinding grid is
+    /// refreshed, and LoadLevel may finish.
+    /// </summary>
+    private void LevelDone()
+    {
+        this._director.Initialize(this._level);
+        this.InitializeSpots(this._level.GetComponentsInChildren<PlayerSpot>(), this._director);
+        this.GeneratePathfinding();
+        this._block = false;
+    }
+
     private SniperShootingRange GetRange(string name, Level.Type type)
     {
-        // A non-default debugInfo.range overrides the rest. Otherwise, only when newRange is set,
+        // A non-default debugInfo.range overrides the rest. Otherwise, only when the sniper variation is due,
         // bosses get Direct_Vision and other levels get a random range from the current world;
-        // without newRange every level gets Direct_Vision. This reads this._level, so a level must
-        // already exist.
-        SniperShootingRange sniperShootingRange = World.debugInfo.range != default(SniperShootingRange) ? World.debugInfo.range : (DifficultyTranslator.Translate().newRange ? (this._level.Type.IsBoss() ? SniperShootingRange.Direct_Vision : WorldInfo.GetCurrentWorldStructure().GetRandomSniperRange()) : SniperShootingRange.Direct_Vision);
+        // otherwise every level gets Direct_Vision.
+        SniperShootingRange sniperShootingRange = World.debugInfo.range != default(SniperShootingRange) ? World.debugInfo.range : (Var.save.cooldowns.sniper_variation_cooldown == 0 ? (this._levelInfo.type.IsBoss() ? SniperShootingRange.Direct_Vision : WorldInfo.GetCurrentWorldStructure().GetRandomSniperRange()) : SniperShootingRange.Direct_Vision);
         // Boss names containing "Cola" or "Fast" force No_Sniper, even over the debug override.
         // The match is case-sensitive.
         if (type.IsBoss())
@@ -160,28 +215,40 @@ public partial class World : MonoBehaviour
         return sniperShootingRange;
     }
 
+    /// <summary>
+    /// A new level not played yet goes first when the new-level cooldown allows; otherwise the
+    /// list repeats by the number of levels completed.
+    /// </summary>
     public string PushAndReturnLevel(WorldInfo.Type world, List<string> fullGeneral, int completed)
     {
-        return null;
+        string newLevel = Var.save.cooldowns.new_level_cooldown == 0 ? this.GetNotPlayedNewLevel(world) : null;
+        return newLevel ?? fullGeneral[completed % fullGeneral.Count];
     }
 
     private string GetNotPlayedNewLevel(WorldInfo.Type worldType)
     {
-        return null;
+        return WorldInfo.newLevels.Get(worldType).FirstOrDefault(l => !Var.save.IsLevelAlreadyCompleted(l));
     }
 
+    /// <summary>
+    /// The world's general levels, then its new ones.
+    /// </summary>
     private StringList GenerateFullLevelList(WorldInfo.Type worldType)
     {
-        return null;
+        return new StringList { list = WorldInfo.general.Get(worldType).Concat(WorldInfo.newLevels.Get(worldType)).ToList() };
     }
 
     private void GeneratePathfinding()
     {
+        if (AstarPath.active)
+        {
+            AstarPath.active.UpdateGraphs(this._level.GetGridGraph().GetUpdateRect());
+        }
     }
 
     public CameraConfig GetConfig()
     {
-        return null;
+        return this._level.GetCameraConfig();
     }
 
     public World.LevelInfo Info
@@ -200,6 +267,8 @@ public partial class World : MonoBehaviour
     private World.LevelInfo _levelInfo;
 
     private Level _level;
+
+    private AIDirector _director;
 
     private Action _doneCallback;
 

@@ -1,12 +1,32 @@
 using System;
-using Core.Addressables;
 using UnityEngine;
 
-public static class WorldInfo
+/// <summary>
+/// The registry of the worlds' structure and level lists (static); an instance is one world's
+/// record in the debug setup (WorldsData.Setup.worlds).
+/// </summary>
+public class WorldInfo : WorldsData.WorldData
 {
-    public static void Initialize()
+    public WorldInfo(string name) : base(name)
     {
     }
+
+    public WorldInfo(WorldInfo other) : base(other)
+    {
+    }
+
+    /// <summary>
+    /// Loads the worlds' structure (JSON of Structure, at STRUCTURE), then the level lists.
+    /// </summary>
+    public static void Initialize()
+    {
+        Addressables.LoadAssetAsync<TextAsset>(STRUCTURE).Completed += (handle) =>
+        {
+            WorldInfo.StuctureLoaded(handle.Result != null, handle.Result != null ? JsonUtility.FromJson<Structure>(handle.Result.text) : null);
+        };
+    }
+
+    private const string STRUCTURE = "Levels/World_Structure.json";
 
     public static WorldStructure GetCurrentWorldStructure()
     {
@@ -16,7 +36,8 @@ public static class WorldInfo
 
     public static Level.Type GetLevelType()
     {
-        return WorldInfo.GetCurrentWorldStructure().WorldType;
+        // The world's structure lists the type of each of its levels in order.
+        return WorldInfo.GetCurrentWorldStructure().structure[Var.save.GetWorldLevel()];
     }
 
     public static WorldStructure GetWorldStructure(int worldIndex)
@@ -69,6 +90,10 @@ public static class WorldInfo
 
     public static void PrintStructure()
     {
+        for (int i = 0; i < WorldInfo._structure.worlds.Count; i++)
+        {
+            Debug.Log("World " + i + ": " + string.Join(", ", WorldInfo._structure.worlds[i].structure));
+        }
     }
 
     private static Structure _structure;

@@ -6,30 +6,35 @@ public partial class WorldSave
 {
 	public int GetIndex(WorldInfo.Type world)
 	{
-		int result = default(int);
-		return result;
+		return level_index.GetOrDefault(world);
 	}
 
 	public int GetBossIndex(WorldInfo.Type world)
 	{
-		int result = default(int);
-		return result;
+		return boss_index.GetOrDefault(world);
 	}
 
 	public int GetAutomaticIndex(WorldInfo.Type world)
 	{
-		int result = default(int);
-		return result;
+		return automatic_index.GetOrDefault(world);
 	}
 
 	public int GetExplosiveIndex(WorldInfo.Type world)
 	{
-		int result = default(int);
-		return result;
+		return explosive_index.GetOrDefault(world);
 	}
 
+	/// <summary>
+	/// Caps the worlds at max, bringing the current world back to the last one when it is beyond.
+	/// </summary>
 	public void ResetToMax(int max)
 	{
+		max_worlds = max;
+		if (current_world >= max)
+		{
+			current_world = max - 1;
+			current_world_index = 0;
+		}
 	}
 
 	/// <summary>
@@ -58,4 +63,12 @@ public partial class WorldSave
 	public List<string> completed_levels;
 
 	public List<string> completed_levels_in_this_world;
+
+	/// <summary>
+	/// How many levels of one kind have been completed in each world.
+	/// </summary>
+	[Serializable]
+	public class LevelCompletions : SerializableDictionary<WorldInfo.Type, int>
+	{
+	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using I2.Loc;
 using UnityEngine;
 
 // Token: 0x020000A3 RID: 163
@@ -9,4 +8,14 @@ public class WorldStructure
 {
 	// Token: 0x04000312 RID: 786
 	public List<Level.Type> structure;
+
+	/// <summary>
+	/// The sniper ranges this world's levels may get.
+	/// </summary>
+	public List<SniperShootingRange> ranges;
+
+	public SniperShootingRange GetRandomSniperRange()
+	{
+		return ranges[UnityEngine.Random.Range(0, ranges.Count)];
+	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using UI;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
@@ -61,6 +60,7 @@ namespace Lordera
 
 		private void OnEnable()
 		{
+			GameEvents.onSoundChanged += OnSoundStateChanged;
 		}
 
 		/// <summary>
@@ -69,6 +69,8 @@ namespace Lordera
 		/// </summary>
 		private void Awake()
 		{
+			Instance = this;
+			Init();
 		}
 
 		public bool IsMusicMuted()
@@ -78,6 +80,13 @@ namespace Lordera
 
 		private void Init()
 		{
+			sourcesGO = new GameObject("Sources");
+			sourcesGO.transform.SetParent(transform);
+			audioSources = new List<AudioSource>();
+			timeAudioSources = new List<AudioSource>();
+			audioSources3D = new List<AudioSource>();
+			sourceEffectMap = new Dictionary<AudioSource, SoundEffect>();
+			soundVolume = 1f;
 		}
 
 		private void Start()
@@ -90,6 +99,7 @@ namespace Lordera
 
 		public void OnSoundStateChanged(bool state)
 		{
+			soundVolume = state ? 1f : 0f;
 		}
 
 		public void OnMusicStateChanged(bool state)
@@ -98,27 +108,66 @@ namespace Lordera
 
 		public float GetSoundVolume()
 		{
-			return 0f;
+			return soundVolume;
 		}
 
 		public AudioSource GetFreeAudioSource(SoundEffect effect)
 		{
-			return null;
+			return GetFreeAudioSource(effect, audioSources);
 		}
 
 		public bool IsBelowConcurrentLimit(SoundEffect effect)
 		{
-			return false;
+			int playing = 0;
+			foreach (KeyValuePair<AudioSource, SoundEffect> pair in sourceEffectMap)
+			{
+				if (pair.Value == effect && pair.Key.isPlaying)
+				{
+					playing++;
+				}
+			}
+			return playing < effect.concurrentLimit;
 		}
 
+		/// <summary>
+		/// The source of effect furthest into its clip.
+		/// </summary>
 		public AudioSource GetOldestSource(SoundEffect effect)
 		{
-			return null;
+			AudioSource oldest = null;
+			foreach (KeyValuePair<AudioSource, SoundEffect> pair in sourceEffectMap)
+			{
+				if (pair.Value == effect && pair.Key.isPlaying && (oldest == null || pair.Key.time > oldest.time))
+				{
+					oldest = pair.Key;
+				}
+			}
+			return oldest;
 		}
 
 		public AudioSource GetFreeAudioSource3D(SoundEffect effect)
 		{
-			return null;
+			return GetFreeAudioSource(effect, audioSources3D);
+		}
+
+		/// <summary>
+		/// Past the effect's concurrent limit its oldest source is taken over; otherwise an idle source
+		/// of the pool, or a new one.
+		/// </summary>
+		private AudioSource GetFreeAudioSource(SoundEffect effect, List<AudioSource> pool)
+		{
+			if (!IsBelowConcurrentLimit(effect))
+			{
+				return GetOldestSource(effect);
+			}
+			AudioSource source = pool.Find(item => !item.isPlaying);
+			if (source == null)
+			{
+				source = sourcesGO.AddComponent<AudioSource>();
+				pool.Add(source);
+			}
+			sourceEffectMap[source] = effect;
+			return source;
 		}
 
 		public AudioSource GetFreeTimeAudioSource(SoundEffect effect)

@@ -1,8 +1,10 @@
 using UnityEngine;
 using System;
-using UnityEditor;
 using DG.Tweening;
 using Random = UnityEngine.Random;
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
 
 namespace ZenriLix.Utils
 {

@@ -189,9 +189,10 @@ namespace StandIn
             foreach (var child in go._transform._children.ToArray()) Activate(child._gameObject);
         }
 
-        static void Deactivate(GameObject go)
+        // The object that was switched off may already read inactive itself; its inactive children were off before.
+        static void Deactivate(GameObject go, bool root = true)
         {
-            if (!go._activeSelf) return;
+            if (!root && !go._activeSelf) return;
             foreach (var c in go._components.ToArray())
                 if (c is MonoBehaviour mb && mb._enableSent)
                 {
@@ -199,7 +200,7 @@ namespace StandIn
                     StopCoroutines(mb, _ => true);
                     Call(mb, "OnDisable", null);
                 }
-            foreach (var child in go._transform._children.ToArray()) Deactivate(child._gameObject);
+            foreach (var child in go._transform._children.ToArray()) Deactivate(child._gameObject, false);
         }
 
         internal static void Awaken(Component c)

@@ -80,6 +80,8 @@ namespace UnityEngine
 
         public void SetVector(string name, Vector4 value) => _vectors[name] = value;
         public Vector4 GetVector(string name) => _vectors.TryGetValue(name, out Vector4 v) ? v : default;
+        public void SetFloat(string name, float value) => _vectors[name] = new Vector4(value, 0f, 0f, 0f);
+        public float GetFloat(string name) => GetVector(name).x;
     }
 
     public class Texture : Object

@@ -13,6 +13,8 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
         public static bool runInBackground { get; set; }
+        // A device answers how it is connected; the stand-in is connected unless a test says otherwise.
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
 
         // GAME_DATA_PATH points it at a folder (tests use a fresh one); else ./PersistentData. Created on first use.
@@ -48,6 +50,8 @@ namespace UnityEngine
         LinuxEditor = 16,
         WebGLPlayer = 17,
     }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public enum DeviceType
     {
