@@ -152,6 +152,7 @@ public partial class Gameplay : MonoBehaviour
             case ObjectivesTracker.Status.None:
                 UIController.Get.Hide(UI.Loading);
                 UIController.Get.Show(UI.Gameplay);
+                UIController.Get.Show(UI.Objectives);
 
                 _controls.Initialize(_world);
                 _director.StartAI();

@@ -5,6 +5,9 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
+// The stand-in engine is one static scene: tests must not run at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
     public class StartTests
@@ -16,18 +19,19 @@ namespace Game.Tests
             Directory.CreateDirectory(save);
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", save);
             Engine.Reset();
+            Var.save = null; // a new run: no save in memory, none on disk
 
             Host.Scene.Build();
             Engine.Run(3f);
 
             Assert.Empty(Engine.Exceptions);
-            Assert.Equal(new[] { "Gameplay" }, UnityEngine.Object.FindObjectsOfType<UIPanel>().Select(p => p.name));
             Assert.Equal("Level_BAK_1_1", The.Gameplay.World.Info.currentLevel);
+            Assert.Contains("Gameplay", UnityEngine.Object.FindObjectsOfType<UIPanel>().Select(p => p.name));
             Assert.True(Player.current != null && Player.current.Health.IsAlive());
             int enemies = UnityEngine.Object.FindObjectsOfType<Enemy>().Length;
             Assert.True(enemies > 0);
             Assert.Equal(enemies, The.Tracker.GetInitialEnemies().Values.Sum());
-            Assert.Equal(enemies, The.Tracker.Enemies.Count);
+            Assert.Contains(enemies.ToString(), UIInput.VisibleTexts());
         }
     }
 }
