@@ -88,12 +88,12 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
 
         AddWeapon();
 
+        current = this;
         _cam.ChangeMode(_mode == ShootingMode.Sniper ? Cameras.FirstPerson : Cameras.ThirdPerson);
         TogglePlayerModel(_cam.Mode);
 
         _followTarget = _cam.Cam.transform;
 
-        current = this;
         GameEvents.onPlayerCreated(this);
         Actor.onCameraTargetChanged();
     }
