@@ -32,6 +32,13 @@ public class UIGameplayObjectives : MonoBehaviour {
 		GameEvents.onObjectivesUpdated += OnObjectivesUpdated;
 	}
 
+	/// <summary>
+	/// The panel first opens once the level's enemies are tracked.
+	/// </summary>
+	private void Awake() {
+		InitData(The.Tracker);
+	}
+
 	private void AddElement(int key, UIGameplayObjectiveElement element) {
 		if (elementMap.ContainsKey(key)) {
 			elementMap[key].Add(element);

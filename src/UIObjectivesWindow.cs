@@ -11,6 +11,8 @@ public class UIObjectivesWindow : UIPanel
 
     public override void Show()
     {
+        // The level's objective: kill every enemy the tracker counted.
+        objectives.GetComponentInChildren<UIObjectiveElement>(true).SetData((int)World.FeatureType.KillEnemies, The.Tracker.GetInitialEnemies().Total());
         // On level 1 the player is invincible while the start tutorial is up.
         if (Var.save.level == 1)
         {
