@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -15,14 +13,7 @@ namespace Game.Tests
         [Fact]
         public void TheHostsSceneStartsTheFirstLevel()
         {
-            string save = Path.Combine(Path.GetTempPath(), "game-start-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(save);
-            Environment.SetEnvironmentVariable("GAME_DATA_PATH", save);
-            Engine.Reset();
-            Var.save = null; // a new run: no save in memory, none on disk
-
-            Host.Scene.Build();
-            Engine.Run(3f);
+            Play.Start();
 
             Assert.Empty(Engine.Exceptions);
             Assert.Equal("Level_BAK_1_1", The.Gameplay.World.Info.currentLevel);
