@@ -24,7 +24,11 @@ namespace Host
             {
                 var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0 || words[0].StartsWith("#")) continue;
-                if (words[0] == "quit") return;
+                if (words[0] == "quit")
+                {
+                    Engine.Pause(true); // the player leaves the app: Unity pauses it before it is closed
+                    return;
+                }
                 if (!Execute(words, output)) output.WriteLine("Unknown command: " + line);
             }
         }

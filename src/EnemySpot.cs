@@ -18,6 +18,7 @@ public class EnemySpot : ActorSpot
 	// Token: 0x060003D3 RID: 979 RVA: 0x00A7AE98 File Offset: 0x00A7AE98
 	public void SetGun(Gun.Type gunToSet)
 	{
+		gun = gunToSet;
 	}
 
 	// Token: 0x060003D4 RID: 980 RVA: 0x00A7AEA0 File Offset: 0x00A7AEA0

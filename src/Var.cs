@@ -39,6 +39,15 @@ public class Var
 	
 	private static void CalculateWorldFromLevel( int worldCount )
 	{
+		// The level counter walked through the worlds' structures, as SaveData.NextLevel counts them.
+		int index = save.level, world = 0;
+		while( index >= WorldInfo.GetWorldStructure( world ).structure.Count ) {
+			index -= WorldInfo.GetWorldStructure( world ).structure.Count;
+			world = ( world + 1 ) % worldCount;
+		}
+
+		save.world.current_world = world;
+		save.world.current_world_index = index;
 	}
 
 	public static Gun.Type GetDefaultFromCategory( Gun.Category cat )

@@ -136,6 +136,13 @@ namespace StandIn
 
         internal static void Send(MonoBehaviour mb, string name, object arg) => Call(mb, name, arg);
 
+        /// <summary>The app goes to the background (true) or comes back: OnApplicationPause to every active behaviour.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (var mb in _live.ToArray())
+                if (mb.isActiveAndEnabled) Call(mb, "OnApplicationPause", paused);
+        }
+
         public static void Report(Exception e)
         {
             Exceptions.Add(e);
@@ -368,6 +375,8 @@ namespace StandIn
         /// <summary>Empties the scene, the clock and the assets, and lets every stand-in clear its own state.</summary>
         public static void Reset()
         {
+            // The old run ends as a closed app does: its objects are disabled and destroyed, so they leave the static events.
+            foreach (var go in _scene.ToArray()) if (go._transform.parent == null) DestroyNow(go);
             _scene.Clear(); _dontDestroy.Clear(); _live.Clear(); _pendingStart.Clear();
             _coroutines.Clear(); _destroyQueue.Clear(); _invokes.Clear(); Exceptions.Clear();
             _fixedAccumulator = 0f;
