@@ -59,6 +59,12 @@ public class Actor : MonoBehaviour
 
 	protected void ToggleRagdoll(bool on, bool explosion)
 	{
+		_character.ToggleRagdoll(on);
+		// An explosion throws the body itself; any other death lets it fall.
+		if (on && !explosion)
+		{
+			_character.PlayFallPhysics();
+		}
 	}
 
 	public virtual void SetDead(Actor.DeathCause cause)
@@ -67,6 +73,7 @@ public class Actor : MonoBehaviour
 		_state = Actor.State.Dead;
 		if (cause != Actor.DeathCause.Escaped)
 		{
+			ToggleRagdoll(true, cause == Actor.DeathCause.Explosion);
 			PlayDead();
 		}
 		GameEvents.onActorKilled(this);

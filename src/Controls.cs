@@ -66,6 +66,7 @@ public class Controls : MonoBehaviour
     {
         // The new gun's fire rate is the delay between shots (the controls made later take it then).
         _shooting?.SetShootDelay(gun, gun.GetUpgradeValue(Upgrade.Type.FireRate));
+        crosshair.SetGun(gun);
     }
 
     private void OnGameEnd(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
@@ -118,6 +119,7 @@ public class Controls : MonoBehaviour
         var fingers = GetFingers() ?? new List<LeanFinger>();
         
         camController.GameUpdate(delta);
+        crosshair.GameUpdate(delta);
         _moving.Update(delta, fingers);
         // Shots come from the shooting controls, only while Active and no UI element is pressed.
         _shooting.Update(delta, fingers, crosshair.GetScreenPos(), _state == State.Active && CanShoot());
@@ -191,6 +193,10 @@ public class Controls : MonoBehaviour
     private void ActualShoot(bool final, int bulletIndex = 0)
     {
         List<Transform> muzzles;
+
+        // An empty magazine fires nothing: the reload that emptied it refills it first.
+        if (_player.CurrentGun.IsEmpty())
+            return;
 
         // Every gun fires from its one shoot point.
         muzzles = new List<Transform> { _player.CurrentGun.shootPoint };

@@ -209,6 +209,10 @@ public class Projectile : MonoBehaviour
         // continue existing...
         if (_sourceGun == null)
             return;
+
+        // A shot that met nothing is gone once past the aim's reach (the player aims 1000 units out).
+        if ((_transform.position - _start).sqrMagnitude > 1000f * 1000f)
+            Destroy(gameObject);
     }
 
     protected virtual void FixedUpdate()

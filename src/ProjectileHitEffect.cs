@@ -38,6 +38,7 @@ public class ProjectileHitEffect : MonoBehaviour
 
 	public virtual void PlayHitEffect(Projectile.HitInfo hit)
     {
+        CreateEffect(hit);
     }
 
     /// <summary>

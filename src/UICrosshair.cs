@@ -5,7 +5,7 @@ public class UICrosshair : MonoBehaviour
 {
 	public void SetGun(Gun gun)
 	{
-		
+		currentGun = gun;
 	}
 
 	/// <summary>
@@ -52,7 +52,7 @@ public class UICrosshair : MonoBehaviour
 
 	public void GameUpdate(float delta)
 	{
-		
+		effect.GameUpdate(delta);
 	}
 
 	public void Hide()

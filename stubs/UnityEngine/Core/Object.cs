@@ -244,7 +244,8 @@ namespace UnityEngine
                     foreach (var item in (IList)value) list.Add(Fix(item, map));
                     return list;
                 }
-                if (def == typeof(Dictionary<,>))
+                // A dictionary, or a class of the game's own built on one (a serializable dictionary's inner map).
+                if (def == typeof(Dictionary<,>) || (type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
                 {
                     var dict = (IDictionary)Activator.CreateInstance(type);
                     map[value] = dict;

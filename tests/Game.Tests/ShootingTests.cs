@@ -1,0 +1,64 @@
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ShootingTests
+    {
+        static Enemy[] Enemies() => Object.FindObjectsOfType<Enemy>().OrderBy(e => e.transform.position.x).ToArray();
+
+        [Fact]
+        public void HoldingAndReleasingOverTheEnemyUnderTheCrosshairKillsItAndCountsTheKill()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1");
+            Enemy[] enemies = Enemies(); // the middle one stands under the crosshair
+
+            Play.Do("down 0.5 0.5\nwait 0.6\nup\nwait 1"); // the sniper shoots on release
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.False(enemies[1].IsAlive());
+            Assert.True(enemies[0].IsAlive() && enemies[2].IsAlive());
+            Assert.Equal(1, The.Tracker.GetTotalKills());
+            Assert.Equal(19, Player.current.CurrentGun.Bullets);
+        }
+
+        [Fact]
+        public void HeadshotsOutdamageBodyShotsMissesKillNothingAndAnEmptyMagazineReloadsFirst()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1");
+            Enemy[] enemies = Enemies();
+            Player player = Player.current;
+            Gun gun = player.CurrentGun;
+            int before = enemies[0].GetComponent<Health>().currentHealth;
+
+            player.Shoot(new Hit { point = enemies[0].Character.Head.position }, Vector3.zero);
+            player.Shoot(new Hit { point = enemies[2].Character.GetBone(Character.Bones.Body).position }, Vector3.zero);
+            Play.Do("wait 0.5");
+            Assert.Equal(Actor.DeathCause.Headshot, enemies[0].CauseOfDeath);
+            Assert.Equal(Actor.DeathCause.Body, enemies[2].CauseOfDeath);
+            Assert.True(before - enemies[0].GetComponent<Health>().currentHealth > before - enemies[2].GetComponent<Health>().currentHealth);
+            Assert.Equal(2, The.Tracker.GetTotalKills());
+
+            var miss = new Hit { point = new Vector3(10f, 3f, 18f) };
+            while (!gun.IsEmpty())
+                player.Shoot(miss, Vector3.zero);
+            The.Controls.TryToShoot(); // the trigger pulled on the empty magazine fires nothing
+            Assert.Equal(0, gun.Bullets);
+            Play.Do("wait 1");
+            Assert.Equal(2, The.Tracker.GetTotalKills());
+            Assert.True(enemies[1].IsAlive());
+            Assert.Equal(20, gun.Bullets); // reloaded, and the fire button's reload fill is full
+            Assert.Equal(1f, GameObject.Find("Fire").GetComponent<Image>().fillAmount);
+
+            Play.Do("down 0.5 0.5\nwait 0.6\nup\nwait 1");
+            Assert.Equal(19, gun.Bullets);
+            Assert.False(enemies[1].IsAlive());
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+}
