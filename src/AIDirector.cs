@@ -96,7 +96,7 @@ public class AIDirector : MonoBehaviour
 			{
 				float num = Vector3.Distance(actor.transform.position, point);
 				// Actors within 100 units of the point are alerted.
-				if (num <= 100f)
+				if (num <= 100f && actor.CanHear(point))
 				{
 					actor.IncreaseMentalState();
 				}
@@ -132,6 +132,7 @@ public class AIDirector : MonoBehaviour
 		}
 		foreach (Actor item in _toRemove)
 		{
+			item.Stop();
 			_actors.Remove(item);
 		}
 		_toRemove.Clear();

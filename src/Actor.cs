@@ -54,6 +54,7 @@ public class Actor : MonoBehaviour
 	{
 		_character = GetComponentInChildren<Character>();
 		_mover = GetComponent<Mover>();
+		_behaviorIndexes = new Dictionary<Actor.MentalState, int>();
 		GameEvents.onActorCreated(this);
 	}
 
@@ -82,15 +83,28 @@ public class Actor : MonoBehaviour
 
 	private void UnreserveVehicle()
 	{
+		if (_driver != null)
+		{
+			_driver.UnreserveVehicle();
+		}
 	}
 
 	protected bool InVehicle()
 	{
+		if (_driver != null)
+		{
+			return true;
+		}
 		return false;
 	}
 
+	/// <summary>
+	/// The interruption takes over from the behaviour (the actor stops) until it is done.
+	/// </summary>
 	public void Interrupt(Interruption interruption)
 	{
+		_interruption = interruption;
+		_interruption.Play(this);
 	}
 
 	public void ReserveSeat(Vehicle vehicle, Vehicle.SeatData seat)
@@ -100,27 +114,70 @@ public class Actor : MonoBehaviour
 
 	public void EnterVehicle(Vehicle vehicle, Vehicle.SeatData seat, bool animate = true)
 	{
+		_driver = GetDriverObject(vehicle, seat);
+		_driver.Enter(animate);
 	}
 
+	/// <summary>
+	/// The actor's hold on that seat: the one it already has, or a new one that reserves the seat.
+	/// </summary>
 	private VehicleDriver GetDriverObject(Vehicle vehicle, Vehicle.SeatData seat)
 	{
-		return null;
+		if (_driver != null && _driver.vehicle == vehicle && _driver.seat == seat)
+		{
+			return _driver;
+		}
+		return new VehicleDriver(this, vehicle, seat);
 	}
 
+	/// <summary>
+	/// Out of a moving vehicle the actor falls off; out of a standing one it leaves by the door.
+	/// </summary>
 	public void ExitVehicle()
 	{
+		if (_driver == null)
+		{
+			return;
+		}
+		if (_driver.vehicle.Driving)
+		{
+			_driver.FallOff(OnExitCar);
+			return;
+		}
+		_driver.Exit(OnExitCar);
 	}
 
 	private void OnExitCar()
 	{
+		_driver = null;
+		if (IsAlive())
+		{
+			GetCurrentBehaviour().StartNext(this);
+		}
 	}
 
+	/// <summary>
+	/// The vehicle reached the end of its way: its riders got away.
+	/// </summary>
 	public void OnVehicleArrived()
 	{
+		if (IsAlive())
+		{
+			GameEvents.onActorEscaped(this);
+		}
 	}
 
+	/// <summary>
+	/// Takes the car's first free seat (the driver's while it is free); the actor boards when its AI
+	/// starts.
+	/// </summary>
 	public void TryToDrive(Vehicle car)
 	{
+		Vehicle.SeatData seat = car.FindSeat();
+		if (seat != null)
+		{
+			_driver = GetDriverObject(car, seat);
+		}
 	}
 
 	public void CheckForDriver(Vehicle car)
@@ -145,10 +202,14 @@ public class Actor : MonoBehaviour
 
 	public virtual void StartAI()
 	{
+		_ready = true;
+		GetCurrentBehaviour().StartNext(this);
 	}
 
 	public void UpdateState(Actor.State state)
 	{
+		_state = state;
+		updateState?.Invoke((int)state);
 	}
 
 	/// <summary>
@@ -157,12 +218,24 @@ public class Actor : MonoBehaviour
 	/// </summary>
 	public void IncreaseMentalState()
 	{
+		Actor.MentalState previous = _mentalState;
 		_mentalState = (Actor.MentalState)Mathf.Min((int)_mentalState + 1, (int)Actor.MentalState.Alerted);
 		reacted = true;
+		if (_mentalState != previous)
+		{
+			HandleMentalIncrease();
+		}
 	}
 
+	/// <summary>
+	/// A started actor that is startled stops for a second, then runs its new state's behaviours.
+	/// </summary>
 	private void HandleMentalIncrease()
 	{
+		if (_ready && IsAlive())
+		{
+			Interrupt(new BlockerInterruption(this, 1f, Character.trigger_alert));
+		}
 	}
 
 	public virtual void Destroy()
@@ -190,10 +263,12 @@ public class Actor : MonoBehaviour
 
 	public void SetAnimation(Character.AnimationType anim)
 	{
+		_character.SwitchAnimationTo(anim);
 	}
 
 	public void SetTrigger(string trigger)
 	{
+		_character.SetTrigger(trigger);
 	}
 
 	public void SetFloatStand(float value)
@@ -213,10 +288,14 @@ public class Actor : MonoBehaviour
 
 	private void OnEnable()
 	{
+		_mover.onStartMoving += OnStartMoving;
+		_mover.onStopMoving += OnStopMoving;
 	}
 
 	private void OnDisable()
 	{
+		_mover.onStartMoving -= OnStartMoving;
+		_mover.onStopMoving -= OnStopMoving;
 	}
 
 	private void SetMoveSpeed()
@@ -229,49 +308,139 @@ public class Actor : MonoBehaviour
 
 	private void OnStartMoving()
 	{
+		UpdateState(Actor.State.Moving);
+		SetAnimation(Character.AnimationType.Move);
 	}
 
+	/// <summary>
+	/// Where the actor stops at an exit it has got away; otherwise its behaviour hears that the path
+	/// is done, and a completed behaviour hands on to the next.
+	/// </summary>
 	private void OnStopMoving()
 	{
+		if (!IsAlive())
+		{
+			return;
+		}
+		UpdateState(Actor.State.Standing);
+		SetAnimation(Character.AnimationType.Stand);
+		if (_interruption != null)
+		{
+			return;
+		}
+		foreach (PointOfInterest point in The.Director.GetPoints().points)
+		{
+			if (point is ExitPoint && Vector3.Distance(point.transform.position, transform.position) < 0.5f)
+			{
+				GameEvents.onActorEscaped(this);
+				return;
+			}
+		}
+		BaseBehaviour behaviour = GetCurrentBehaviour();
+		behaviour.OnPathFinished(this);
+		if (behaviour.IsCompleted() && behaviour == GetCurrentBehaviour())
+		{
+			_behaviorIndexes[_mentalState] = _behaviorIndexes[_mentalState] + 1;
+			GetCurrentBehaviour().StartNext(this);
+		}
 	}
 
 	public virtual bool CanMove()
 	{
-		return false;
+		if (!IsAlive() || InVehicle() || _interruption != null)
+		{
+			return false;
+		}
+		return true;
 	}
 
 	protected virtual void OnStopped()
 	{
 	}
 
+	/// <summary>
+	/// The behaviour of the mental state at its index; past the list (or with none set), the
+	/// actor's own standing step.
+	/// </summary>
 	private BaseBehaviour GetCurrentBehaviour()
 	{
-		return null;
+		List<BaseBehaviour> list = null;
+		int index;
+		_behaviorIndexes.TryGetValue(_mentalState, out index);
+		if (_behaviours != null && _behaviours.TryGetValue(_mentalState, out list) && list != null && index < list.Count)
+		{
+			return list[index];
+		}
+		return GetComponent<BaseBehaviour>();
 	}
 
 	public void GameUpdate(float deltaTime)
 	{
+		if (!_ready || !IsAlive())
+		{
+			return;
+		}
+		UpdateInterruptions(deltaTime);
+		if (_interruption != null)
+		{
+			return;
+		}
+		UpdateBehaviour(deltaTime);
+		FinalUpdate(deltaTime);
 	}
 
 	private void UpdateBehaviour(float deltaTime)
 	{
+		GetCurrentBehaviour().GameUpdate(this, deltaTime);
 	}
 
 	protected virtual void FinalUpdate(float deltaTime)
 	{
 	}
 
+	/// <summary>
+	/// Turns the actor about its up axis to face the point.
+	/// </summary>
 	public void RotateTowards(Transform point)
 	{
+		Vector3 direction = point.position - transform.position;
+		direction.y = 0f;
+		if (direction != Vector3.zero)
+		{
+			transform.rotation = Quaternion.LookRotation(direction);
+		}
 	}
 
+	/// <summary>
+	/// A finished interruption hands the actor back to its current behaviour.
+	/// </summary>
 	private void UpdateInterruptions(float deltaTime)
 	{
+		if (_interruption == null)
+		{
+			return;
+		}
+		_interruption.Update(deltaTime, this);
+		if (!_interruption.done)
+		{
+			return;
+		}
+		_interruption.Finish(this);
+		_interruption = null;
+		GetCurrentBehaviour().StartNext(this);
 	}
 
+	/// <summary>
+	/// An actor hears what happens within default_radius of it; while no radius is set, it hears
+	/// whatever the director passes on.
+	/// </summary>
 	public virtual bool CanHear(Vector3 point)
 	{
-		return false;
+		if (default_radius > 0f && Vector3.Distance(transform.position, point) > default_radius)
+		{
+			return false;
+		}
+		return true;
 	}
 
 	public void SetToRun(bool run = true)
@@ -280,17 +449,29 @@ public class Actor : MonoBehaviour
 
 	public bool IsDriving()
 	{
-		return false;
+		if (_driver == null)
+		{
+			return false;
+		}
+		return _driver.IsDriving();
 	}
 
 	public bool HasCarSet()
 	{
-		return false;
+		if (_driver == null)
+		{
+			return false;
+		}
+		return true;
 	}
 
 	public Vehicle.SeatData GetSeatReserved()
 	{
-		return null;
+		if (_driver == null)
+		{
+			return null;
+		}
+		return _driver.seat;
 	}
 
 	/// <summary>

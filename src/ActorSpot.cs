@@ -26,6 +26,8 @@ public class ActorSpot : Spot {
 	private float animationSpeed;
 
 	[SerializeField] protected float walkAnimation;
+
+	[SerializeField] private ActorBehaviour behaviours = new ActorBehaviour();
 	#endregion
 
 	public ValueDropdownList<float> GetMovements() {
@@ -61,6 +63,7 @@ public class ActorSpot : Spot {
 	/// </summary>
 	protected virtual void UpdateActor(GameObject obj, AIDirector director) {
 		obj.GetComponent<Actor>().SetDefaultSpeed(speed);
+		obj.GetComponent<Actor>().SetBehaviours(behaviours);
 		if (overrideHealth)
 			obj.GetComponent<Health>().ResetHealthTo(health);
 	}

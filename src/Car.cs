@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Car : Vehicle, IExplodable, IHittable, ILockable {
@@ -35,6 +36,11 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	public BezierSpline path;
 
 	public Collider mainCollider;
+
+	/// <summary>
+	/// The spots whose enemies take the car's seats, in seat order (the first drives).
+	/// </summary>
+	[SerializeField] private List<EnemySpot> crew = new List<EnemySpot>();
 	#endregion
 
 	#region In-game
@@ -59,6 +65,8 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	private Health _health;
 
 	private float _gridUpdate;
+
+	private float _length;
 	#endregion
 
 	/// <summary>
@@ -66,6 +74,33 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	/// </summary>
 	protected override void Awake() {
 		base.Awake();
+		Init();
+	}
+
+	private void OnEnable() {
+		GameEvents.onEnemyCreated += OnEnemyCreated;
+		GameEvents.onActorKilled += OnActorKilled;
+	}
+
+	private void OnDisable() {
+		GameEvents.onEnemyCreated -= OnEnemyCreated;
+		GameEvents.onActorKilled -= OnActorKilled;
+	}
+
+	private void OnEnemyCreated(Enemy enemy, EnemySpot spot) {
+		if (crew.Contains(spot))
+			enemy.TryToDrive(this);
+	}
+
+	/// <summary>
+	/// A killed driver stops the car: the others fall off (or step out) and the car rolls to a halt.
+	/// </summary>
+	private void OnActorKilled(Actor actor) {
+		Vehicle.SeatData driver;
+		if (!seatMap.TryGetValue(Vehicle.Seats.Driver, out driver) || driver.takenBy != actor)
+			return;
+		ForceExit();
+		ToggleEngine(false);
 	}
 
 	protected override Bounds PathFinderBounds() {
@@ -113,31 +148,93 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 
 	public void Snap() { }
 
-	private void Init() { }
+	/// <summary>
+	/// Takes the editor's driving values and measures the path.
+	/// </summary>
+	private void Init() {
+		_maxSpeed = maxSpeed;
+		_acceleration = acceleration;
+		_deceleration = deceleration;
+		_health = GetComponent<Health>();
+		if (!path)
+			return;
+		for (int i = 0; i < 20; i++)
+			_length += Vector3.Distance(path.GetPoint(i / 20f), path.GetPoint((i + 1) / 20f));
+	}
 
-	public override void ToggleEngine(bool on = true) { }
+	public override void ToggleEngine(bool on = true) {
+		_engineRunning = on;
+		_driving = on;
+	}
 
-	private void Update() { }
+	/// <summary>
+	/// The engine starts once the driver is at the wheel and someone on board has reacted.
+	/// </summary>
+	private void Update() {
+		Vehicle.SeatData driver;
+		if (!_driving && _alive && path && seatMap.TryGetValue(Vehicle.Seats.Driver, out driver) && driver.takenBy && driver.takenBy.IsAlive() && driver.takenBy.IsDriving() && AllReady())
+			ToggleEngine(true);
+		UpdateSpeed();
+		if (_speed > 0f)
+			DriveAlongPath();
+	}
 
-	private void UpdateSpeed() { }
+	private void UpdateSpeed() {
+		if (_engineRunning)
+			Accelerate();
+		else
+			Decelerate();
+	}
 
 	private float TurningDifference() {
 		return 0f;
 	}
 
-	protected virtual void SetPosition(Vector3 position) { }
+	protected virtual void SetPosition(Vector3 position) {
+		transform.position = position;
+	}
 
-	private void Turn() { }
+	private void Turn() {
+		transform.rotation = Quaternion.LookRotation(path.GetDirection(_progress));
+	}
 
-	protected virtual void DriveAlongPath() { }
+	/// <summary>
+	/// Moves the car on along its path at its speed; at the end it has arrived.
+	/// </summary>
+	protected virtual void DriveAlongPath() {
+		_progress = Mathf.Min(_progress + _speed * Time.deltaTime / _length, 1f);
+		SetPosition(path.GetPoint(_progress));
+		Turn();
+		if (_progress >= 1f)
+			OnArrived();
+	}
 
-	protected override void OnArrived() { }
+	/// <summary>
+	/// The car stops at the end of its path, and whoever rides in it gets away.
+	/// </summary>
+	protected override void OnArrived() {
+		ToggleEngine(false);
+		_speed = 0f;
+		foreach (Vehicle.SeatData seat in seats) {
+			if (seat.takenBy && seat.takenBy.IsAlive())
+				seat.takenBy.OnVehicleArrived();
+		}
+	}
 
-	public override void ForceExit() { }
+	public override void ForceExit() {
+		foreach (Vehicle.SeatData seat in seats) {
+			if (seat.takenBy && seat.takenBy.IsAlive())
+				seat.takenBy.ExitVehicle();
+		}
+	}
 
-	private void Accelerate() { }
+	private void Accelerate() {
+		_speed = Mathf.Min(_speed + _acceleration * Time.deltaTime, _maxSpeed);
+	}
 
-	private void Decelerate(float toMin = 0f) { }
+	private void Decelerate(float toMin = 0f) {
+		_speed = Mathf.Max(_speed - _deceleration * Time.deltaTime, toMin);
+	}
 
 	private void UpdateSpeedForces() { }
 

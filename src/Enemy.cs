@@ -91,6 +91,35 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 	{
 	}
 
+	/// <summary>
+	/// An alerted enemy (unless it drives) turns on the player, aims at the player's head and fires
+	/// every shoot_delay seconds.
+	/// </summary>
+	protected override void FinalUpdate(float deltaTime)
+	{
+		if (Mental != Actor.MentalState.Alerted || !Gun || IsDriving())
+		{
+			return;
+		}
+		if (!_focusTarget)
+		{
+			AimAt(The.Director.GetPlayer().GetComponent<Character>().GetBone(Character.Bones.Head));
+			SetAnimation(Character.AnimationType.Targeting);
+		}
+		if (!InVehicle() && CurrentState != Actor.State.Moving)
+		{
+			RotateTowards(_focusTarget);
+		}
+		UpdateAim(_focusTarget);
+		_shootTimer -= deltaTime;
+		if (_shootTimer > 0f)
+		{
+			return;
+		}
+		_shootTimer = shoot_delay;
+		Shoot();
+	}
+
 	public void AimAt(Transform target)
 	{
 		_focusTarget = target.transform;
@@ -263,6 +292,13 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 	{
 		The.DamageTexts.Show(head.position, damage.ToString(), headshot ? Color.red : Color.white);
 	}
+
+	/// <summary>
+	/// Seconds between an alerted enemy's shots.
+	/// </summary>
+	private const float shoot_delay = 2f;
+
+	private float _shootTimer;
 
 	private static int ignoreClose;
 

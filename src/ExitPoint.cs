@@ -4,8 +4,12 @@ using UnityEngine;
 public class ExitPoint : PointOfInterest
 {
 	// Token: 0x060003DC RID: 988 RVA: 0x00A7C544 File Offset: 0x00A7C544
+	/// <summary>
+	/// Marks the exit with the exit effect.
+	/// </summary>
 	private void Start()
 	{
+		Instantiate(The.Resources.exitEffect, transform.position, transform.rotation, transform);
 	}
 
 	// Token: 0x060003DD RID: 989 RVA: 0x00A7C60C File Offset: 0x00A7C60C

@@ -16,12 +16,23 @@ public class Patrol : BaseBehaviour {
 	#endregion
 
 	#region Behaviour
-	public override void StartNext(Actor actor) { }
+	/// <summary>
+	/// Walks to the route's step at the index.
+	/// </summary>
+	public override void StartNext(Actor actor) {
+		actor.MoveTo(route[_index].transform.position);
+	}
 
 	public override void GameUpdate(Actor actor, float deltaTime) { }
 	#endregion
 
-	private void CheckNext(Actor actor) { }
+	/// <summary>
+	/// On to the next step; after the last, the route starts over.
+	/// </summary>
+	private void CheckNext(Actor actor) {
+		_index = (_index + 1) % route.Count;
+		StartNext(actor);
+	}
 
 	/// <summary>
 	/// Accepts any list, including null or empty, since it always returns true.
@@ -30,7 +41,9 @@ public class Patrol : BaseBehaviour {
 		return true;
 	}
 
-	public override void OnPathFinished(Actor actor) { }
+	public override void OnPathFinished(Actor actor) {
+		CheckNext(actor);
+	}
 
 	#region Debug
 	public override Vector3 DrawGizmos(Vector3 lastPosition, Color defaultColor) {

@@ -18,12 +18,23 @@ public class Route
 	// Token: 0x060003B6 RID: 950 RVA: 0x00AD02FC File Offset: 0x00AD02FC
 	private bool Validate(PointOfInterest point)
 	{
-		return default(bool);
+		if (point == null)
+		{
+			return default(bool);
+		}
+		return IsCorrecType(point);
 	}
 
 	// Token: 0x060003B7 RID: 951 RVA: 0x00AD03A0 File Offset: 0x00AD03A0
+	/// <summary>
+	/// An escape leads to an exit, a cover route to a cover.
+	/// </summary>
 	private bool IsCorrecType(PointOfInterest point)
 	{
+		if (type == Route.Type.Escape ? point is ExitPoint : point is CoverPoint)
+		{
+			return true;
+		}
 		return default(bool);
 	}
 

@@ -244,7 +244,8 @@ namespace UnityEngine
                     foreach (var item in (IList)value) list.Add(Fix(item, map));
                     return list;
                 }
-                if (def == typeof(Dictionary<,>))
+                // A dictionary type of the game's own (e.g. a serializable dictionary's inner one) is copied the same way.
+                if (def == typeof(Dictionary<,>) || value is IDictionary && type.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var dict = (IDictionary)Activator.CreateInstance(type);
                     map[value] = dict;
