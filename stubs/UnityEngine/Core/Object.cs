@@ -244,8 +244,8 @@ namespace UnityEngine
                     foreach (var item in (IList)value) list.Add(Fix(item, map));
                     return list;
                 }
-                // A dictionary, or a class of the game's own built on one (a serializable dictionary's inner map).
-                if (def == typeof(Dictionary<,>) || (type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
+                // A dictionary type of the game's own (e.g. a serializable dictionary's inner one) is copied the same way.
+                if (def == typeof(Dictionary<,>) || value is IDictionary && type.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var dict = (IDictionary)Activator.CreateInstance(type);
                     map[value] = dict;
