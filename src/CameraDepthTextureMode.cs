@@ -4,14 +4,17 @@ public class CameraDepthTextureMode : MonoBehaviour
 {
 	private void OnValidate()
 	{
+		SetCameraDepthTextureMode();
 	}
 
 	private void Awake()
 	{
+		SetCameraDepthTextureMode();
 	}
 
 	private void SetCameraDepthTextureMode()
 	{
+		GetComponent<Camera>().depthTextureMode = depthTextureMode;
 	}
 
 	/// <summary>

@@ -31,6 +31,8 @@ public partial class CinemaCameraController : MonoBehaviour
     private float _extraFov;
     private float _defaultMaxFov;
 
+    private Actor _lastKill;
+
     private void Awake()
     {
         The.Camera = this;
@@ -48,6 +50,8 @@ public partial class CinemaCameraController : MonoBehaviour
         IronSightButton.onFovButtonHeld += SetFirstPersonFov;
         onExtraFov += OnExtraFov;
         ZoomButton.onFovButtonHeld += SetFov;
+        GameEvents.onActorKilled += OnActorKilled;
+        GameEvents.onGameStatusChanged += OnGameEnd;
     }
 
     private void OnDisable()
@@ -57,6 +61,22 @@ public partial class CinemaCameraController : MonoBehaviour
         IronSightButton.onFovButtonHeld -= SetFirstPersonFov;
         ZoomButton.onFovButtonHeld -= SetFov;
         onExtraFov -= OnExtraFov;
+        GameEvents.onActorKilled -= OnActorKilled;
+        GameEvents.onGameStatusChanged -= OnGameEnd;
+    }
+
+    private void OnActorKilled(Actor actor)
+    {
+        _lastKill = actor;
+    }
+
+    /// <summary>
+    /// A won level ends on the kill cam, framing the last kill.
+    /// </summary>
+    private void OnGameEnd(ObjectivesTracker.Status status, ObjectivesTracker.StatusData data)
+    {
+        if (status == ObjectivesTracker.Status.Win)
+            KillCamSetup(_lastKill);
     }
 
     /// <summary>
@@ -276,6 +296,7 @@ public partial class CinemaCameraController : MonoBehaviour
 
         // Clearing the flag lets every call with a non-null target replay the kill cam.
         _killCamActivated = false;
+        cameras[Cameras.DefaultShot].LookAt = target.transform;
         PlayKillCam();
     }
 

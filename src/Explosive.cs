@@ -81,6 +81,8 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
                 FindHittableObject(col, out HittableObject val);
                 if(val != null)
                     val.OnExplosion(new ExplosionData{position = position, source = this});
+                else if (col.GetComponent<IExplodable>() is IExplodable explodable)
+                    explodable.OnExplosion(new ExplosionData{position = position, source = this});
                 else
                 {
                     IHittable val2 = col.GetComponent<IHittable>();

@@ -16,6 +16,8 @@ public class HittableObject : MonoBehaviour, IHittable, IExplodable
 
     public virtual void OnHit(Projectile.HitData data)
     {
+        if (hitEffect)
+            Instantiate(hitEffect, data.hitPoint, Quaternion.identity);
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 /// and the hit that empties it kills the actor with a Body or Headshot cause.
 /// </summary>
 [RequireComponent(typeof(Health))]
-public class Humanoid : Actor, IHittable
+public class Humanoid : Actor, IHittable, IExplodable
 {
 	/// <summary>
 	/// A hit point within this distance of the head counts as a headshot.
@@ -101,6 +101,17 @@ public class Humanoid : Actor, IHittable
 		if (headshot)
 		{
 			OnHeadshot(data);
+		}
+	}
+
+	/// <summary>
+	/// A blast within the explosive's radius kills outright.
+	/// </summary>
+	public void OnExplosion(Explosive.ExplosionData data)
+	{
+		if (IsAlive())
+		{
+			SetDead(Actor.DeathCause.Explosion);
 		}
 	}
 

@@ -11,8 +11,13 @@ public class JoystickControls : MovementControls
         _stick = stick;
     }
 
+    /// <summary>
+    /// The stick's tilt turns the camera as a held swipe does.
+    /// </summary>
     public override void Update(float deltaTime, List<LeanFinger> fingers)
     {
+        _sensitivity = Var.GetSensitivity();
+        onScrolling(_stick.Vertical * _sensitivity, new Vector2(_stick.Horizontal * _sensitivity, 0));
     }
 
     /// <summary>

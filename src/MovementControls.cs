@@ -22,7 +22,8 @@ public class MovementControls
     /// </summary>
     public virtual void Update(float deltaTime, List<LeanFinger> fingers)
     {
-        _sensitivity = Var.save.settings.sensitivity_setting;
+        // The remote config's sensitivity, raised by each step of the player's setting.
+        _sensitivity = The.Resources.remoteConfig.controls_android_sensitivity + Var.GetSensitivity() * The.Resources.remoteConfig.controls_sensitivity_settings_offset;
 
         if (fingers.Count > 0)
             OnMoveCam(fingers);

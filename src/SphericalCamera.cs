@@ -148,7 +148,20 @@ public class SphericalCamera : MonoBehaviour
         _upgrade = GetUpgradedValue();
         _player = Player.current;
     }
+    /// <summary>
+    /// Follows the player: the rig's pivot stays on it, so turning the rig swings its shots around
+    /// the player. A shot's recoil lifts the view by the config's power and comes back at its
+    /// regain speed.
+    /// </summary>
     void RegainControl(float deltaTime)
     {
+        transform.position = _player.transform.position + _config.offset;
+
+        var remote = The.Resources.remoteConfig;
+        _recoil = Mathf.MoveTowards(_recoil, 0f, deltaTime * remote.physics_recoil_regain_speed);
+        float kick = _recoil * remote.physics_recoil_power;
+        var euler = transform.localEulerAngles;
+        transform.localRotation = Quaternion.Euler(euler.x + _regain - kick, euler.y, 0f);
+        _regain = kick;
     }
 }
