@@ -155,9 +155,12 @@ public class Controls : MonoBehaviour
 
     public void OnFocus()
     {
-        // The main shot is hidden only when focused. Each call adds one to the perspective
-        // counter.
-        camController.UsePerspectiveCam(_focus == Focus.Focused);
+        // Focusing hides the main shot behind the perspective camera; unfocusing releases it
+        // again, so the counter stays balanced.
+        if (_focusing)
+            camController.UsePerspectiveCam(true);
+        if (_unfocusing)
+            camController.ReleasePerspective(true);
         camController.SetFov(GetTargetFov());
         _wantsToFocus = false;
 
@@ -220,8 +223,13 @@ public class Controls : MonoBehaviour
         OnWeaponChanged(_player.CurrentGun);
     }
 
+    /// <summary>
+    /// Drops a pending zoom: the focus stays as it is.
+    /// </summary>
     public void Cancel()
     {
+        _zoom.Kill();
+        ResetFocusBools();
     }
 
     public void SetFocus(Focus focus)

@@ -111,9 +111,12 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
     }
 
 
+    /// <summary>
+    /// A blast that reaches this explosive sets it off where it stands, so the chain spreads.
+    /// </summary>
     public void OnExplosion(ExplosionData data)
     {
-        Explode(data.position);
+        Explode();
     }
 
     public void OnDrawGizmosSelected()

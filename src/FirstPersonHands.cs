@@ -67,17 +67,24 @@ public class FirstPersonHands : MonoBehaviour
 
 	protected virtual void OnEnable()
 	{
+		MovementControls.onScrolling += SideScrolling;
 	}
 
 	protected virtual void OnDisable()
 	{
+		MovementControls.onScrolling -= SideScrolling;
 	}
 
+	/// <summary>
+	/// The look drag pans the hands: sideways by the horizontal axis, up and down by the vertical.
+	/// </summary>
 	protected void SideScrolling(float amount, Vector2 delta)
 	{
 		_sideProgress = amount;
 		_xPan = delta.x;
 		_yPan = delta.y;
+		animator.SetFloat(x_pan, _xPan);
+		animator.SetFloat(y_pan, _sideProgress);
 	}
 
 	private const string shoot = "Shoot";

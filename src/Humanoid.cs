@@ -6,7 +6,7 @@ using UnityEngine;
 /// and the hit that empties it kills the actor with a Body or Headshot cause.
 /// </summary>
 [RequireComponent(typeof(Health))]
-public class Humanoid : Actor, IHittable, IExplodable
+public class Humanoid : Actor, IHittable, IExplodable, IPhysicsKillable
 {
 	/// <summary>
 	/// A hit point within this distance of the head counts as a headshot.
@@ -112,6 +112,17 @@ public class Humanoid : Actor, IHittable, IExplodable
 		if (IsAlive())
 		{
 			SetDead(Actor.DeathCause.Explosion);
+		}
+	}
+
+	/// <summary>
+	/// A deadly piece (a hazard's debris) that strikes the body kills by force.
+	/// </summary>
+	public void OnPhysicsHit(DeadlyPhysics.Data data)
+	{
+		if (IsAlive())
+		{
+			SetDead(Actor.DeathCause.Force);
 		}
 	}
 

@@ -21,7 +21,7 @@ namespace Game.Tests
             barrel.OnHit(new Projectile.HitData { hitPoint = barrel.transform.position });
             Play.Do("wait 0.5");
 
-            Assert.All(enemies.Where(Near), e => Assert.Equal(Actor.DeathCause.Explosion, e.IsAlive() ? Actor.DeathCause.Body : e.CauseOfDeath));
+            Assert.All(enemies.Where(Near), e => Assert.Equal(Actor.DeathCause.Explosion, e.CauseOfDeath));
             Assert.All(enemies.Where(e => !Near(e)), e => Assert.True(e.IsAlive()));
             Assert.Empty(Engine.Exceptions);
         }
