@@ -81,6 +81,8 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
                 FindHittableObject(col, out HittableObject val);
                 if(val != null)
                     val.OnExplosion(new ExplosionData{position = position, source = this});
+                else if (col.GetComponent<IExplodable>() is IExplodable explodable)
+                    explodable.OnExplosion(new ExplosionData{position = position, source = this});
                 else
                 {
                     IHittable val2 = col.GetComponent<IHittable>();
@@ -109,9 +111,12 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
     }
 
 
+    /// <summary>
+    /// A blast that reaches this explosive sets it off where it stands, so the chain spreads.
+    /// </summary>
     public void OnExplosion(ExplosionData data)
     {
-        Explode(data.position);
+        Explode();
     }
 
     public void OnDrawGizmosSelected()
