@@ -18,6 +18,11 @@ public class ButtonTimer : MonoBehaviour
     {
         _checkTime = 1;
     }
+    /// <summary>
+    /// Seconds left on the countdown.
+    /// </summary>
+    public float TimeLeft => _time;
+
     public void SetWatch(float time, float checkTime, Action check)
     {
         _time = time;
@@ -32,9 +37,13 @@ public class ButtonTimer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Stopped: the countdown and its checks wait for the next SetWatch.
+        if (_checkTime <= 0) return;
+        _time = Mathf.Max(0f, _time - Time.deltaTime);
         if (Time.time - _checkTime > 0)
         {
             _checkTime += 1;
+            _onCheck?.Invoke();
         }
         // Shows whole minutes and seconds, so _time 125.7 gives "2:5" with seconds not
         // zero-padded.

@@ -63,6 +63,9 @@ public partial class Gameplay : MonoBehaviour
 
     private void Update()
     {
+        // A pause (time stopped) is left as it is until it ends: no slow motion, no game update.
+        if (Time.timeScale == 0) return;
+
         if (_gameRunning)
         {
             // A kill or an explosion slows time down; it recovers to normal within a second.

@@ -51,7 +51,7 @@ public class GemPurchaseButton : MonoBehaviour
 
         if (currencyType == CurrencyType.Gems)
         {
-            var text = c.gems == "" ? "FREEB" : c.gems;
+            var text = c.gems == "" ? "100" : c.gems;
             SetAmount(int.Parse(text));  
         }
          
@@ -107,7 +107,7 @@ public class GemPurchaseButton : MonoBehaviour
                         {
                             { "success", true},
                             { "type", currencyType.ToString()},
-                            { "amount", int.Parse(priceText.text)}
+                            { "amount", priceText.text}
                         });
                     }
                     else
@@ -140,7 +140,7 @@ public class GemPurchaseButton : MonoBehaviour
             {
                 { "success", false},
                 { "type", currencyType.ToString()},
-                { "amount", int.Parse(priceText.text)}
+                { "amount", priceText.text}
             });
             GameEvents.onPurchaseFailed(key);
             return;

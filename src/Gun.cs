@@ -314,6 +314,8 @@ public class Gun : MonoBehaviour, IDroppable
 
         if (gunSoundSecondaryLayer != null && !_silenced)
             gunSoundSecondaryLayer.Play3D();
+        if (needsMuffle)
+            The.UISounds.MuffleDip(inVol, outVol, inTime, outTime);
     }
 
     //Polymorphism Refactor

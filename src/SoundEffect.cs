@@ -31,6 +31,8 @@ public class SoundEffect : ScriptableObject
     {
         source.clip = clips[Random.Range( 0, clips.Length )];
         source.volume = volume * AudioManager.Instance.GetSoundVolume();
+        // With sound switched off nothing plays.
+        if( source.volume <= 0f ) return;
         source.pitch = Random.Range( pitch.x, pitch.y );
         source.Play();
     }

@@ -23,9 +23,13 @@ public class UIController : MonoBehaviour
 	}
 
 	private void OnEnable() {
+		PurchaseMonitor.onPurchaseStarted += PurchaseStarted;
+		PurchaseMonitor.onPurchaseEnded += PurchaseEnded;
 	}
 
 	private void OnDisable() {
+		PurchaseMonitor.onPurchaseStarted -= PurchaseStarted;
+		PurchaseMonitor.onPurchaseEnded -= PurchaseEnded;
 	}
 
 	private void PurchaseStarted() {
@@ -88,7 +92,11 @@ public class UIController : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The back button (Escape) with nothing over it: in a level it pauses the game, elsewhere it asks to quit.
+	/// </summary>
 	public void OnBack() {
+		Show(panels[UI.Gameplay].gameObject.activeSelf ? UI.Pause : UI.Exit);
 	}
 
 	public void OnPanelChange() {

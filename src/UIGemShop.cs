@@ -38,6 +38,23 @@ public class UIGemShop : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Opens the shop: its buttons list the packs as they are enabled.
+	/// </summary>
+	public void Show()
+	{
+		freebie.gameObject.SetActive(false);
+		gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Closes the shop (its exit button).
+	/// </summary>
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+
+	/// <summary>
 	/// Shows a short message over the shop: a pack acquired, or not enough gems.
 	/// </summary>
 	public void ShowFreebie(string text)

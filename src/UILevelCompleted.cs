@@ -68,6 +68,7 @@ public class UILevelCompleted : UIPanel
         }
         
         base.Show();
+        UINoAdsOffer.ShowIfDue();
         
         if (info.type is Level.Type.SuperBoss or Level.Type.SuperBossInfinite)
         {

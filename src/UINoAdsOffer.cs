@@ -11,6 +11,21 @@ public class UINoAdsOffer : UIPanel
         ShowNoConnection();
     }
 
+    /// <summary>
+    /// Opens the offer when it is due: not owned, from the config's level on, and the config's number of levels
+    /// after it last showed.
+    /// </summary>
+    public static void ShowIfDue()
+    {
+        var config = The.Resources.remoteConfig;
+        int level = Var.save.level;
+        if (!Purchaser.Instance.NoAds && level >= config.ui_no_ads_offer_level
+            && level - Var.save.player.no_ads_offer_last_level >= config.ui_no_ads_offer_old_user_cooldown)
+        {
+            UIController.Get.Show(UI.NoAdsOffer);
+        }
+    }
+
     private void ShowNoConnection()
     { 
         Var.save.player.no_ads_offer_last_level = 

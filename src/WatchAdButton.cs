@@ -26,30 +26,80 @@ public class WatchAdButton : MonoBehaviour
     /// </summary>
     public bool Setup(string adId, Action callback, Action onFail = null, float time = 10f)
     {
-        return false;
+        if (!_initialized)
+        {
+            _btn = GetComponent<Button>();
+            _timer = GetComponent<ButtonTimer>();
+            _btn.onClick.AddListener(OnClick);
+            _initialized = true;
+        }
+        _onSuccess = callback;
+        _onFail = onFail;
+        gameObject.SetActive(true);
+        SetAd(adId);
+        SetTimer(time);
+        return IsAdAvailable();
     }
 
     public void SetAd(string id)
     {
+        _adId = id;
+        LoadContent();
     }
+    /// <summary>
+    /// The offer's countdown: checked every second, it lapses when the time is up.
+    /// </summary>
     public void SetTimer(float time = 10)
     {
+        _timer.SetWatch(time, Time.time + 1, Check);
+        SetInteractable(IsAdAvailable());
     }
 
     public void SetInteractable(bool interact, bool stopTimer = false)
     {
+        _btn.interactable = interact;
+        if (stopTimer)
+            _timer.Stop();
     }
 
     public void Hide()
     {
+        _timer.Stop();
+        gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// The button follows the ad's availability; once the countdown ends the offer is gone (onFail).
+    /// </summary>
     private void Check()
     {
+        LoadContent();
+        SetInteractable(IsAdAvailable());
+        if (_timer.TimeLeft <= 0)
+        {
+            Hide();
+            _onFail?.Invoke();
+        }
     }
 
+    /// <summary>
+    /// Shows the rewarded ad: watched, the button goes and rewards (onSuccess); otherwise it is offered again.
+    /// </summary>
     private void OnClick()
     {
+        SetInteractable(false, true);
+        Gameplay.ShowRewarded(_adId, success =>
+        {
+            if (success)
+            {
+                Hide();
+                _onSuccess();
+            }
+            else
+            {
+                Recheck();
+            }
+        });
     }
 
     /// <summary>
@@ -64,10 +114,11 @@ public class WatchAdButton : MonoBehaviour
 
     public bool IsAdAvailable()
     {
-        return false;
+        return Gameplay.IsRewardedAvailable(_adId);
     }
 
     public void Recheck(int time = 10)
     {
+        SetTimer(time);
     }
 }

@@ -54,13 +54,18 @@ namespace Lordera
 		{
 			get
 			{
-				return 0f;
+				return defaultMusicVolume * musicVolume;
 			}
 		}
 
 		private void OnEnable()
 		{
 			GameEvents.onSoundChanged += OnSoundStateChanged;
+		}
+
+		private void OnDisable()
+		{
+			GameEvents.onSoundChanged -= OnSoundStateChanged;
 		}
 
 		/// <summary>
@@ -75,7 +80,7 @@ namespace Lordera
 
 		public bool IsMusicMuted()
 		{
-			return false;
+			return musicVolume <= 0f;
 		}
 
 		private void Init()
@@ -87,23 +92,44 @@ namespace Lordera
 			audioSources3D = new List<AudioSource>();
 			sourceEffectMap = new Dictionary<AudioSource, SoundEffect>();
 			soundVolume = 1f;
+			musicVolume = 1f;
+			defaultMusicVolume = music.volume;
 		}
 
+		/// <summary>
+		/// The save's switches, then the main music, looping.
+		/// </summary>
 		private void Start()
 		{
+			OnSoundStateChanged(Var.GetSoundsEnabled());
+			OnMusicStateChanged(Var.GetMusicEnabled());
+			music.clip = main;
+			music.loop = true;
+			music.Play();
 		}
 
 		private void UpdateMusicVolume()
 		{
+			music.volume = FinalMusicVolume;
 		}
 
 		public void OnSoundStateChanged(bool state)
 		{
 			soundVolume = state ? 1f : 0f;
+			if (!state)
+			{
+				// Switched off: what still plays stops at once.
+				foreach (AudioSource source in sourceEffectMap.Keys)
+				{
+					source.Stop();
+				}
+			}
 		}
 
 		public void OnMusicStateChanged(bool state)
 		{
+			musicVolume = state ? 1f : 0f;
+			UpdateMusicVolume();
 		}
 
 		public float GetSoundVolume()
@@ -172,11 +198,18 @@ namespace Lordera
 
 		public AudioSource GetFreeTimeAudioSource(SoundEffect effect)
 		{
-			return null;
+			return GetFreeAudioSource(effect, timeAudioSources);
 		}
 
 		public void StopAllSourcesOfEffect(SoundEffect effect)
 		{
+			foreach (KeyValuePair<AudioSource, SoundEffect> pair in sourceEffectMap)
+			{
+				if (pair.Value == effect)
+				{
+					pair.Key.Stop();
+				}
+			}
 		}
 
 		public void ChangeMusic(float duration, float fade, AudioClip clip)
