@@ -12,9 +12,26 @@ namespace Host
     {
         public static void Main(string[] args)
         {
+            if (args.Length == 3 && args[0] == "sdk")
+            {
+                Sdk(args[1], args[2], Console.Out);
+                return;
+            }
             Scene.Build();
             Engine.Step();
             Run(Console.In, Console.Out);
+        }
+
+        // Reads an ObtaTor in-app verification response and an Adjust session JSON through the game's classes.
+        static void Sdk(string obtator, string adjust, TextWriter output)
+        {
+            var response = JsonUtility.FromJson<ObtaTor.InAppResponseData>(obtator);
+            foreach (var field in typeof(ObtaTor.InAppResponseData).GetFields())
+                output.WriteLine("ObtaTor " + field.Name + " = " + field.GetValue(response));
+            var session = new com.adjust.sdk.AdjustSessionSuccess();
+            session.BuildJsonResponseFromString(adjust);
+            foreach (var pair in session.JsonResponse)
+                output.WriteLine("Adjust " + pair.Key + " = " + pair.Value);
         }
 
         public static void Run(TextReader input, TextWriter output)

@@ -155,16 +155,26 @@ public class Sounds : ScriptableObject
         mixer.DOSetFloat("BGM Volume", 0f, 0.25f);
     }
 
+    /// <summary>
+    /// Turns the vehicles down to the floor over 0.25 s; the mixer exposes them as "Vehicles Volume".
+    /// </summary>
     public void muteVehicles() {
+        mixer.DOSetFloat("Vehicles Volume", -80f, 0.25f);
     }
     
     public void unMuteVehicles() {
+        mixer.DOSetFloat("Vehicles Volume", 0f, 0.25f);
     }
 
+    /// <summary>
+    /// The chest rooms play their own loop over muffled music.
+    /// </summary>
     public void ChestroomMuffle(){
+        MuffleMusic();
     }
 
     public void ChestroomUnmuffle(){
+        UnMuffleMusic();
     }
 
     /// <summary>
