@@ -5,7 +5,8 @@ public class ActorDesigner : CharacterDesigner {
 
 	public BossDesign designB;
 
-	private bool ValidatePredefined(bool value) { return true; }
+	// A predefined look needs its type: on a boss spot a boss other than Invalid, elsewhere an actor other than Random.
+	private bool ValidatePredefined(bool value) { return !value || (GetComponent<BossSpot>() != null ? designB.type != Bosses.Invalid : design.type != Actors.Random); }
 
 	/// <summary>
 	/// IsBoss and both Can-Show checks always return false here.

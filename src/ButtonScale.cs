@@ -3,6 +3,11 @@ using UnityEngine.EventSystems;
 
 public class ButtonScale : MonoBehaviour, IPointerDownHandler, IEventSystemHandler, IPointerUpHandler
 {
+	private void Awake()
+	{
+		this.start_scale = this.content_sprite.transform.localScale;
+	}
+
 	public virtual void OnPointerDown(PointerEventData eventData)
 	{
 		this.OnHold();

@@ -1,4 +1,5 @@
 using System;
+using Cinemachine;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -44,12 +45,22 @@ public class DebugUI : MonoBehaviour {
 	}
 
 	public void Init() {
+		// The first and third callbacks both raise the quality level; only the second lowers it.
 		// The label text is read once, when the option is built.
-		CreateLeftRightButton("Quality Level: " + GetQualityString(), Color.white, ()=>{
+		debuger.AddOptionWithTab("Debug/Quality","Level",GetQualityString(),()=>{
+			QualitySettings.IncreaseLevel();
+		},
+		()=>{
 			QualitySettings.DecreaseLevel();
 		},
 		()=>{
 			QualitySettings.IncreaseLevel();
+		});
+
+		CreateToggle("FPS Meter",RoundedRectDebugMeter.Instance.gameObject.activeInHierarchy,isOn => {
+			
+			Debug.Log("TOGGLING FPS");
+			RoundedRectDebugMeter.Instance.gameObject.SetActive(isOn);
 		});
 		
 		CreateButton("Copy Current Pos", Color.white, () => {
@@ -58,6 +69,12 @@ public class DebugUI : MonoBehaviour {
 			// rather than the camera's own.
 			copyPos.z = -10.5f;
 			GUIUtility.systemCopyBuffer = copyPos.ToString();
+		});
+		
+		CreateButton("Paste & Goto Pos", Color.white, () => {
+			var pastedPos = GUIUtility.systemCopyBuffer.FromString();
+			var live = (CinemachineVirtualCamera)Camera.main.GetComponent<CinemachineBrain>().ActiveVirtualCamera;
+			live.ForceCameraPosition(pastedPos, live.State.RawOrientation);
 		});
 		
 		initialized = true;
@@ -72,6 +89,11 @@ public class DebugUI : MonoBehaviour {
 		initialized = false;
 		Init();
     }
+
+	/// <summary>A left/right option whose label is a button too (Debugger.AddOptionWithTab).</summary>
+	public void AddOption(string text, UnityAction onClick, UnityAction onLeft, UnityAction onRight) {
+		CreateLeftRightButton(text, Color.white, onLeft, onRight).transform.Find("Text").GetComponent<Button>().onClick.AddListener(onClick);
+	}
 
 	public bool IsInitialized() {
 		return initialized;

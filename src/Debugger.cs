@@ -24,6 +24,9 @@ public partial class Debugger : MonoBehaviour {
     [SerializeField]
     private UIPanel uigameplay;
 
+    [SerializeField]
+    private DebugUI menu;
+
     [Header("Save")]
     public SaveData save;
     public TextAsset saveFile;
@@ -61,6 +64,31 @@ public partial class Debugger : MonoBehaviour {
         Awake();
     }
 
+    private void Start()
+    {
+        // The actions work on the game's own save.
+        save = Var.save;
+    }
+
+    private void Update()
+    {
+        if (!debugEnabled) return;
+        foreach (var each in actions)
+        {
+            // press fires on the key's first frame; hold and holdToPlay fire every frame the key is held.
+            if (Input.GetKeyDown(each.press) || Input.GetKey(each.hold) || Input.GetKey(each.holdToPlay))
+                each.action.Invoke();
+        }
+    }
+
+    /// <summary>
+    /// A debug menu option under its tab: the label shows the value, a click on it runs onClick, the sides onLeft and onRight.
+    /// </summary>
+    public void AddOptionWithTab(string tab, string option, string value, UnityAction onClick, UnityAction onLeft, UnityAction onRight)
+    {
+        menu.AddOption(tab + "/" + option + ": " + value, onClick, onLeft, onRight);
+    }
+
     public void Cancel() { gameplay.OnCancelAction(); }
     public void ToDefault() { gameplay.SetCameraToBasicFPS(); }
     public void ToThird() { gameplay.ChangeViewPoint(); }
@@ -79,13 +107,13 @@ public partial class Debugger : MonoBehaviour {
         for (var i = 0; i < actions.Count; i++)
         {
             if(actions[i].press != KeyCode.None)
-                Debug.Log(actions[i].action.GetPersistentMethodName(i) + " can be activated by KeyCode: " + actions[i].press);
+                Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by KeyCode: " + actions[i].press);
 
             if (actions[i].hold != KeyCode.None)
-                Debug.Log(actions[i].action.GetPersistentMethodName(i) + " can be activated by hold KeyCode: " + actions[i].hold);
+                Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by hold KeyCode: " + actions[i].hold);
 
             if (actions[i].holdToPlay != KeyCode.None)
-                Debug.Log(actions[i].action.GetPersistentMethodName(i) + " can be activated by playerRigidbody KeyCode: " + actions[i].holdToPlay);
+                Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by playerRigidbody KeyCode: " + actions[i].holdToPlay);
         }
     }
 
@@ -114,6 +142,10 @@ public partial class Debugger : MonoBehaviour {
     public void OpenSettings()
     {
         UIController.Get.Show(UI.Settings);
+    }
+    public void SetTime(float time)
+    {
+        Time.timeScale = time;
     }
     public void ToggleAdAvailability()
     {

@@ -10,7 +10,7 @@ public class EnemyDesigner : ActorDesigner
 	// Token: 0x060003D0 RID: 976 RVA: 0x00A7A940 File Offset: 0x00A7A940
 	private IEnumerable AccessoryOptions()
 	{
-		return null;
+		return new ValueDropdownList<int> { { none, 0 }, { gun, 1 } };
 	}
 
 	// Token: 0x060003D1 RID: 977 RVA: 0x00A7A9D4 File Offset: 0x00A7A9D4

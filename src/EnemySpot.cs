@@ -12,7 +12,7 @@ public class EnemySpot : ActorSpot
 	// Token: 0x060003D2 RID: 978 RVA: 0x00A7AAC4 File Offset: 0x00A7AAC4
 	private IEnumerable GunOptions()
 	{
-		return null;
+		return Enum.GetValues(typeof(Gun.Type));
 	}
 
 	// Token: 0x060003D3 RID: 979 RVA: 0x00A7AE98 File Offset: 0x00A7AE98

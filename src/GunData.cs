@@ -70,8 +70,7 @@ public partial class GunData : ScriptableObject {
     public string GetName()
     {
         // Falls back to weaponName itself when there is no localised entry.
-        return SayKit.HasKey(weaponName) ?
-                            SayKit.Get(weaponName) : weaponName;
+        return SayKitLocalizedUIText.SafeGetText(weaponName, weaponName);
     }
 
     private System.Collections.IEnumerable HoldAnimations()

@@ -51,7 +51,7 @@ public partial class LevelsData : ScriptableObject {
         // Seeds a test setup only when neither map has any level yet.
         if(worlds_bosses.GetCount() == 0 && worlds_levels.GetCount() == 0)
         {
-            if(Debugger.Instance == null)
+            if(Debugger.Instance != null)
             {
                 Debugger.Instance.LoadSave();
             }
@@ -91,6 +91,8 @@ public partial class LevelsData : ScriptableObject {
             for(int i = 0; i < setup.worlds.Count; i ++)
                 setup.worlds[i] = new WorldInfo(setup.worlds[i]);
         }
+
+        ReadAllData();
 
         // Always returns true.
         return true;
@@ -232,6 +234,10 @@ public partial class LevelsData : ScriptableObject {
                 AddToMap(range_map, level.name);
                 continue;
             }
+            if (level.mode == ShootingMode.Explosive)
+                AddToMap(explosive_levels, level.name);
+            else if (level.mode == ShootingMode.Automatic)
+                AddToMap(special_levels, level.name);
         }
     }
 }

@@ -80,5 +80,6 @@ public class SayKitLocalizedTextMesh : MonoBehaviour
 
     private void OnEnable()
     {
+        this.Localize();
     }
 }

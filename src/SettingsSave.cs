@@ -14,4 +14,5 @@ public class SettingsSave
     public bool quality_setting_checked;
 
     public bool blood_enabled;
+    public string gameLanguage;
 }

@@ -32,13 +32,14 @@ public class UIFader : MonoBehaviour
     private void Awake () {
 		// The first instance to wake keeps Instance; later faders never replace it.
 		if (Instance == null) Instance = this;
+        // The fader starts hidden (once: its OnEnable must not undo a fade that shows it).
+        gameObject.SetActive(false);
 	}
 
 	/// <summary>
 	/// MonoBehaviour function OnEnable.
 	/// </summary>
 	private void OnEnable () {
-        gameObject.SetActive(false);
     }
 
 	/// <summary>

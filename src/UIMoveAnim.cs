@@ -18,6 +18,8 @@ public class UIMoveAnim : UIElement
 			rect.anchoredPosition = moveFrom;
 		}
 		Tween t = rect.DOAnchorPos(moveTo, time, relative);
+		// The third argument is DOAnchorPos's snapping; relative is DOTween's own setting.
+		t.SetRelative(relative);
 		return SetEasing(t);
 	}
 }

@@ -17,6 +17,8 @@ public class UIUpDownAnim : UIElement
 			rect.anchoredPosition = moveFrom;
 		}
 		Tween t = rect.DOAnchorPos(moveTo, time, relative);
+		// The third argument is DOAnchorPos's snapping; relative is DOTween's own setting.
+		t.SetRelative(relative);
 		if(loop) {
 			// Infinite yoyo; loop wins over continous.
 			t.SetAutoKill(false).SetLoops(-1, LoopType.Yoyo);

@@ -24,4 +24,13 @@ public static class UnityExtension
 	{
 		return camera.ViewportToScreenPoint(point);
 	}
+
+	/// <summary>
+	/// The Vector3 that Vector3.ToString wrote, "(x, y, z)"; another string throws.
+	/// </summary>
+	public static Vector3 FromString(this string text)
+	{
+		float[] xyz = Utilities.SplitFloat(text.Trim('(', ')'));
+		return new Vector3(xyz[0], xyz[1], xyz[2]);
+	}
 }

@@ -227,6 +227,12 @@ public class Utilities : MonoBehaviour
         return str.Split(splitter).Select(s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
     }
 
+    static Utilities()
+    {
+        romanNumerals = new List<string> { "I", "IV", "V", "IX", "X", "XL", "L", "XC", "C", "CD", "D", "CM", "M" };
+        numerals = new List<int> { 1, 4, 5, 9, 10, 40, 50, 90, 100, 400, 500, 900, 1000 };
+    }
+
     public static List<string> romanNumerals;
     public static List<int> numerals;
 

@@ -28,6 +28,9 @@ public class Var
 
 			if( save == null ) InitDefaultData();
 		} );
+		// The save keeps the language once chosen (the system's on the first start); SayKit shows its texts in it.
+		if( string.IsNullOrEmpty( save.settings.gameLanguage ) ) save.settings.gameLanguage = SayKit.language.ToString().ToLower();
+		if( Enum.TryParse( IsEnglish() ? "English" : save.settings.gameLanguage, true, out SystemLanguage language ) ) SayKit.language = language;
 	}
 
 	private static void InitDefaultData()
@@ -280,6 +283,6 @@ public class Var
 
 	public static bool IsEnglish()
 	{
-		return SayKit.language == SystemLanguage.English;
+		return save.settings.gameLanguage == "english" || save.settings.gameLanguage == "englishToBeTranslated";
 	}
 }

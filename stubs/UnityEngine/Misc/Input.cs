@@ -35,6 +35,8 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) =>
             Pointer.KeyDown(key) || (key == KeyCode.Mouse0 && Pointer.PressedThisFrame);
 
+        public static bool GetKey(KeyCode key) => Pointer.KeyHeld(key);
+
         static float Keys(KeyCode a, KeyCode b) => Pointer.KeyHeld(a) || Pointer.KeyHeld(b) ? 1f : 0f;
     }
 

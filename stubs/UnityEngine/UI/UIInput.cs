@@ -197,7 +197,9 @@ namespace StandIn
 
         static void SendTo<T>(GameObject receiver, Action<T> call) where T : class
         {
-            foreach (T handler in Handlers<T>(receiver)) call(handler);
+            // As Unity's event system: a handler's exception is logged, and the event goes on.
+            foreach (T handler in Handlers<T>(receiver))
+                try { call(handler); } catch (Exception e) { Engine.Report(e); }
         }
 
         static List<T> Handlers<T>(GameObject go) where T : class
