@@ -8,9 +8,23 @@ public class BreakableObject : MonoBehaviour, IHittable {
 	[Tooltip("Reference transform for wrecked vehicles. Use ONLY when you want to replace a skin temporarily \n(eg - wreck a car instead of replacing the original object the car is on")]
 	public Transform referenceObject;
 
-	public virtual void OnHit(Projectile.HitData data) { }
+	/// <summary>
+	/// A hit breaks the object: its effect plays and the object is gone.
+	/// </summary>
+	public virtual void OnHit(Projectile.HitData data) {
+		CreateEffect();
+		gameObject.SetActive(false);
+	}
 
+	/// <summary>
+	/// The break effect, left where the object stood for effectLifetime seconds; none without one.
+	/// </summary>
 	protected virtual GameObject CreateEffect() {
+		if (effectOnBreak) {
+			GameObject effect = Instantiate(effectOnBreak, transform.position, transform.rotation);
+			Destroy(effect, effectLifetime);
+			return effect;
+		}
 		return null;
 	}
 
