@@ -42,7 +42,7 @@ public partial class GunData : ScriptableObject {
 
         foreach (var bad in Constants.BAD_NAMES_FOR_UI) {
 
-            if (name.Contains(bad)) {
+            if (uiName.Contains(bad)) {
 
                 uiName = uiName.Replace(bad, "");
             }

@@ -144,9 +144,6 @@ public class UIRotatingElement : MonoBehaviour, IDragHandler, IBeginDragHandler,
 
 			// Call events
 			seq.PrependCallback(OnRotatingStart);
-			// This runs only when the sequence completes. Kill() stops the sequence without
-			// completing it, so rotating stays true until a drag ends.
-			seq.AppendCallback(OnRotatingEnd);
 
 			// Auto rotate on 2 axis
 			if (autoRotateHorizontal && autoRotateVertical) {
@@ -171,6 +168,9 @@ public class UIRotatingElement : MonoBehaviour, IDragHandler, IBeginDragHandler,
 				seq.Insert(0, DOTween.To(() => start, (a) => start = a, start + angle, duration).SetEase(Ease.Linear).OnUpdate(() => lastRotation.y = start));
 			}
 
+			// This runs only when the sequence completes. Kill() stops the sequence without
+			// completing it, so rotating stays true until a drag ends.
+			seq.AppendCallback(OnRotatingEnd);
 			// Return sequence
 			return seq;
 		}
