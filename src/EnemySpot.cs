@@ -27,8 +27,18 @@ public class EnemySpot : ActorSpot
 		GameObject obj = Instantiate(The.Resources.character, base.transform.position, base.transform.rotation);
 		Character character = AddCharacter(obj);
 		character.UpdateCharacter(GetComponent<ActorDesigner>().design);
+		// The designer's feature options: [0] None, [1] Gun, then the distinct accessories in order.
+		if (GetComponent<ActorDesigner>() is EnemyDesigner designer && designer.feature > 1)
+		{
+			character.AddDistinctFeature(designer.feature - 2);
+		}
 		AddEnemy(character, obj);
 		UpdateActor(obj, director);
+		// By chance the enemy carries a key or a phone, else a drone comes with it when the level has one.
+		if (!TryToSpawnKey() && !TryToSpawnPhone() && info.hasDrone)
+		{
+			TryToSpawnDrone();
+		}
 	}
 
 	/// <summary>

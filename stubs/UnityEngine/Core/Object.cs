@@ -244,7 +244,8 @@ namespace UnityEngine
                     foreach (var item in (IList)value) list.Add(Fix(item, map));
                     return list;
                 }
-                if (def == typeof(Dictionary<,>))
+                // A dictionary subclass too (the game's serializable dictionaries keep one): its values may point into the clone.
+                if (def == typeof(Dictionary<,>) || value is IDictionary && type.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var dict = (IDictionary)Activator.CreateInstance(type);
                     map[value] = dict;
