@@ -23,6 +23,7 @@ public class Var
 			if( success ) {
 				Debug.LogFormat( "Loaded game: {0}", data );
 				save = data;
+				save.ConvertOldUserData();
 				return;
 			}
 

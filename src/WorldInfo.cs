@@ -54,6 +54,8 @@ public class WorldInfo : WorldsData.WorldData
             return;
         }
         WorldInfo._structure = data;
+        // A save from a build with more worlds comes back to the last one this content has.
+        Var.save.world.ResetToMax(data.worlds.Count);
 
         // The five lists load asynchronously and independently. Each field keeps its previous
         // value, null at start, until its own load completes.
