@@ -68,11 +68,19 @@ public class UIGemChestRoom : UIPanel
     private void OnEnable()
     {
         _textTween.PlayForward();
+        LeanTouch.OnFingerDown += FingerDown;
+        StartCoroutine(GenerateRewards());
     }
 
     private void OnDisable()
     {
         _textTween.Rewind();
+        LeanTouch.OnFingerDown -= FingerDown;
+    }
+
+    public override void Show()
+    {
+        Init();
     }
 
     private void Init()
@@ -119,6 +127,13 @@ public class UIGemChestRoom : UIPanel
                 }).ToList()
             };
         }
+
+        // The parts collected so far are the save's; the bar and the gun follow them.
+        _collected = inventory.arsenal.epic_parts;
+        SetGun();
+        UpdateProgress(0f);
+        CheckPopupAvailability(_gunTable);
+        watchAd.Setup("gem_chest_room_parts", () => OnRewarded(The.Resources.remoteConfig.epic_chest_room_parts_ad_rewards));
     }
 
     private void OnAdWatch()
@@ -205,6 +220,7 @@ public class UIGemChestRoom : UIPanel
             UpdateProgress();
         }
 
+        Var.save.arsenal.epic_parts = _collected;
         Var.SaveGame();
     }
 
@@ -224,6 +240,7 @@ public class UIGemChestRoom : UIPanel
         // goes back to 0.
         if (_collected >= _required)
             _collected = 0;
+        Var.save.arsenal.epic_parts = _collected;
 
         UpdateProgress(0f);
         // Delayed by the same 0.3s as the bar's shrink to zero.
@@ -235,11 +252,43 @@ public class UIGemChestRoom : UIPanel
         if (_weaponUnlocked)
             return;
 
+        // The gun is the player's from now on.
+        _weaponUnlocked = true;
+        var gun = Var.save.arsenal.guns.Find(g => g.type == _gun);
+        if (gun == null)
+        {
+            gun = new GunSave { type = _gun, attachments = new List<string>(), skins = new List<int>(), unlocked_parts = new List<int>() };
+            Var.save.arsenal.guns.Add(gun);
+        }
+        gun.unlocked = true;
+        Var.SaveGame();
         _weaponUI.Display(The.Resources.GetGunData(_gun), CloseNewGun);
     }
 
     private void FingerDown(LeanFinger finger)
     {
+        // A tap on a closed suitcase buys it: its price, in gems or cash, is taken before it opens; without
+        // enough, it only shakes.
+        if (_canCollect && !finger.IsOverGui
+            && Physics.Raycast(Camera.main.ScreenPointToRay(finger.ScreenPosition), out RaycastHit hit)
+            && hit.collider.GetComponentInParent<UIGemChestRoomSuitcase>() is UIGemChestRoomSuitcase suitcase
+            && suitcase.CanBeOpened())
+        {
+            var price = suitcase.GetPrice();
+            if ((suitcase.IsGems() ? Var.save.gems : Var.save.cash) < price)
+            {
+                suitcase.Shake();
+                return;
+            }
+
+            if (suitcase.IsGems())
+                Var.save.AddGems(-price);
+            else
+                Var.save.AddCash(-price);
+            suitcase.Open(OnOpened);
+            return;
+        }
+
         // Only touches over the GUI count, and only after AllowCollecting.
         if (!finger.IsOverGui
             || !_canCollect)
@@ -256,6 +305,17 @@ public class UIGemChestRoom : UIPanel
         save.purchases.AddRange(_purchases);
 
         Var.SaveGame();
+        base.Hide();
+    }
+
+    /// <summary>
+    /// An opened suitcase's reward has been added: the counters and the save follow.
+    /// </summary>
+    private void OnOpened(int index)
+    {
+        The.Currency.GetCurrency(UICurrencies.Types.Gems).UpdateCurrency();
+        The.Currency.GetCurrency(UICurrencies.Types.Cash).UpdateCurrency();
+        OnAdWatch();
     }
 
     private IEnumerator GenerateRewards()
@@ -263,6 +323,7 @@ public class UIGemChestRoom : UIPanel
         blocker.SetActive(false);
 
         yield return new WaitForSeconds(.5f);
+        AllowCollecting();
     }
 
     private void LoadConfig()
@@ -337,6 +398,7 @@ public class UIGemChestRoom : UIPanel
 
     private void Blink()
     {
+        progress.DOPunchScale(Vector3.one * 0.2f, 0.3f);
     }
 
     private void FinishFlying(GameObject obj)

@@ -54,6 +54,8 @@ namespace Lean.Touch
             _current = null;
             _tapCount = 0;
             _lastTapTime = float.NegativeInfinity;
+            // A reset leaves no scene object to hear the fingers.
+            OnFingerDown = null; OnFingerUpdate = null; OnFingerUp = null; OnFingerTap = null; OnFingerSwipe = null;
         }
 
         static void UpdateFingers()

@@ -1,0 +1,70 @@
+using System.Linq;
+using System.Reflection;
+using StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The rooms' suitcases stand before the camera: the key room's middle one at (0.5, 0.5), the gem room's at
+    // (0.25, 0.5) (paid in gems: 20 for 30) and (0.5, 0.5) (paid in cash: 100 for 250).
+    public class ChestRoomTests
+    {
+        static int Rewards() => Var.save.cash + Var.save.gems + Var.save.arsenal.guns.Sum(g => g.unlocked_parts.Count);
+
+        static UIChestRoom KeyRoom(int keys)
+        {
+            Play.Start();
+            Var.save.keys = keys;
+            var room = UIController.Get.ShowAndReturn<UIChestRoom>(UI.ChestRoom);
+            Play.Do("wait 1");
+            return room;
+        }
+
+        [Fact]
+        public void AKeyOpensASuitcaseAndGivesItsReward()
+        {
+            KeyRoom(3);
+            int before = Rewards();
+            Play.Do("tap 0.5 0.5\nwait 1");
+            Assert.Equal(2, Var.save.keys);
+            Assert.True(Rewards() > before);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void WithNoKeyLeftATapOpensNothingUntilTheRefill()
+        {
+            var room = KeyRoom(0);
+            Play.Do("tap 0.5 0.5\nwait 1");
+            Assert.Equal(0, Rewards());
+
+            // The rewarded ad's callback (the ad button itself is the ad job's).
+            typeof(UIChestRoom).GetMethod("OnWatched", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(room, null);
+            Play.Do("tap 0.5 0.5\nwait 1");
+            Assert.Equal(2, Var.save.keys);
+            Assert.True(Rewards() > 0);
+        }
+
+        [Fact]
+        public void ASuitcaseIsBoughtAtItsPrice()
+        {
+            Play.Start();
+            Var.save.gems = 50;
+            UIController.Get.Show(UI.GemChestRoom);
+            Play.Do("wait 1\ntap 0.25 0.5\nwait 1.5");
+            Assert.Equal(50 - 20 + 30, Var.save.gems);
+            Assert.Equal(new[] { 30 }, Var.save.GetGemChestRoom().purchases);
+        }
+
+        [Fact]
+        public void ASuitcaseIsRefusedWithoutItsPrice()
+        {
+            Play.Start();
+            Var.save.cash = 99;
+            UIController.Get.Show(UI.GemChestRoom);
+            Play.Do("wait 1\ntap 0.5 0.5\nwait 1.5");
+            Assert.Equal(99, Var.save.cash);
+            Assert.Empty(Var.save.GetGemChestRoom().purchases);
+        }
+    }
+}
