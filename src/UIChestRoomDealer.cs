@@ -10,11 +10,16 @@ public class UIChestRoomDealer : MonoBehaviour
 
 	public UnityEvent FindPointer;
 
+	/// <summary>
+	/// Called by the dealer's animation events; each hands the moment on to its listeners.
+	/// </summary>
 	public void OnFindKeys()
 	{
+		FindKeys.Invoke();
 	}
 
 	public void OnFindPointer()
 	{
+		FindPointer.Invoke();
 	}
 }
