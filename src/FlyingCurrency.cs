@@ -147,7 +147,10 @@ public partial class FlyingCurrency : MonoBehaviour
         piece.currency = currency;
         piece.cam = cam;
         piece.flyCamZDistance = zPos;
-        piece.viewportFlyLocation = cam.WorldToViewportPoint(counter.GetReferencePos());
+        // On a screen-space overlay canvas the counter stands at a screen point, elsewhere at a world point.
+        piece.viewportFlyLocation = counter.GetComponentInParent<Canvas>().renderMode == RenderMode.ScreenSpaceOverlay
+            ? cam.ScreenToViewportPoint(counter.GetReferencePos())
+            : cam.WorldToViewportPoint(counter.GetReferencePos());
         piece.OnReachUI = counter.Add;
         piece.SetTargetScale(scale);
         piece.originalScale = piece.transform.localScale;

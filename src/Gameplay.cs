@@ -166,6 +166,8 @@ public partial class Gameplay : MonoBehaviour
                 _gameRunning = false;
 
                 Var.completedLevelInfo = _world.Info;
+                // The level's cash is saved with the move to the next level.
+                Var.save.AddCash(UILevelCompleted.GetReward());
                 Var.NextLevel(_world.Info);
 
                 UIFader.Instance.Fade(Color.white, 1.5f, delegate

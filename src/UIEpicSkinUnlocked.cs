@@ -3,9 +3,15 @@ using UnityEngine.UI;
 
 public class UIEpicSkinUnlocked : UISkinUnlocked
 {
+	/// <summary>
+	/// The epic skin is offered at the remote config's price.
+	/// </summary>
 	protected override void Init()
 	{
-		
+		base.Init();
+		_price = The.Resources.remoteConfig.epic_skins_price;
+		price.text = _price.ToString();
+		buyBtn.SetActive(true);
 	}
 
 	protected override int GetSkinToUnlock()
@@ -29,11 +35,29 @@ public class UIEpicSkinUnlocked : UISkinUnlocked
 		return num;
 	}
 
+	/// <summary>
+	/// Without the price in gems the purchase is refused; with it, the gems pay for the skin.
+	/// </summary>
 	public void OnBuySkin()
 	{
-		
+		if(Var.save.gems < _price)
+		{
+			return;
+		}
+		Var.save.AddGems(-_price);
+		var save = Var.save.arsenal.guns.Find(g => g.type == _gun);
+		if(!save.skins.Contains(GetSkinToUnlock()))
+		{
+			save.skins.Add(GetSkinToUnlock());
+		}
+		Var.SaveGame();
+		buyBtn.SetActive(false);
+		base.OnSkinUnlocked();
 	}
 
+	/// <summary>
+	/// The popup opens as an offer: the skin is the player's once bought.
+	/// </summary>
 	protected override void OnSkinUnlocked()
 	{
 		

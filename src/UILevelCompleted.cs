@@ -56,11 +56,32 @@ public class UILevelCompleted : UIPanel
         ButtonSetup(info);
         
         // Fill level to next
-        int add = 22;
+        int add = GetReward();
         level.text = "Level " + (Var.save.level - 1);
-        // Reads, for example, "+22 Kills".
+        // Reads, for example, "+30 Cash": the level's cash, which Gameplay has already saved.
         levelText.text = "+" + add + " " 
-                               + "Kills";
+                               + "Cash";
+
+        // Each won level fills the skin tracks of the level's gun; a full track unlocks its next skin.
+        var config = The.Resources.remoteConfig;
+        if (config.ui_level_completed_skins_enabled != 0)
+        {
+            _skinGun = Var.save.player.current_skin_gun = Var.GetSkinConfig().gun;
+            Var.save.player.skin_unlock_progress += config.ui_level_completed_skins_increase;
+            _skinWillUnlock = Var.save.player.skin_unlock_progress >= config.ui_level_completed_skins_limit;
+            skins.SetActive(true);
+            UpdateProgress();
+            UpdateTexts();
+        }
+        if (config.ui_level_completed_epic_skins_enabled != 0)
+        {
+            _epicSkinGun = Var.save.player.current_epic_skin_gun = Var.GetSkinConfig().gun;
+            Var.save.player.skin_epic_unlock_progress += config.ui_level_completed_epic_skins_increase;
+            _epicSkinWillUnlock = Var.save.player.skin_epic_unlock_progress >= config.ui_level_completed_epic_skins_limit;
+            epicSkins.SetActive(true);
+            UpdateEpicProgress();
+        }
+        Var.SaveGame();
 
         if (info.type == Level.Type.NormalBoss)
         {
@@ -68,6 +89,8 @@ public class UILevelCompleted : UIPanel
         }
         
         base.Show();
+        // The level's cash flies to the counter, one piece per unit.
+        FlyingCurrency.Spawn(UICurrencies.Types.Cash, add);
         
         if (info.type is Level.Type.SuperBoss or Level.Type.SuperBossInfinite)
         {
@@ -106,6 +129,8 @@ public class UILevelCompleted : UIPanel
 
         if (The.Gameplay != null)
         {
+            // The rate-us prompt opens when its counters and the level allow.
+            The.Gameplay.ShowRateUs(delegate { });
             // The StackPlus tutorial opens only after a Normal level, and only when
             // ShowInterstitial returns false.
             if (!Gameplay.ShowInterstitial("level_end", Var.save.level)
@@ -136,12 +161,21 @@ public class UILevelCompleted : UIPanel
     }
     
     /// <summary>
-    /// Next appears only for Normal levels. No Thanks appears for NormalBoss only while
+    /// The level's cash: a reward per kill, and more per headshot, from the remote config.
+    /// </summary>
+    public static int GetReward()
+    {
+        return The.Tracker.GetTotalKills() * The.Resources.remoteConfig.level_completed_rewards_for_kill
+               + The.Tracker.GetKillsByCause(Actor.DeathCause.Headshot) * The.Resources.remoteConfig.level_completed_rewards_for_headshot;
+    }
+
+    /// <summary>
+    /// Next appears for every level but the boss levels (Normal, Automatic, Explosive). No Thanks appears for NormalBoss only while
     /// TimesBossSkip is 0, 1 or 2.
     /// </summary>
     private void ButtonSetup(World.LevelInfo info)
     {
-        nextBtn.SetActive(info.type == Level.Type.Normal );
+        nextBtn.SetActive(!info.type.IsBoss());
         noThanks.SetActive(info.type == Level.Type.NormalBoss && Var.save.player.times_boss_skip < 3);
         // Matches the 15 granted in OnBossReward.
         bossReward.text = "+15 Allies Killed";
@@ -239,7 +273,7 @@ public class UILevelCompleted : UIPanel
             info.skins.Add(Var.save.cooldowns.GetSkinUnlockIndex(_skinGun, false));
             
             var gun = info;
-            // If the reward skin was already shown, UISkinUnlocked opens. Otherwise it is only
+            // UISkinUnlocked opens for the new skin; a gun's first reward skin is also
             // marked as shown.
             if (gun.reward_skin_shown)
             { // show newly unlocked skin
@@ -249,10 +283,14 @@ public class UILevelCompleted : UIPanel
             else
             { // skip showing 
                 gun.reward_skin_shown = true;
+                UIController.Get.Show(UI.SkinUnlocked);
             }
+            // The next unlock of this gun is its next skin.
+            Var.save.cooldowns.skin_unlock_indexes.IncrementInt(_skinGun);
+            Var.save.cooldowns.skin_unlock_index++;
 
-            // The progress restarts from the requirement once the skin is unlocked.
-            SetProgress(false, The.Resources.remoteConfig.ui_level_completed_skins_limit);
+            // The progress past the requirement carries over once the skin is unlocked.
+            SetProgress(false, progress);
         }
     }
     
@@ -264,16 +302,15 @@ public class UILevelCompleted : UIPanel
         int progress = GetProgress(true);
 
         if (_epicSkinWillUnlock)
-            progress -= The.Resources.remoteConfig.ui_level_completed_skins_limit;
+            progress -= The.Resources.remoteConfig.ui_level_completed_epic_skins_limit;
 
         StartCoroutine(ChangeFillAndText(epicSmallFill, true, false, 0.6f, 
             progress == 0 && !_epicSkinWillUnlock));
 
         if (_epicSkinWillUnlock)
         {
+            // The epic skin is offered at its price (UIEpicSkinUnlocked.OnBuySkin), not given.
             var info = Var.save.arsenal.guns.Find(g => g.type == _epicSkinGun);
-            info
-                .skins.Add(Var.save.cooldowns.GetSkinUnlockIndex(_epicSkinGun, true));
             
             var gun = info;
             if (gun.reward_skin_shown)
@@ -284,9 +321,10 @@ public class UILevelCompleted : UIPanel
             else
             { // skip showing 
                 gun.reward_skin_shown = true;
+                UIController.Get.Show(UI.EpicSkinUnlocked);
             }
 
-            SetProgress(true, The.Resources.remoteConfig.ui_level_completed_skins_limit);
+            SetProgress(true, progress);
         }
     }
 
@@ -304,7 +342,7 @@ public class UILevelCompleted : UIPanel
         }
         else
         {
-            fill.DOFillAmount((float) GetProgress(epic) / The.Resources.remoteConfig.ui_level_completed_skins_limit, time);
+            fill.DOFillAmount((float) GetProgress(epic) / (epic ? The.Resources.remoteConfig.ui_level_completed_epic_skins_limit : The.Resources.remoteConfig.ui_level_completed_skins_limit), time);
             yield return new WaitForSeconds(time);
         }
 

@@ -32,22 +32,17 @@ public class UITutorial : UIPanel
     [SerializeField] private GameObject startPage;
     [SerializeField] private GameObject stackPlusPage;
 
-    private static UITutorial _instance;
     private Action _onDone;
     private bool _pause;
 
-    private void Awake()
-    {
-        _instance = this;
-    }
-
     /// <summary>
-    /// True when the scene has the tutorial panel; tutorial then holds that type's shown flag.
+    /// True when the scene's UI has the tutorial panel (awake or not yet); tutorial then holds that
+    /// type's shown flag.
     /// </summary>
     public static bool ContainsTutorial(TutorialType type, out Tutorial tutorial)
     {
         tutorial = new Tutorial(type);
-        return _instance != null;
+        return UIController.Get.GetPanel<UITutorial>(UI.Tutorial) != null;
     }
 
     /// <summary>

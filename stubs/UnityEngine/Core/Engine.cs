@@ -368,6 +368,8 @@ namespace StandIn
         /// <summary>Empties the scene, the clock and the assets, and lets every stand-in clear its own state.</summary>
         public static void Reset()
         {
+            // The previous run quits first: its objects get OnDisable/OnDestroy and so drop their static handlers.
+            foreach (var go in _scene.ToArray()) if (!go._destroyed && go.transform.parent == null) DestroyNow(go);
             _scene.Clear(); _dontDestroy.Clear(); _live.Clear(); _pendingStart.Clear();
             _coroutines.Clear(); _destroyQueue.Clear(); _invokes.Clear(); Exceptions.Clear();
             _fixedAccumulator = 0f;
