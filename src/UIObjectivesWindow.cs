@@ -28,12 +28,15 @@ public class UIObjectivesWindow : UIPanel
                             {
                                 // After the tutorial closes, one frame later, the tutorial is
                                 // marked shown. UILevelCompleted is deactivated while base.Show
-                                // runs and re-enabled afterwards.
+                                // runs and re-enabled afterwards if it was open. The player is no longer
+                                // invincible.
                                 tut.IsShown = true;
+                                The.Director.GetPlayer().Health.invincible = false;
                                 var levelCompleted = UIController.Get.GetPanel<UILevelCompleted>(UI.LevelCompleted);
+                                bool wasOpen = levelCompleted.gameObject.activeSelf;
                                 levelCompleted.gameObject.SetActive(false);
                                 base.Show();
-                                levelCompleted.gameObject.SetActive(true);
+                                levelCompleted.gameObject.SetActive(wasOpen);
                             })); 
                             
                         },
