@@ -390,14 +390,14 @@ public class UILevelCompleted : UIPanel
                 // True when the current skin gun differs from the first gun whose reward skin
                 // the player has not seen yet.
                 newGun = Var.save.player.current_skin_gun !=
-                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown).type;
+                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown)?.type;
             }
             else
             {
                 skinIcon.sprite = epicLargeSprite;
 
                 newGun = Var.save.player.current_epic_skin_gun !=
-                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown).type;
+                         Var.save.arsenal.guns.Find(g => !g.reward_skin_shown)?.type;
             }
         }
         
