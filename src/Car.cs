@@ -142,13 +142,13 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	private void UpdateSpeedForces() { }
 
 	/// <summary>
-	/// Always false here, and ReturnTarget gives Vector3.zero.
+	/// A wrecked car is no target: ReturnTarget then gives Vector3.zero.
 	/// </summary>
 	public bool AliveCheck() {
-		return false;
+		return _alive;
 	}
 
 	public Vector3 ReturnTarget() {
-		return default(Vector3);
+		return AliveCheck() ? transform.position : Vector3.zero;
 	}
 }

@@ -50,13 +50,13 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	// Token: 0x060003C1 RID: 961 RVA: 0x00A7764C File Offset: 0x00A7764C
 	public Vector3 ReturnTarget()
 	{
-		return default(Vector3);
+		return AliveCheck() ? transform.position : Vector3.zero;
 	}
 
 	// Token: 0x060003C2 RID: 962 RVA: 0x00A77720 File Offset: 0x00A77720
 	public bool AliveCheck()
 	{
-		return default(bool);
+		return _alive;
 	}
 
 	// Token: 0x060003C3 RID: 963 RVA: 0x00A77728 File Offset: 0x00A77728

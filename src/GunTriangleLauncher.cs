@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +16,8 @@ public class GunTriangleLauncher : Gun
     public override GameObject GetPlayerBullet(Vector3 position)
     {
         GameObject bullet = base.GetPlayerBullet(position);
-        bullet.GetComponent<SplittingProjectile>().splitterEnemies = destinations;
+        // Without destinations handed in, the shot splits towards the lockable targets of the level.
+        bullet.GetComponent<SplittingProjectile>().splitterEnemies = destinations ?? FindObjectsOfType<MonoBehaviour>().OfType<ILockable>().ToList();
         return bullet;
     }
 }

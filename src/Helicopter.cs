@@ -65,11 +65,11 @@ public class Helicopter : FlyingObject, ILockable
 
 	public bool AliveCheck()
 	{
-		return default(bool);
+		return _alive;
 	}
 
 	public Vector3 ReturnTarget()
 	{
-		return default(Vector3);
+		return AliveCheck() ? transform.position : Vector3.zero;
 	}
 }

@@ -27,6 +27,8 @@ public class HomingProjectile : Projectile
         _cam = Camera.main;
 
         t = transform;
+        // Where the camera stood at the shot: without a target the shot homes on the line of sight from there.
+        rayOrigin = _cam.transform.position;
     }
 
     private void SelfDestruct()
@@ -41,12 +43,12 @@ public class HomingProjectile : Projectile
 
     private void OnEnable()
     {
-
+        The.Controls.AddProjectile(this);
     }
 
     private void OnDisable()
     {
-
+        The.Controls.RemoveProjectile(this);
     }
 
     private void OnDestroy()
@@ -62,6 +64,8 @@ public class HomingProjectile : Projectile
         // Turns at most 5 degrees per physics step, which is 250 degrees per second at Unity's
         // default 0.02 s fixed step.
         transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(direction), 5f);
+        // The flight follows the turn at the same speed.
+        _rb.velocity = transform.forward * _rb.velocity.magnitude;
     }
     
     protected override void FixedUpdate()

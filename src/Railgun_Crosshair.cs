@@ -8,6 +8,7 @@ public class Railgun_Crosshair : UICrosshair
 
 	public RectTransform triangle;
 
+	[SerializeField]
 	private GameObject _childHolder;
 
 	private Vector3 _returnPos;
@@ -31,6 +32,7 @@ public class Railgun_Crosshair : UICrosshair
 			_cam = Camera.main;
 		}
 		this._returnPos = _childHolder.transform.localPosition;
+		ResetCrosshair();
 	}
 
 	/// <summary>
@@ -66,12 +68,14 @@ public class Railgun_Crosshair : UICrosshair
 	}
 
 	/// <summary>
-	/// Locks on the alive target nearest the screen centre; the lock visuals show while one is held.
+	/// Locks on the alive target under the crosshair (within radius pixels of the screen centre), the
+	/// nearest one; the lock visuals show while one is held.
 	/// </summary>
 	private void Update()
 	{
 		Vector2 centre = new Vector2(Screen.width, Screen.height) * 0.5f;
 		this.enemy = FindObjectsOfType<MonoBehaviour>().OfType<ILockable>().Where(l => l.AliveCheck())
+			.Where(l => Vector2.Distance(_cam.WorldToScreenPoint(l.ReturnTarget()), centre) <= radius)
 			.OrderBy(l => Vector2.Distance(_cam.WorldToScreenPoint(l.ReturnTarget()), centre)).FirstOrDefault();
 		bool locked = this.enemy != null;
 		this.outerCircle.gameObject.SetActive(locked);

@@ -5,6 +5,9 @@ public class UICrosshair : MonoBehaviour
 {
 	public void SetGun(Gun gun)
 	{
+		// A gun with a crosshair of its own (the railgun's lock-on) shows it over this one.
+		if (gun != currentGun && gun.GetData().firstPerson != null)
+			Instantiate(gun.GetData().firstPerson, transform);
 		currentGun = gun;
 	}
 

@@ -60,5 +60,65 @@ namespace Game.Tests
             Assert.False(enemies[1].IsAlive());
             Assert.Empty(Engine.Exceptions);
         }
+        // Special guns (issue 18): the player's gun of that kind, held and set up as Player.Start does.
+        static Gun Hold(Gun.Type type)
+        {
+            GunData data = The.Resources.GetGunData(type);
+            Gun gun = Object.Instantiate(data.gun, Camera.main.transform);
+            gun.Initialize(data, Player.current);
+            return gun;
+        }
+
+        [Fact]
+        public void AHomingShotFiredBesideTheEnemyUnderTheCrosshairStillHitsIt()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1");
+            Enemy target = Enemies()[1];
+            Gun gun = Hold(Gun.Type.SciFiLauncher);
+
+            gun.Shoot((target.transform.position + new Vector3(0f, 4f, 0f) - gun.GetShootPoint()).normalized, Player.current);
+            Play.Do("wait 1");
+
+            Assert.False(target.IsAlive());
+            Assert.False(The.Controls.IsProjectileActive());
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ATriangleShotSplitsTowardsTheNearestEnemiesAndHitsMoreThanOne()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1");
+            Gun gun = Hold(Gun.Type.TriangleLauncher);
+
+            gun.Shoot((Enemies()[1].transform.position + Vector3.up - gun.GetShootPoint()).normalized, Player.current);
+            Play.Do("wait 2");
+
+            Assert.True(The.Tracker.GetTotalKills() > 1);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheRailgunCrosshairLocksOnTheEnemyUnderItOnly()
+        {
+            string save = Play.Start();
+            Var.save.arsenal.selected_guns[Gun.Category.Sniper] = Gun.Type.Railgun;
+            Var.SaveGame();
+            Play.Start(save);
+            Play.Do("click Play\nwait 1");
+            var lockOn = Object.FindObjectOfType<Railgun_Crosshair>();
+            Enemy[] enemies = Enemies();
+
+            Assert.Equal(Gun.Type.Railgun, Player.current.CurrentGun.GunType);
+            Assert.Equal((Vector2)Camera.main.WorldToScreenPoint(enemies[1].ReturnTarget()), lockOn.GetScreenPos());
+            Assert.True(lockOn.triangle.gameObject.activeSelf);
+
+            Play.Do("down 0.5 0.5\nwait 0.6\nup\nwait 1"); // killed, nothing else stands under the crosshair
+            Assert.False(enemies[1].IsAlive());
+            Assert.Equal(Vector2.zero, lockOn.GetScreenPos());
+            Assert.False(lockOn.triangle.gameObject.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 }

@@ -1,6 +1,7 @@
 // The stand-in's own host API (not Unity's): it keeps the scene, runs the frame loop the way Unity's player does
 // (lifecycle messages, coroutines, Invoke, Destroy at the end of the frame) and holds the assets that a host registers.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -263,7 +264,8 @@ namespace StandIn
         static void DestroyHierarchy(GameObject go)
         {
             foreach (var child in go._transform._children.ToArray()) DestroyHierarchy(child._gameObject);
-            foreach (var c in go._components.ToArray()) DestroyComponent(c);
+            // The transform goes last: OnDestroy still reads where the object and its children are, as in Unity.
+            foreach (var c in go._components.OrderBy(c => c is Transform).ToArray()) DestroyComponent(c);
             go._destroyed = true;
             if (go._inScene) { go._inScene = false; _scene.Remove(go); }
             _dontDestroy.Remove(go);
