@@ -11,6 +11,9 @@ public abstract class UIBulletTracker : MonoBehaviour
 	private void OnEnable()
 	{
 		GameEvents.onWeaponUpdated += OnWeaponUpdated;
+		// The player may have announced its gun before this readout was shown.
+		if (Player.current != null && Player.current.CurrentGun != null)
+			OnWeaponUpdated(Player.current.CurrentGun);
 	}
 
 	private void OnDisable()

@@ -48,6 +48,21 @@ public class UICrosshair : MonoBehaviour
 		effect.OnHit();
 	}
 
+	private void OnEnable()
+	{
+		GameEvents.onHumanTakeDamage += OnHumanTakeDamage;
+	}
+
+	private void OnDisable()
+	{
+		GameEvents.onHumanTakeDamage -= OnHumanTakeDamage;
+	}
+
+	private void OnHumanTakeDamage(Humanoid human)
+	{
+		OnEnemyTakeDamage();
+	}
+
 	public void PlayShootEffect()
 	{
 		
