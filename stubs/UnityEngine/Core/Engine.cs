@@ -57,6 +57,7 @@ namespace StandIn
             Time.smoothDeltaTime = Time.smoothDeltaTime == 0f ? Time.deltaTime : Mathf.Lerp(Time.smoothDeltaTime, Time.deltaTime, 0.2f);
             Time.time += Time.deltaTime;
             Guard(EarlyUpdate);
+            RunStarts(); // as in Unity, an object made last frame starts before its first FixedUpdate
 
             _fixedAccumulator += Time.deltaTime;
             var frameDelta = Time.deltaTime;
