@@ -48,12 +48,15 @@ public class UICrosshair : MonoBehaviour
 		effect.OnHit();
 	}
 
-	private void OnEnable()
+	/// <summary>
+	/// Awake and OnDestroy, which the lock-on crosshair does not hide with its own (it has OnDisable).
+	/// </summary>
+	private void Awake()
 	{
 		GameEvents.onHumanTakeDamage += OnHumanTakeDamage;
 	}
 
-	private void OnDisable()
+	private void OnDestroy()
 	{
 		GameEvents.onHumanTakeDamage -= OnHumanTakeDamage;
 	}
