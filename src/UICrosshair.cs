@@ -5,6 +5,9 @@ public class UICrosshair : MonoBehaviour
 {
 	public void SetGun(Gun gun)
 	{
+		// A gun with a crosshair of its own (the railgun's lock-on) shows it over this one.
+		if (gun != currentGun && gun.GetData().firstPerson != null)
+			Instantiate(gun.GetData().firstPerson, transform);
 		currentGun = gun;
 	}
 
@@ -43,6 +46,24 @@ public class UICrosshair : MonoBehaviour
 	public void OnEnemyTakeDamage()
 	{
 		effect.OnHit();
+	}
+
+	/// <summary>
+	/// Awake and OnDestroy, which the lock-on crosshair does not hide with its own (it has OnDisable).
+	/// </summary>
+	private void Awake()
+	{
+		GameEvents.onHumanTakeDamage += OnHumanTakeDamage;
+	}
+
+	private void OnDestroy()
+	{
+		GameEvents.onHumanTakeDamage -= OnHumanTakeDamage;
+	}
+
+	private void OnHumanTakeDamage(Humanoid human)
+	{
+		OnEnemyTakeDamage();
 	}
 
 	public void PlayShootEffect()

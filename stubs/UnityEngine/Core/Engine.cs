@@ -1,6 +1,7 @@
 // The stand-in's own host API (not Unity's): it keeps the scene, runs the frame loop the way Unity's player does
 // (lifecycle messages, coroutines, Invoke, Destroy at the end of the frame) and holds the assets that a host registers.
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -56,6 +57,7 @@ namespace StandIn
             Time.smoothDeltaTime = Time.smoothDeltaTime == 0f ? Time.deltaTime : Mathf.Lerp(Time.smoothDeltaTime, Time.deltaTime, 0.2f);
             Time.time += Time.deltaTime;
             Guard(EarlyUpdate);
+            RunStarts(); // as in Unity, an object made last frame starts before its first FixedUpdate
 
             _fixedAccumulator += Time.deltaTime;
             var frameDelta = Time.deltaTime;
@@ -270,7 +272,8 @@ namespace StandIn
         static void DestroyHierarchy(GameObject go)
         {
             foreach (var child in go._transform._children.ToArray()) DestroyHierarchy(child._gameObject);
-            foreach (var c in go._components.ToArray()) DestroyComponent(c);
+            // The transform goes last: OnDestroy still reads where the object and its children are, as in Unity.
+            foreach (var c in go._components.OrderBy(c => c is Transform).ToArray()) DestroyComponent(c);
             go._destroyed = true;
             if (go._inScene) { go._inScene = false; _scene.Remove(go); }
             _dontDestroy.Remove(go);
