@@ -94,9 +94,13 @@ public class AIDirector : MonoBehaviour
 			Actor actor = _actors[i];
 			if (actor.IsAlive() && !(actor is PassengerHumanoid))
 			{
+				if (!actor.CanHear(point))
+				{
+					continue;
+				}
 				float num = Vector3.Distance(actor.transform.position, point);
 				// Actors within 100 units of the point are alerted.
-				if (num <= 100f && actor.CanHear(point))
+				if (num <= 100f)
 				{
 					actor.IncreaseMentalState();
 				}

@@ -74,7 +74,15 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	/// </summary>
 	protected override void Awake() {
 		base.Awake();
-		Init();
+		_maxSpeed = maxSpeed;
+		_acceleration = acceleration;
+		_deceleration = deceleration;
+		_health = GetComponent<Health>();
+		if (!path)
+			return;
+		// The path's length, measured along 20 chords.
+		for (int i = 0; i < 20; i++)
+			_length += Vector3.Distance(path.GetPoint(i / 20f), path.GetPoint((i + 1) / 20f));
 	}
 
 	private void OnEnable() {
@@ -93,13 +101,16 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	}
 
 	/// <summary>
-	/// A killed driver stops the car: the others fall off (or step out) and the car rolls to a halt.
+	/// A killed driver stops the car: the others fall off and the car rolls to a halt.
 	/// </summary>
 	private void OnActorKilled(Actor actor) {
 		Vehicle.SeatData driver;
 		if (!seatMap.TryGetValue(Vehicle.Seats.Driver, out driver) || driver.takenBy != actor)
 			return;
-		ForceExit();
+		foreach (Vehicle.SeatData seat in seats) {
+			if (seat.takenBy && seat.takenBy.IsAlive())
+				seat.takenBy.ExitVehicle();
+		}
 		ToggleEngine(false);
 	}
 
@@ -148,19 +159,7 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 
 	public void Snap() { }
 
-	/// <summary>
-	/// Takes the editor's driving values and measures the path.
-	/// </summary>
-	private void Init() {
-		_maxSpeed = maxSpeed;
-		_acceleration = acceleration;
-		_deceleration = deceleration;
-		_health = GetComponent<Health>();
-		if (!path)
-			return;
-		for (int i = 0; i < 20; i++)
-			_length += Vector3.Distance(path.GetPoint(i / 20f), path.GetPoint((i + 1) / 20f));
-	}
+	private void Init() { }
 
 	public override void ToggleEngine(bool on = true) {
 		_engineRunning = on;
@@ -168,51 +167,41 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 	}
 
 	/// <summary>
-	/// The engine starts once the driver is at the wheel and someone on board has reacted.
+	/// The engine starts once the driver is at the wheel and someone on board has reacted; the car
+	/// speeds up while it runs and slows to a halt once it is off.
 	/// </summary>
 	private void Update() {
 		Vehicle.SeatData driver;
 		if (!_driving && _alive && path && seatMap.TryGetValue(Vehicle.Seats.Driver, out driver) && driver.takenBy && driver.takenBy.IsAlive() && driver.takenBy.IsDriving() && AllReady())
 			ToggleEngine(true);
-		UpdateSpeed();
+		if (_engineRunning)
+			_speed = Mathf.Min(_speed + _acceleration * Time.deltaTime, _maxSpeed);
+		else
+			_speed = Mathf.Max(_speed - _deceleration * Time.deltaTime, 0f);
 		if (_speed > 0f)
 			DriveAlongPath();
 	}
 
-	private void UpdateSpeed() {
-		if (_engineRunning)
-			Accelerate();
-		else
-			Decelerate();
-	}
+	private void UpdateSpeed() { }
 
 	private float TurningDifference() {
 		return 0f;
 	}
 
-	protected virtual void SetPosition(Vector3 position) {
-		transform.position = position;
-	}
+	protected virtual void SetPosition(Vector3 position) { }
 
-	private void Turn() {
-		transform.rotation = Quaternion.LookRotation(path.GetDirection(_progress));
-	}
+	private void Turn() { }
 
 	/// <summary>
-	/// Moves the car on along its path at its speed; at the end it has arrived.
+	/// Moves the car on along its path at its speed. At the end it stops, and whoever rides in it
+	/// gets away.
 	/// </summary>
 	protected virtual void DriveAlongPath() {
 		_progress = Mathf.Min(_progress + _speed * Time.deltaTime / _length, 1f);
-		SetPosition(path.GetPoint(_progress));
-		Turn();
-		if (_progress >= 1f)
-			OnArrived();
-	}
-
-	/// <summary>
-	/// The car stops at the end of its path, and whoever rides in it gets away.
-	/// </summary>
-	protected override void OnArrived() {
+		transform.position = path.GetPoint(_progress);
+		transform.rotation = Quaternion.LookRotation(path.GetDirection(_progress));
+		if (_progress < 1f)
+			return;
 		ToggleEngine(false);
 		_speed = 0f;
 		foreach (Vehicle.SeatData seat in seats) {
@@ -221,20 +210,13 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 		}
 	}
 
-	public override void ForceExit() {
-		foreach (Vehicle.SeatData seat in seats) {
-			if (seat.takenBy && seat.takenBy.IsAlive())
-				seat.takenBy.ExitVehicle();
-		}
-	}
+	protected override void OnArrived() { }
 
-	private void Accelerate() {
-		_speed = Mathf.Min(_speed + _acceleration * Time.deltaTime, _maxSpeed);
-	}
+	public override void ForceExit() { }
 
-	private void Decelerate(float toMin = 0f) {
-		_speed = Mathf.Max(_speed - _deceleration * Time.deltaTime, toMin);
-	}
+	private void Accelerate() { }
+
+	private void Decelerate(float toMin = 0f) { }
 
 	private void UpdateSpeedForces() { }
 

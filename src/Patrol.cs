@@ -26,13 +26,7 @@ public class Patrol : BaseBehaviour {
 	public override void GameUpdate(Actor actor, float deltaTime) { }
 	#endregion
 
-	/// <summary>
-	/// On to the next step; after the last, the route starts over.
-	/// </summary>
-	private void CheckNext(Actor actor) {
-		_index = (_index + 1) % route.Count;
-		StartNext(actor);
-	}
+	private void CheckNext(Actor actor) { }
 
 	/// <summary>
 	/// Accepts any list, including null or empty, since it always returns true.
@@ -41,8 +35,12 @@ public class Patrol : BaseBehaviour {
 		return true;
 	}
 
+	/// <summary>
+	/// On to the next step; after the last, the route starts over.
+	/// </summary>
 	public override void OnPathFinished(Actor actor) {
-		CheckNext(actor);
+		_index = (_index + 1) % route.Count;
+		StartNext(actor);
 	}
 
 	#region Debug
