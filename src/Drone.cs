@@ -8,6 +8,9 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	// Token: 0x060003B9 RID: 953 RVA: 0x00A7683C File Offset: 0x00A7683C
 	public void AttachTo(Actor actor)
 	{
+		_actor = actor;
+		_alive = true;
+		_initialHeight = transform.position.y - actor.transform.position.y;
 	}
 
 	// Token: 0x060003BA RID: 954 RVA: 0x00A76D98 File Offset: 0x00A76D98
@@ -33,8 +36,17 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	}
 
 	// Token: 0x060003BE RID: 958 RVA: 0x00A77104 File Offset: 0x00A77104
+	/// <summary>
+	/// Follows its actor at its height.
+	/// </summary>
 	private void Update()
 	{
+		if (!_alive || _actor == null)
+		{
+			return;
+		}
+		Vector3 target = _actor.transform.position + Vector3.up * _initialHeight;
+		transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
 	}
 
 	// Token: 0x060003BF RID: 959 RVA: 0x00A77510 File Offset: 0x00A77510
@@ -82,6 +94,10 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	// Token: 0x060003C7 RID: 967 RVA: 0x00A77E94 File Offset: 0x00A77E94
 	public void OnHit(Projectile.HitData data)
 	{
+		if (_alive)
+		{
+			Explode();
+		}
 	}
 
 	// Token: 0x060003C8 RID: 968 RVA: 0x00A78364 File Offset: 0x00A78364
@@ -108,8 +124,23 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	}
 
 	// Token: 0x060003CC RID: 972 RVA: 0x00A77E98 File Offset: 0x00A77E98
+	/// <summary>
+	/// The drone blows up and lets its gem box fall open.
+	/// </summary>
 	private void Explode()
 	{
+		_alive = false;
+		if (explosion)
+		{
+			Instantiate(explosion, transform.position, transform.rotation);
+		}
+		if (droneExplosion != null)
+		{
+			droneExplosion.Play3D();
+		}
+		box.transform.SetParent(null, true);
+		box.Break();
+		gameObject.SetActive(false);
 	}
 
 	// Token: 0x060003CD RID: 973 RVA: 0x00A7851C File Offset: 0x00A7851C

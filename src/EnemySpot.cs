@@ -53,10 +53,59 @@ public class EnemySpot : ActorSpot
 		GameEvents.onEnemyCreated(enemy, this);
 	}
 
+	private void OnEnable()
+	{
+		GameEvents.onEnemyCreated += OnEnemyCreated;
+		GameEvents.onActorKilled += OnActorKilled;
+	}
+
+	private void OnDisable()
+	{
+		GameEvents.onEnemyCreated -= OnEnemyCreated;
+		GameEvents.onActorKilled -= OnActorKilled;
+	}
+
+	/// <summary>
+	/// The level's first enemy spot hands its enemy a key when one is due, and a drone when the level
+	/// has one.
+	/// </summary>
+	private void OnEnemyCreated(Enemy enemy, EnemySpot spot)
+	{
+		if (spot != this || transform.parent.GetComponentInChildren<EnemySpot>() != this)
+		{
+			return;
+		}
+		_enemy = enemy;
+		TryToSpawnKey();
+		TryToSpawnDrone();
+	}
+
+	/// <summary>
+	/// A key carrier killed (not escaped) drops its key: the player has one more.
+	/// </summary>
+	private void OnActorKilled(Actor actor)
+	{
+		if (actor != _enemy || !_carriesKey || actor.CauseOfDeath == Actor.DeathCause.Escaped)
+		{
+			return;
+		}
+		_carriesKey = false;
+		Var.save.keys++;
+	}
+
+	/// <summary>
+	/// While the key cooldown has run out, the enemy carries a key on its left hip.
+	/// </summary>
 	// Token: 0x060003D6 RID: 982 RVA: 0x00A7B59C File Offset: 0x00A7B59C
 	public bool TryToSpawnKey()
 	{
-		return default(bool);
+		if (Var.save.cooldowns.key_spawn_cooldown > 0)
+		{
+			return default(bool);
+		}
+		_enemy.Character.AttatchObjectToBone(Instantiate(The.Resources.keyAccessory).transform, Character.Bones.LeftHandHolder);
+		_carriesKey = true;
+		return true;
 	}
 
 	// Token: 0x060003D7 RID: 983 RVA: 0x00A7B7CC File Offset: 0x00A7B7CC
@@ -65,10 +114,19 @@ public class EnemySpot : ActorSpot
 		return default(bool);
 	}
 
+	/// <summary>
+	/// The drone hovers over the enemy at the height the prefab stands at.
+	/// </summary>
 	// Token: 0x060003D8 RID: 984 RVA: 0x00A7B9FC File Offset: 0x00A7B9FC
 	public bool TryToSpawnDrone()
 	{
-		return default(bool);
+		if (!The.Gameplay.World.Info.hasDrone)
+		{
+			return default(bool);
+		}
+		GameObject drone = Instantiate(The.Resources.drone, _enemy.transform.position + The.Resources.drone.transform.position, Quaternion.identity);
+		drone.GetComponent<Drone>().AttachTo(_enemy);
+		return true;
 	}
 
 	// Token: 0x060003D9 RID: 985 RVA: 0x00A7BBE0 File Offset: 0x00A7BBE0
@@ -93,4 +151,8 @@ public class EnemySpot : ActorSpot
 	// Token: 0x04000286 RID: 646
 	[SerializeField]
 	protected bool stationary;
+
+	private Enemy _enemy;
+
+	private bool _carriesKey;
 }
