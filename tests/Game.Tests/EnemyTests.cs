@@ -1,4 +1,3 @@
-using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -26,6 +25,8 @@ namespace Game.Tests
 
                 Assert.True(hits > 0);
                 Assert.True(player.Health.currentHealth < player.Health.maxHealth);
+                // The HUD's health bar follows.
+                Assert.Equal(player.Health.Percentage(), Object.FindObjectOfType<UIPlayerHealthbar>().GetComponentInChildren<UISlicedProgress>().GetFill());
                 Assert.Empty(Engine.Exceptions);
             }
             finally
