@@ -77,7 +77,6 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 		_maxSpeed = maxSpeed;
 		_acceleration = acceleration;
 		_deceleration = deceleration;
-		_health = GetComponent<Health>();
 		if (!path)
 			return;
 		// The path's length, measured along 20 chords.
