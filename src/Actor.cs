@@ -340,7 +340,9 @@ public class Actor : MonoBehaviour
 		behaviour.OnPathFinished(this);
 		if (behaviour.IsCompleted() && behaviour == GetCurrentBehaviour())
 		{
-			_behaviorIndexes[_mentalState] = _behaviorIndexes[_mentalState] + 1;
+			int index;
+			_behaviorIndexes.TryGetValue(_mentalState, out index);
+			_behaviorIndexes[_mentalState] = index + 1;
 			GetCurrentBehaviour().StartNext(this);
 		}
 	}

@@ -12,13 +12,21 @@ public class EnterHeli : BaseBehaviour {
 	#endregion
 
 	#region Behaviour
-	public override void StartNext(Actor actor) { }
+	/// <summary>
+	/// Walks to the door of the pilot's seat (or of the selected one).
+	/// </summary>
+	public override void StartNext(Actor actor) {
+		_seat = helicopter.FindSeat(pilot ? Vehicle.Seats.Driver : selectedSeat);
+		actor.MoveTo(_seat.door.position);
+	}
 
 	public override void GameUpdate(Actor actor, float deltaTime) { }
 	#endregion
 
 	#region Enter
-	public override void OnPathFinished(Actor actor) { }
+	public override void OnPathFinished(Actor actor) {
+		actor.EnterVehicle(helicopter, _seat);
+	}
 	#endregion
 
 	#region Behaviour

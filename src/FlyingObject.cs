@@ -1,6 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -41,6 +42,10 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 
 	private bool _killable;
 
+	private FlyingObject.FlyPath _path;
+
+	private int _pathIndex;
+
 	/// <summary>
 	/// Auto-property with its own backing store, separate from the serialized speed field, so
 	/// setting one leaves the other unchanged.
@@ -55,6 +60,7 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	{
 		base.Awake();
 		this._rb = base.GetComponent<Rigidbody>();
+		this.Speed = this.speed;
 	}
 
 	/// <summary>
@@ -65,12 +71,28 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	{
 		GameEvents.onSoundChanged += OnSoundChanged;
 		CinemaCameraController.onZoomLevelsUpdate += OnFovChange;
+		GameEvents.onActorKilled += OnActorKilled;
 	}
 
 	private void OnDisable()
 	{
 		GameEvents.onSoundChanged -= OnSoundChanged;
 		CinemaCameraController.onZoomLevelsUpdate -= OnFovChange;
+		GameEvents.onActorKilled -= OnActorKilled;
+	}
+
+	/// <summary>
+	/// A killed pilot: the others fall off and the flight stops.
+	/// </summary>
+	private void OnActorKilled(Actor actor)
+	{
+		Vehicle.SeatData pilot;
+		if (!this.seatMap.TryGetValue(Vehicle.Seats.Driver, out pilot) || pilot.takenBy != actor)
+		{
+			return;
+		}
+		this.ForceExit();
+		this.OnKilled();
 	}
 
 	private void OnSoundChanged(bool on)
@@ -88,14 +110,28 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 
 	public override void ToggleEngine(bool on)
 	{
+		this._driving = on;
+		if (on)
+		{
+			this.GoAlongPath();
+		}
 	}
 
 	public override void ForceExit()
 	{
+		foreach (Vehicle.SeatData seat in this.seats)
+		{
+			if (seat.takenBy && seat.takenBy.IsAlive())
+			{
+				seat.takenBy.ExitVehicle();
+			}
+		}
 	}
 
 	private void GoAlongPath(FlyingObject.FlyPath path)
 	{
+		this._path = path;
+		this._pathIndex = 0;
 	}
 
 	private void Ascend(Vector3 position, Action afterUp)
@@ -138,16 +174,42 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	{
 	}
 
+	/// <summary>
+	/// Takes off once the pilot is at the controls, then flies from point to point of its path.
+	/// </summary>
 	private void Update()
 	{
+		Vehicle.SeatData pilot;
+		if (!this._driving && this._alive && this._path.positions == null && this.seatMap.TryGetValue(Vehicle.Seats.Driver, out pilot) && pilot.takenBy && pilot.takenBy.IsAlive() && pilot.takenBy.IsDriving())
+		{
+			this.ToggleEngine(true);
+		}
+		if (!this._driving || this._path.positions == null || this._pathIndex >= this._path.positions.Length)
+		{
+			return;
+		}
+		Vector3 target = this._path.positions[this._pathIndex];
+		this.LookAt(target);
+		base.transform.position = Vector3.MoveTowards(base.transform.position, target, this.Speed * Time.deltaTime);
+		if (base.transform.position == target)
+		{
+			this._pathIndex++;
+		}
 	}
 
 	private void LookAt(Vector3 point)
 	{
+		Vector3 direction = point - base.transform.position;
+		direction.y = 0f;
+		if (direction != Vector3.zero)
+		{
+			base.transform.rotation = Quaternion.LookRotation(direction);
+		}
 	}
 
 	protected virtual void OnKilled()
 	{
+		this._driving = false;
 	}
 
 	private void OnCollisionEnter(Collision other)
@@ -179,10 +241,13 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 
 	public void GoAlongPath()
 	{
+		this.GoAlongPath(new FlyingObject.FlyPath { positions = this.flyPoints.Select(point => point.position).ToArray() });
 	}
 
 	public void SetPath(List<Transform> path, bool autoExit = true)
 	{
+		this.flyPoints = path;
+		this._autoExit = autoExit;
 	}
 
 	public void OnExplosion(Explosive.ExplosionData data)

@@ -48,6 +48,7 @@ public class Helicopter : FlyingObject, ILockable
 
 	protected override void OnKilled()
 	{
+		base.OnKilled();
 	}
 
 	public override void OnHit(Projectile.HitData data)
