@@ -34,11 +34,6 @@ public class EnemySpot : ActorSpot
 		}
 		AddEnemy(character, obj);
 		UpdateActor(obj, director);
-		// By chance the enemy carries a key or a phone, else a drone comes with it when the level has one.
-		if (!TryToSpawnKey() && !TryToSpawnPhone() && info.hasDrone)
-		{
-			TryToSpawnDrone();
-		}
 	}
 
 	/// <summary>
