@@ -356,7 +356,7 @@ public partial class Gameplay : MonoBehaviour
     /// </summary>
     public void PreviousForum()
     {
-        Var.save.level = Mathf.Max(0, Var.save.level - 1);
+        Var.save.level = Mathf.Max(1, Var.save.level - 1);
         Var.save.world.current_world_index = Mathf.Max(0, Var.save.world.current_world_index - 1);
         SetNextLevel();
     }

@@ -15,7 +15,7 @@ public class SaveData
 	/// </summary>
 	public SaveData Reset()
 	{
-		level = 0;
+		level = 1;
 		cash = 0;
 		keys = 0;
 		phones = 0;

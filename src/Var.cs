@@ -44,7 +44,7 @@ public class Var
 	private static void CalculateWorldFromLevel( int worldCount )
 	{
 		// The level counter walked through the worlds' structures, as SaveData.NextLevel counts them.
-		int index = save.level, world = 0;
+		int index = save.level - 1, world = 0;
 		while( index >= WorldInfo.GetWorldStructure( world ).structure.Count ) {
 			index -= WorldInfo.GetWorldStructure( world ).structure.Count;
 			world = ( world + 1 ) % worldCount;

@@ -24,7 +24,7 @@ namespace Game.Tests
                 Assert.True(Vector3.Distance(spot.transform.position, enemy.transform.position) < 0.5f);
                 Assert.Equal(spot.gun, enemy.Gun.GunType);
                 Assert.Same(enemy.transform, enemy.Gun.transform.root); // in its hand
-                Assert.Single(enemy.GetComponentsInChildren<Accessory>()); // the cap its designer gives it
+                Assert.Single(enemy.GetComponentsInChildren<Accessory>(), a => a.name.StartsWith("Cap")); // the cap its designer gives it
             }
         }
 

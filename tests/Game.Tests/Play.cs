@@ -17,6 +17,8 @@ namespace Game.Tests
             Var.save = null; // a new run: the save is read from the folder
             Host.Scene.Build();
             Engine.Run(seconds);
+            // The first level opens with the start tutorial, which holds the game until the player closes it.
+            if (UIController.Get.GetPanel<UITutorial>(UI.Tutorial).gameObject.activeSelf) Do("click Close\nwait 1");
             return save;
         }
 

@@ -16,17 +16,18 @@ namespace Game.Tests
         public void AWonLevelAndItsCashAreKeptOverARestart()
         {
             string save = Play.Start();
-            Assert.Equal(0, Var.save.level);
+            Assert.Equal(1, Var.save.level);
             WinLevel();
             Assert.Equal(ObjectivesTracker.Status.Win, The.Gameplay.Status);
-            Var.save.AddCash(40); // the level's reward
+            int cash = Var.save.cash; // the level's reward
+            Assert.True(cash > 0);
             Play.Do("quit");
 
             Play.Start(save);
 
             Assert.Empty(Engine.Exceptions);
-            Assert.Equal(1, Var.save.level);
-            Assert.Equal(40, Var.save.cash);
+            Assert.Equal(2, Var.save.level);
+            Assert.Equal(cash, Var.save.cash);
             Assert.Contains("Level_BAK_1_1", Var.save.world.completed_levels);
             Assert.Equal("Level_BAK_Auto_1", The.Gameplay.World.Info.currentLevel);
         }
@@ -40,7 +41,7 @@ namespace Game.Tests
 
             Play.Start(save);
 
-            Assert.Equal(0, Var.save.level);
+            Assert.Equal(1, Var.save.level);
             Assert.Equal(0, Var.save.cash);
             Assert.Equal("Level_BAK_1_1", The.Gameplay.World.Info.currentLevel);
             Assert.True(Var.save.arsenal.guns.TrueForAll(g => g.unlocked));
