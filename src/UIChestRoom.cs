@@ -200,7 +200,7 @@ public class UIChestRoom : UIPanel
 	{
 		_topUI = FindObjectOfType<UIChestRoomTop>();
 		_weaponUI = _topUI.newGunPopup;
-		_weaponUI.gameObject.SetActive(false);
+		_weaponUI.Init();
 		_adButton = GetComponentInChildren<WatchAdButton>(true);
 		_keys = Var.save.keys;
 		_adsCanWatch = 1;
@@ -211,7 +211,6 @@ public class UIChestRoom : UIPanel
 		weaponUnlocked.SetActive(false);
 		dialog.SetActive(false);
 		SetGunId();
-		SetupAd();
 		UIController.Get.Hide(UI.Gameplay);
 	}
 
@@ -391,7 +390,15 @@ public class UIChestRoom : UIPanel
 	private void ShowButton()
 	{
 		bool noKeys = !CanUseKey();
-		_adButton.gameObject.SetActive(noKeys && _adsCanWatch > 0);
+		// The ad's countdown starts when the keys run out.
+		if (noKeys && _adsCanWatch > 0)
+		{
+			SetupAd();
+		}
+		else
+		{
+			_adButton.gameObject.SetActive(false);
+		}
 		noThanks.gameObject.SetActive(noKeys);
 		nextButton.SetActive(noKeys);
 	}

@@ -26,7 +26,11 @@ public class UIChestRoomNewGun : MonoBehaviour
 		_onClose();
 	}
 
+	/// <summary>
+	/// A room opens with its popup closed.
+	/// </summary>
 	public void Init()
 	{
+		gameObject.SetActive(false);
 	}
 }

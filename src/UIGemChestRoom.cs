@@ -301,6 +301,8 @@ public class UIGemChestRoom : UIPanel
     {
         var inventory = Var.save;
         var save = inventory.GetGemChestRoom();
+        // _purchases is the save's own list: a copy keeps this visit's purchases through the Clear.
+        _purchases = new List<int>(_purchases);
         save.purchases.Clear();
         save.purchases.AddRange(_purchases);
 

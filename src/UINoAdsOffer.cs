@@ -30,6 +30,8 @@ public class UINoAdsOffer : UIPanel
     { 
         Var.save.player.no_ads_offer_last_level = 
             Var.save.level;
+        // Kept at once, as the scene (and the save with it) is reloaded for the next level.
+        Var.SaveGame();
         
         base.Show();
             

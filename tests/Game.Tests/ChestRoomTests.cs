@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using StandIn;
 using Xunit;
 
@@ -34,13 +33,12 @@ namespace Game.Tests
         [Fact]
         public void WithNoKeyLeftATapOpensNothingUntilTheRefill()
         {
-            var room = KeyRoom(0);
+            KeyRoom(0);
             Play.Do("tap 0.5 0.5\nwait 1");
             Assert.Equal(0, Rewards());
 
-            // The rewarded ad's callback (the ad button itself is the ad job's).
-            typeof(UIChestRoom).GetMethod("OnWatched", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(room, null);
-            Play.Do("tap 0.5 0.5\nwait 1");
+            // The refill by the room's rewarded-ad button.
+            Play.Do("click WatchAd\nwait 1\ntap 0.5 0.5\nwait 1");
             Assert.Equal(2, Var.save.keys);
             Assert.True(Rewards() > 0);
         }
@@ -53,7 +51,8 @@ namespace Game.Tests
             UIController.Get.Show(UI.GemChestRoom);
             Play.Do("wait 1\ntap 0.25 0.5\nwait 1.5");
             Assert.Equal(50 - 20 + 30, Var.save.gems);
-            Assert.Equal(new[] { 30 }, Var.save.GetGemChestRoom().purchases);
+            UIController.Get.Hide(UI.GemChestRoom);
+            Assert.Equal(new[] { 30 }, Var.save.GetGemChestRoom().purchases); // kept in the save on leaving
         }
 
         [Fact]

@@ -42,6 +42,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheNoAdsOfferWaitsItsCooldownAcrossLevels()
+        {
+            string save = Play.Start();
+            Var.save.level = 3; // the config: from level 2, every 3 levels
+            Var.SaveGame(); // as a won level saves
+            UINoAdsOffer.ShowIfDue();
+            Play.Start(save); // the next level reloads the scene and the save
+            UINoAdsOffer.ShowIfDue();
+            Assert.False(UIController.Get.GetPanel<UINoAdsOffer>(UI.NoAdsOffer).gameObject.activeSelf);
+            Var.save.level = 6;
+            UINoAdsOffer.ShowIfDue();
+            Assert.True(UIController.Get.GetPanel<UINoAdsOffer>(UI.NoAdsOffer).gameObject.activeSelf);
+        }
+
+        [Fact]
         public void APaidPurchaseAddsThePack()
         {
             Play.Start();
