@@ -102,6 +102,7 @@ public class GemPurchaseButton : MonoBehaviour
                     if (Var.save.gems >= need)
                     {
                         Var.save.gems -= need;
+                        The.Currency.GetCurrency(UICurrencies.Types.Gems).UpdateCurrency();
                         gemShop.ShowFreebie("acquired gems!");
                         Analytics.CustomEvent("purchase_attempted", new Dictionary<string, object>
                         {

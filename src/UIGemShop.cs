@@ -70,6 +70,7 @@ public class UIGemShop : MonoBehaviour
 	{
 		var product = ProductConfig.singleton.products.Find(p => p.key == key);
 		Var.save.AddGems(int.Parse(product.gems) * count);
+		The.Currency.GetCurrency(UICurrencies.Types.Gems).UpdateCurrency();
 		Var.SaveGame();
 		ShowFreebie("acquired gems!");
 	}
