@@ -41,7 +41,7 @@ namespace Host
             {
                 var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 if (words.Length == 0 || words[0].StartsWith("#")) continue;
-                if (words[0] == "quit")
+                if (words[0] == "quit" || AppState.QuitRequested) // quit, or the game quit itself (the exit panel's Yes)
                 {
                     Engine.Pause(true); // the player leaves the app: Unity pauses it before it is closed
                     return;

@@ -72,6 +72,6 @@ public class UIObjectiveElement : MonoBehaviour
             // Counts from -1 up to amount, formatted as a float.
             amountText.text = Mathf.Lerp(-1, amount, value)
                 .ToString();
-        });
+        }).SetUpdate(true); // the count ends while the start tutorial holds the game's time
     }
 }
