@@ -115,8 +115,8 @@ public partial class FlyingCurrency : MonoBehaviour
         }
     }
 
-    //	Spawns amount pieces around screenPos (maxRng world units apart), which rise, grow to animateToScale and
-    //	shrink where they are; each reports to the counter and to onComplete as it finishes, then goes
+    //	Spawns amount pieces around screenPos (maxRng world units apart); they set off one after another over
+    //	totalDelay and fly to the currency's counter
     private static void Spawn(UICurrencies.Types currency, int amount, Vector3 screenPos, Camera cam, float zPos,
         GameObject prefab, float totalDelay, float flightAccel, float scale, string layer, Action<Vector3> onComplete,
         float animateToScale, float maxRng)
@@ -128,14 +128,13 @@ public partial class FlyingCurrency : MonoBehaviour
             Vector3 position = cam.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, zPos)) + Random.insideUnitSphere * maxRng;
             FlyingCurrency piece = Create(currency, position, cam, prefab, zPos, scale, layer, newFlock);
             piece.flyAcceleration = flightAccel;
-            // These pieces do not fly: they end where their animation leaves them.
-            piece.delay = float.PositiveInfinity;
-            piece.OnComplete = end =>
-            {
-                onComplete?.Invoke(end);
-                piece.Die();
-            };
-            piece.AnimateSpawnUIInRect(animateToScale);
+            piece.delay = totalDelay * i / amount;
+        }
+
+        if (amount > 0)
+        {
+            newFlock[amount - 1].last = true;
+            newFlock[amount - 1].OnComplete = onComplete;
         }
     }
 

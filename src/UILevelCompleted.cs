@@ -90,6 +90,11 @@ public class UILevelCompleted : UIPanel
         
         base.Show();
         UINoAdsOffer.ShowIfDue();
+        // The next level is of a shooting mode no level of which is completed yet: its gun category opens.
+        var next = WorldInfo.GetLevelType();
+        var played = next == Level.Type.Automatic ? Var.save.world.automatic_index : next.IsExplosive() ? Var.save.world.explosive_index : null;
+        if (played != null && played.Values.Sum() == 0)
+            UIController.Get.ShowAndReturn<UINewCategoryUnlocked>(UI.NewTypeUnlocked).Init(next == Level.Type.Automatic ? ShootingMode.Automatic : ShootingMode.Explosive);
         // The level's cash flies to the counter, one piece per unit.
         FlyingCurrency.Spawn(UICurrencies.Types.Cash, add);
         

@@ -38,6 +38,9 @@ public class UILevelFailed : UIPanel
             case ObjectivesTracker.Status.LostWrongKill:
                 reason.text = "An important objective was killed!";
                 break;
+            case ObjectivesTracker.Status.LostKilled:
+                reason.text = "You were killed!";
+                break;
             case ObjectivesTracker.Status.LostEsacped:
                 reason.text = "You didn't complete the level objective!";
                 break;
