@@ -147,9 +147,24 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 		return false;
 	}
 
-	public void OnExplosion(Explosive.ExplosionData data) { }
+	public void OnExplosion(Explosive.ExplosionData data) {
+		if (canExplode)
+			Explode();
+	}
 
-	private void Explode() { }
+	/// <summary>
+	/// The car is wrecked: the engine dies and whoever rides in it dies with it.
+	/// </summary>
+	private void Explode() {
+		if (!_alive)
+			return;
+		_alive = false;
+		ToggleEngine(false);
+		foreach (Vehicle.SeatData seat in seats) {
+			if (seat.takenBy && seat.takenBy.IsAlive())
+				seat.takenBy.SetDead(Actor.DeathCause.Explosion);
+		}
+	}
 
 	/// <summary>
 	/// Unity runs LateUpdate after every Update in the same frame.

@@ -121,6 +121,10 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	// Token: 0x060003CB RID: 971 RVA: 0x00A7837C File Offset: 0x00A7837C
 	public void OnExplosion(Explosive.ExplosionData data)
 	{
+		if (_alive)
+		{
+			Explode();
+		}
 	}
 
 	// Token: 0x060003CC RID: 972 RVA: 0x00A77E98 File Offset: 0x00A77E98

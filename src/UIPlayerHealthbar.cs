@@ -17,6 +17,7 @@ public partial class UIPlayerHealthbar : MonoBehaviour
         // Each enable binds the bar to the current level's player.
         Init();
         SetPlayer(The.Director.GetPlayer());
+        UpdateHealth();
     }
 
     private void Init()
