@@ -77,6 +77,8 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 		_maxSpeed = maxSpeed;
 		_acceleration = acceleration;
 		_deceleration = deceleration;
+		_health = GetComponent<Health>();
+		_health.ResetHealthTo(life);
 		if (!path)
 			return;
 		// The path's length, measured along 20 chords.
@@ -129,7 +131,13 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 
 	private void ToggleSmoke(bool active) { }
 
-	public void OnHit(Projectile.HitData data) { }
+	/// <summary>
+	/// Each hit takes one of the car's `life` (a hit with no hitbox costs 1); the last one wrecks it.
+	/// </summary>
+	public void OnHit(Projectile.HitData data) {
+		if (_alive && canExplode && _health.OnDamage(data.damage, null) <= 0)
+			Explode();
+	}
 
 	/// <summary>
 	/// These IHittable answers are fixed at false: projectiles are never destroyed and the

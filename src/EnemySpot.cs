@@ -72,8 +72,8 @@ public class EnemySpot : ActorSpot
 	}
 
 	/// <summary>
-	/// The level's first enemy spot hands its enemy a key when one is due, and a drone when the level
-	/// has one.
+	/// The level's first enemy spot hands its enemy a key when one is due (else a phone when one is
+	/// due), and a drone when the level has one.
 	/// </summary>
 	private void OnEnemyCreated(Enemy enemy, EnemySpot spot)
 	{
@@ -82,21 +82,25 @@ public class EnemySpot : ActorSpot
 			return;
 		}
 		_enemy = enemy;
-		TryToSpawnKey();
+		if (!TryToSpawnKey())
+		{
+			TryToSpawnPhone();
+		}
 		TryToSpawnDrone();
 	}
 
 	/// <summary>
-	/// A key carrier killed (not escaped) drops its key: the player has one more.
+	/// A key or phone carrier killed (not escaped) drops it: the player has one more.
 	/// </summary>
 	private void OnActorKilled(Actor actor)
 	{
-		if (actor != _enemy || !_carriesKey || actor.CauseOfDeath == Actor.DeathCause.Escaped)
+		if (actor != _enemy || actor.CauseOfDeath == Actor.DeathCause.Escaped)
 		{
 			return;
 		}
-		_carriesKey = false;
-		Var.save.keys++;
+		Var.save.keys += _carriesKey ? 1 : 0;
+		Var.save.phones += _carriesPhone ? 1 : 0;
+		_carriesKey = _carriesPhone = false;
 	}
 
 	/// <summary>
@@ -117,7 +121,13 @@ public class EnemySpot : ActorSpot
 	// Token: 0x060003D7 RID: 983 RVA: 0x00A7B7CC File Offset: 0x00A7B7CC
 	public bool TryToSpawnPhone()
 	{
-		return default(bool);
+		if (Var.save.cooldowns.phone_cooldown > 0)
+		{
+			return default(bool);
+		}
+		_enemy.Character.AttatchObjectToBone(Instantiate(The.Resources.phoneAccessory).transform, Character.Bones.RightHandHolder);
+		_carriesPhone = true;
+		return true;
 	}
 
 	/// <summary>
@@ -161,4 +171,6 @@ public class EnemySpot : ActorSpot
 	private Enemy _enemy;
 
 	private bool _carriesKey;
+
+	private bool _carriesPhone;
 }
