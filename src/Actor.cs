@@ -168,10 +168,7 @@ public class Actor : MonoBehaviour
 	/// </summary>
 	public void OnVehicleArrived()
 	{
-		if (IsAlive())
-		{
-			GameEvents.onActorEscaped(this);
-		}
+		GameEvents.onActorEscaped(this);
 	}
 
 	/// <summary>

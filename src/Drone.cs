@@ -41,7 +41,7 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	/// </summary>
 	private void Update()
 	{
-		if (!_alive || _actor == null)
+		if (!_alive)
 		{
 			return;
 		}
@@ -134,14 +134,8 @@ public class Drone : MonoBehaviour, IHittable, IExplodable, ILockable
 	private void Explode()
 	{
 		_alive = false;
-		if (explosion)
-		{
-			Instantiate(explosion, transform.position, transform.rotation);
-		}
-		if (droneExplosion != null)
-		{
-			droneExplosion.Play3D();
-		}
+		Instantiate(explosion, transform.position, transform.rotation);
+		droneExplosion.Play3D();
 		box.transform.SetParent(null, true);
 		box.Break();
 		gameObject.SetActive(false);

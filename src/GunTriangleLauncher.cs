@@ -11,7 +11,7 @@ public class GunTriangleLauncher : Gun
 
     //Polymorphism Refactor
     /// <summary>
-    /// The launcher's projectile splits towards the destinations it holds.
+    /// The launcher's projectile splits towards the destinations it holds, else the level's lockable targets.
     /// </summary>
     public override GameObject GetPlayerBullet(Vector3 position)
     {

@@ -279,8 +279,8 @@ public class UILevelCompleted : UIPanel
             info.skins.Add(Var.save.cooldowns.GetSkinUnlockIndex(_skinGun, false));
             
             var gun = info;
-            // UISkinUnlocked opens for the new skin; a gun's first reward skin is also
-            // marked as shown.
+            // UISkinUnlocked opens for the new skin once the gun's reward skin has been shown; the first
+            // one only marks it shown.
             if (gun.reward_skin_shown)
             { // show newly unlocked skin
                 UIController.Get
@@ -289,7 +289,6 @@ public class UILevelCompleted : UIPanel
             else
             { // skip showing 
                 gun.reward_skin_shown = true;
-                UIController.Get.Show(UI.SkinUnlocked);
             }
             // The next unlock of this gun is its next skin.
             Var.save.cooldowns.skin_unlock_indexes.IncrementInt(_skinGun);
@@ -327,7 +326,6 @@ public class UILevelCompleted : UIPanel
             else
             { // skip showing 
                 gun.reward_skin_shown = true;
-                UIController.Get.Show(UI.EpicSkinUnlocked);
             }
 
             SetProgress(true, progress);

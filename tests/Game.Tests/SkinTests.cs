@@ -29,6 +29,7 @@ namespace Game.Tests
             Assert.All(Var.save.arsenal.guns, g => Assert.Empty(g.skins));
 
             Play.Do("click nextBtn\nwait 3");
+            Var.save.arsenal.guns.ForEach(g => g.reward_skin_shown = true); // a player who has seen the reward skins
             Gun.Type gun = WinLevel();
             Assert.True(Open("SkinUnlocked"));
             Assert.Contains(0, Var.save.arsenal.guns.Find(g => g.type == gun).skins);
