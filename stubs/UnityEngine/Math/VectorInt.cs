@@ -19,28 +19,6 @@ namespace UnityEngine
 		public static Vector2Int left => new Vector2Int(-1, 0);
 		public static Vector2Int right => new Vector2Int(1, 0);
 
-		public int this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2Int index addressed: " + index + "!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2Int index addressed: " + index + "!");
-				}
-			}
-		}
-
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public int sqrMagnitude => x * x + y * y;
 
@@ -99,30 +77,6 @@ namespace UnityEngine
 		public static Vector3Int right => new Vector3Int(1, 0, 0);
 		public static Vector3Int forward => new Vector3Int(0, 0, 1);
 		public static Vector3Int back => new Vector3Int(0, 0, -1);
-
-		public int this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					case 2: return z;
-					default: throw new IndexOutOfRangeException("Invalid Vector3Int index addressed: " + index + "!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					case 2: z = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector3Int index addressed: " + index + "!");
-				}
-			}
-		}
 
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 		public int sqrMagnitude => x * x + y * y + z * z;
