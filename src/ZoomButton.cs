@@ -1,27 +1,6 @@
-using System;
-using UnityEngine;
-using UnityEngine.EventSystems;
-
 /// <summary>
-/// While held, asks for fov on the active shot; let go, it asks for releasedFov.
+/// The active shot's fov button.
 /// </summary>
-public class ZoomButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+public class ZoomButton : FovButton<ZoomButton>
 {
-	public static Action<float> onFovButtonHeld = delegate { };
-
-	[SerializeField]
-	private float fov;
-
-	[SerializeField]
-	private float releasedFov;
-
-	public void OnPointerDown(PointerEventData eventData)
-	{
-		onFovButtonHeld(fov);
-	}
-
-	public void OnPointerUp(PointerEventData eventData)
-	{
-		onFovButtonHeld(releasedFov);
-	}
 }
