@@ -92,41 +92,36 @@ public partial class FlyingCurrency : MonoBehaviour
     }
 
     //	Spawns amount pieces at random viewport points between viewportMin and viewportMax, zPos in front of
-    //	cam; they set off one after another over totalDelay and fly to the currency's counter
+    //	cam; they fly to the currency's counter
     private static void Spawn(UICurrencies.Types currency, int amount, Vector2 viewportMin, Vector2 viewportMax,
         float zPos, Camera cam, float totalDelay, float flightAccel, float scale = 1f, string layer = "UI",
         Action<Vector3> onComplete = null)
     {
-        var newFlock = new List<FlyingCurrency>();
-        activeFlocks++;
-        for (int i = 0; i < amount; i++)
-        {
-            var viewportPos = new Vector3(Random.Range(viewportMin.x, viewportMax.x), Random.Range(viewportMin.y, viewportMax.y), zPos);
-            FlyingCurrency piece = Create(currency, cam.ViewportToWorldPoint(viewportPos), cam, GetPrefab(currency), zPos, scale, layer, newFlock);
-            piece.flyAcceleration = flightAccel;
-            piece.delay = totalDelay * i / amount;
-        }
-
-        // The last piece to set off reports the flock's completion.
-        if (amount > 0)
-        {
-            newFlock[amount - 1].last = true;
-            newFlock[amount - 1].OnComplete = onComplete;
-        }
+        Flock(currency, amount, () => cam.ViewportToWorldPoint(new Vector3(Random.Range(viewportMin.x, viewportMax.x),
+                Random.Range(viewportMin.y, viewportMax.y), zPos)),
+            cam, GetPrefab(currency), zPos, totalDelay, flightAccel, scale, layer, onComplete);
     }
 
-    //	Spawns amount pieces around screenPos (maxRng world units apart); they set off one after another over
-    //	totalDelay and fly to the currency's counter
+    //	Spawns amount pieces around screenPos (maxRng world units apart); they fly to the currency's counter
     private static void Spawn(UICurrencies.Types currency, int amount, Vector3 screenPos, Camera cam, float zPos,
         GameObject prefab, float totalDelay, float flightAccel, float scale, string layer, Action<Vector3> onComplete,
         float animateToScale, float maxRng)
+    {
+        Flock(currency, amount, () => cam.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, zPos)) + Random.insideUnitSphere * maxRng,
+            cam, prefab, zPos, totalDelay, flightAccel, scale, layer, onComplete);
+    }
+
+    //	amount pieces, each at a point of position(), set off one after another over totalDelay; the last one to set
+    //	off reports the flock's completion
+    private static void Flock(UICurrencies.Types currency, int amount, Func<Vector3> position, Camera cam,
+        GameObject prefab, float zPos, float totalDelay, float flightAccel, float scale, string layer,
+        Action<Vector3> onComplete)
     {
         var newFlock = new List<FlyingCurrency>();
         activeFlocks++;
         for (int i = 0; i < amount; i++)
         {
-            Vector3 position = cam.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, zPos)) + Random.insideUnitSphere * maxRng;
-            FlyingCurrency piece = Create(currency, position, cam, prefab, zPos, scale, layer, newFlock);
+            FlyingCurrency piece = Create(currency, position(), cam, prefab, zPos, scale, layer, newFlock);
             piece.flyAcceleration = flightAccel;
             piece.delay = totalDelay * i / amount;
         }
