@@ -88,6 +88,12 @@ namespace Host
                     if (!UIInput.Click(name)) output.WriteLine("No active button named " + name);
                     Engine.Step();
                     return true;
+                case "press" when w.Length >= 2:
+                case "release" when w.Length >= 2:
+                    var target = string.Join(" ", w, 1, w.Length - 1);
+                    if (!(w[0] == "press" ? UIInput.PointerDown(target) : UIInput.PointerUp(target))) output.WriteLine("No active object named " + target);
+                    Engine.Step();
+                    return true;
                 case "key" when w.Length == 2:
                     Pointer.PressKey(Enum.Parse<KeyCode>(w[1], true));
                     Engine.Step();

@@ -16,11 +16,9 @@ namespace Game.Tests
             Play.Do("down 0.5 0.5\ndrag 0.2 0\nup\nwait 0.1");
             Assert.True(Mathf.DeltaAngle(yaw, main.transform.eulerAngles.y) > 2f);
 
-            UIInput.PointerDown("Zoom");
-            Play.Do("wait 0.1");
+            Play.Do("press Zoom\nwait 0.1");
             Assert.True(main.fieldOfView < fov);
-            UIInput.PointerUp("Zoom");
-            Play.Do("wait 0.1");
+            Play.Do("release Zoom\nwait 0.1");
             Assert.Equal(fov, main.fieldOfView, 3);
             Assert.Empty(Engine.Exceptions);
         }

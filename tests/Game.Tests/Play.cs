@@ -22,7 +22,7 @@ namespace Game.Tests
             return save;
         }
 
-        /// <summary>Host commands, one a line (wait, tap, down, drag, up, click, key); returns what they printed.</summary>
+        /// <summary>Host commands, one a line (wait, tap, down, drag, up, click, press, release, key); returns what they printed.</summary>
         public static string Do(string commands)
         {
             var output = new StringWriter();
