@@ -226,10 +226,7 @@ public class Car : Vehicle, IExplodable, IHittable, ILockable {
 			return;
 		ToggleEngine(false);
 		_speed = 0f;
-		foreach (Vehicle.SeatData seat in seats) {
-			if (seat.takenBy && seat.takenBy.IsAlive())
-				seat.takenBy.OnVehicleArrived();
-		}
+		base.OnArrived();
 	}
 
 	protected override void OnArrived() { }

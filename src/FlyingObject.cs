@@ -82,16 +82,15 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	}
 
 	/// <summary>
-	/// A killed pilot: the others fall off and the flight stops.
+	/// A killed pilot brings it down; one that got away is no kill.
 	/// </summary>
 	private void OnActorKilled(Actor actor)
 	{
 		Vehicle.SeatData pilot;
-		if (!this.seatMap.TryGetValue(Vehicle.Seats.Driver, out pilot) || pilot.takenBy != actor)
+		if (!this.seatMap.TryGetValue(Vehicle.Seats.Driver, out pilot) || pilot.takenBy != actor || actor.CauseOfDeath == Actor.DeathCause.Escaped)
 		{
 			return;
 		}
-		this.ForceExit();
 		this.OnKilled();
 	}
 
@@ -175,7 +174,8 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 	}
 
 	/// <summary>
-	/// Takes off once the pilot is at the controls, then flies from point to point of its path.
+	/// Takes off once the pilot is at the controls, then flies from point to point of its path; at its
+	/// end, with autoExit, whoever rides in it gets away.
 	/// </summary>
 	private void Update()
 	{
@@ -194,6 +194,10 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 		if (base.transform.position == target)
 		{
 			this._pathIndex++;
+			if (this._autoExit && this._pathIndex == this._path.positions.Length)
+			{
+				this.OnArrived();
+			}
 		}
 	}
 
@@ -207,17 +211,43 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 		}
 	}
 
+	/// <summary>
+	/// Brought down (or its pilot killed), it stops flying and crashes.
+	/// </summary>
 	protected virtual void OnKilled()
 	{
 		this._driving = false;
+		if (this._alive)
+		{
+			this.Crash();
+		}
 	}
 
+	/// <summary>
+	/// A crashing flying object comes to rest where it hits.
+	/// </summary>
 	private void OnCollisionEnter(Collision other)
 	{
+		if (!this._alive)
+		{
+			this._rb.isKinematic = true;
+		}
 	}
 
+	/// <summary>
+	/// It falls, and whoever rides in it dies.
+	/// </summary>
 	protected virtual void Crash()
 	{
+		this._alive = false;
+		foreach (Vehicle.SeatData seat in this.seats)
+		{
+			if (seat.takenBy && seat.takenBy.IsAlive())
+			{
+				seat.takenBy.SetDead(Actor.DeathCause.Explosion);
+			}
+		}
+		this._rb.isKinematic = false;
 	}
 
 	public virtual void OnHit(Projectile.HitData data)
@@ -250,8 +280,12 @@ public class FlyingObject : Vehicle,  IHittable, IExplodable
 		this._autoExit = autoExit;
 	}
 
+	/// <summary>
+	/// A blast brings it down.
+	/// </summary>
 	public void OnExplosion(Explosive.ExplosionData data)
 	{
+		this.OnKilled();
 	}
 
 	// Nested Types

@@ -30,9 +30,12 @@ public class Helicopter : FlyingObject, ILockable
 	protected override void Awake()
 	{
 		base.Awake();
+		_health = GetComponent<Health>();
 	}
 	private void Start()
 	{
+		_health.ResetHealthTo(life);
+		ToggleSmoke(false);
 	}
 
 	/// <summary>
@@ -40,6 +43,12 @@ public class Helicopter : FlyingObject, ILockable
 	/// </summary>
 	protected override void Crash()
 	{
+		base.Crash();
+		// Its loose parts fall on their own; it smokes as it goes down.
+		foreach (GameObject part in toRb)
+			part.AddComponent<Rigidbody>();
+		ToggleSmoke(true);
+		crashSound.Play3D();
 	}
 
 	protected override void OnWentUp(Action afterUp)
@@ -51,8 +60,13 @@ public class Helicopter : FlyingObject, ILockable
 		base.OnKilled();
 	}
 
+	/// <summary>
+	/// Each hit takes one of its `life` (a hit with no hitbox costs 1); the last one brings it down.
+	/// </summary>
 	public override void OnHit(Projectile.HitData data)
 	{
+		if (_alive && _health.OnDamage(data.damage, null) <= 0)
+			OnKilled();
 	}
 
 	public override bool ShouldLeaveWhileDrive()
@@ -62,6 +76,7 @@ public class Helicopter : FlyingObject, ILockable
 
 	private void ToggleSmoke(bool active)
 	{
+		smokeEffect.gameObject.SetActive(active);
 	}
 
 	public bool AliveCheck()

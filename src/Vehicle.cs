@@ -127,8 +127,18 @@ public abstract class Vehicle : MonoBehaviour
 		AstarPath.active.UpdateGraphs(bounds);
 	}
 
+	/// <summary>
+	/// The vehicle reached the end of its way: whoever rides in it gets away.
+	/// </summary>
 	protected virtual void OnArrived()
 	{
+		foreach (Vehicle.SeatData seat in this.seats)
+		{
+			if (seat.takenBy && seat.takenBy.IsAlive())
+			{
+				seat.takenBy.OnVehicleArrived();
+			}
+		}
 	}
 
 	public abstract void ForceExit();

@@ -43,5 +43,42 @@ namespace Game.Tests
                 World.debugInfo = default;
             }
         }
+
+        [Fact]
+        public void AsManyHitsAsItsLifeBringTheHelicopterDownWithItsPilot()
+        {
+            World.debugInfo = new World.LevelInfo { currentLevel = "Level_BAK_1_2", type = Level.Type.Normal };
+            try
+            {
+                Play.Start();
+                Helicopter heli = Object.FindObjectOfType<Helicopter>();
+                // Two blasts alert the enemies: the pilot boards and the helicopter takes off.
+                Play.Do("click Play\nwait 1");
+                Vector3 near = Player.current.transform.position + new Vector3(0f, -4f, 8f);
+                GameEvents.onExplosion(near);
+                GameEvents.onExplosion(near);
+                Play.Do("wait 8");
+                Actor pilot = heli.seats[0].takenBy;
+                Assert.True(heli.transform.position.y > 7f);
+
+                var hit = new Projectile.HitData { damage = 10, hitPoint = heli.transform.position };
+                ((IHittable)heli).OnHit(hit);
+                ((IHittable)heli).OnHit(hit);
+                Assert.True(heli.AliveCheck());
+                ((IHittable)heli).OnHit(hit); // its life is 3
+                Play.Do("wait 3");
+
+                Assert.False(heli.AliveCheck());
+                Assert.Equal(Actor.DeathCause.Explosion, pilot.CauseOfDeath);
+                Assert.Equal(1, The.Tracker.GetKillsByCause(Actor.DeathCause.Explosion));
+                Assert.Equal(0f, heli.transform.position.y, 1); // it fell and rests on the street
+                Assert.True(heli.transform.Find("Smoke").gameObject.activeSelf);
+                Assert.Empty(Engine.Exceptions);
+            }
+            finally
+            {
+                World.debugInfo = default;
+            }
+        }
     }
 }
