@@ -26,6 +26,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABlastNextToThePlayerStillStrikesEverythingElseInItsRadius()
+        {
+            Play.Start();
+            var barrel = Object.FindObjectOfType<Explosive>();
+            barrel.transform.position = Player.current.transform.position + Vector3.right;
+            Enemy[] enemies = Object.FindObjectsOfType<Enemy>();
+            foreach (Enemy e in enemies) e.transform.position = barrel.transform.position + Vector3.left;
+
+            barrel.Explode(); // the player's hit has no source: its hurt sound plays
+            Play.Do("wait 1");
+
+            Assert.All(enemies, e => Assert.False(e.IsAlive()));
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
         public void ABlastWrecksTheCarWithItsCrew()
         {
             World.debugInfo = new World.LevelInfo { currentLevel = "Level_BAK_1_2", type = Level.Type.Normal };
