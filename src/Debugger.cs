@@ -136,8 +136,9 @@ public partial class Debugger : MonoBehaviour {
     }
     public void ShowDrone()
     {
-        // The drone comes in above the player.
-        Instantiate(The.Resources.drone, Player.current.transform.position + Vector3.up * 5, Quaternion.identity);
+        // The drone comes in over a living enemy and follows it, as a level's drone does.
+        Enemy enemy = FindObjectsOfType<Enemy>().First(e => e.IsAlive());
+        Instantiate(The.Resources.drone, enemy.transform.position + The.Resources.drone.transform.position, Quaternion.identity).GetComponent<Drone>().AttachTo(enemy);
     }
     public void OpenSettings()
     {
