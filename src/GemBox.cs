@@ -27,13 +27,14 @@ public class GemBox : BreakableObject, IExplodable, ITrackable
 	}
 
 	/// <summary>
-	/// The config's gems go to the balance at once; their pieces fly from where the box broke.
+	/// The config's gems go to the balance at once; their pieces fly from where the box broke, then the counter shows it.
 	/// </summary>
 	private void GiveReward()
 	{
 		_rewarded = true;
 		Var.save.AddGems(The.Resources.remoteConfig.drone_gems_box_reward);
-		FlyingCurrency.Spawn(UICurrencies.Types.Gems, The.Resources.remoteConfig.drone_gems_box_reward_visual, Camera.main.WorldToScreenPoint(transform.position));
+		FlyingCurrency.Spawn(UICurrencies.Types.Gems, The.Resources.remoteConfig.drone_gems_box_reward_visual, Camera.main.WorldToScreenPoint(transform.position),
+			null, _ => The.Currency.GetCurrency(UICurrencies.Types.Gems).UpdateCurrency());
 	}
 
 	public void OnExplosion(Explosive.ExplosionData data)

@@ -45,6 +45,7 @@ public class UIEpicSkinUnlocked : UISkinUnlocked
 			return;
 		}
 		Var.save.AddGems(-_price);
+		The.Currency.GetCurrency(UICurrencies.Types.Gems).UpdateCurrency();
 		var save = Var.save.arsenal.guns.Find(g => g.type == _gun);
 		if(!save.skins.Contains(GetSkinToUnlock()))
 		{
