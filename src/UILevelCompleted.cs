@@ -440,6 +440,7 @@ public class UILevelCompleted : UIPanel
     {
         // Grants 15 cash, flying from the boss button's screen position.
         Var.save.AddCash(15);
+        Var.SaveGame();
         FlyingCurrency.Spawn(UICurrencies.Types.Cash, 15,
             Camera.main.WorldToScreenPoint(bossBtn.transform.position));
         
