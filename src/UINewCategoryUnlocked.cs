@@ -12,7 +12,7 @@ public class UINewCategoryUnlocked : UIPanel
     {
         // Any mode other than Automatic shows the explosive sprite.
         icon.sprite = mode == ShootingMode.Automatic ? automatic : explosive;
-        text.text = SayKit.Get(mode.ToString());
+        text.text = SayKit.Get(mode + "_unlocked");
 
         // Returns this so Init can be chained after Show.
         return this;
