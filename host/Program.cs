@@ -22,16 +22,25 @@ namespace Host
             Run(Console.In, Console.Out);
         }
 
-        // Reads an ObtaTor in-app verification response and an Adjust session JSON through the game's classes.
+        // Reads an ObtaTor in-app verification response and an Adjust session JSON through the game's classes; an input
+        // that cannot be read is told in one line, and the other is still printed.
         static void Sdk(string obtator, string adjust, TextWriter output)
         {
-            var response = JsonUtility.FromJson<ObtaTor.InAppResponseData>(obtator);
-            foreach (var field in typeof(ObtaTor.InAppResponseData).GetFields())
-                output.WriteLine("ObtaTor " + field.Name + " = " + field.GetValue(response));
+            ObtaTor.InAppResponseData response = null;
+            try { response = JsonUtility.FromJson<ObtaTor.InAppResponseData>(obtator); }
+            catch (System.Text.Json.JsonException) { }
+            if (response == null)
+                output.WriteLine("ObtaTor: could not read " + obtator);
+            else
+                foreach (var field in typeof(ObtaTor.InAppResponseData).GetFields())
+                    output.WriteLine("ObtaTor " + field.Name + " = " + field.GetValue(response));
             var session = new com.adjust.sdk.AdjustSessionSuccess();
             session.BuildJsonResponseFromString(adjust);
-            foreach (var pair in session.JsonResponse)
-                output.WriteLine("Adjust " + pair.Key + " = " + pair.Value);
+            if (session.JsonResponse == null)
+                output.WriteLine("Adjust: could not read " + adjust);
+            else
+                foreach (var pair in session.JsonResponse)
+                    output.WriteLine("Adjust " + pair.Key + " = " + pair.Value);
         }
 
         public static void Run(TextReader input, TextWriter output)
