@@ -36,9 +36,9 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
     {
         _hits = new List<IExplodable>();
 
-        // The layers a blast reaches: Ground, Hittable, Player, Enemy, Boss, Destructible and the
-        // hittable objects' layer 30.
-        hittable_layers = (1 << 20) | (1 << 21) | (1 << 22) | (1 << 24) | (1 << 25) | (1 << 27) | (1 << 30);
+        // The layers a blast reaches: Ground, Hittable, Enemy, Boss, Destructible and the hittable
+        // objects' layer 30. The player is not among them: a blast's hit carries no source.
+        hittable_layers = (1 << 20) | (1 << 21) | (1 << 24) | (1 << 25) | (1 << 27) | (1 << 30);
     }
 
     private void FindHittableObject(GameObject go, out HittableObject ho)

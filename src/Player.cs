@@ -156,9 +156,9 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
         if (data.rb != null)
             data.rb.AddForce(direction * 2.5f + Vector3.up * 2.5f + -transform.right * -transform.right.x * 1.5f, ForceMode.Impulse);
 
-        // A source ID of -2 (the player's own shot) only muffles the music; any other source,
-        // or none (a blast), plays the hurt sound.
-        if (data.source?.GetUniqueID() == -2)
+        // A source ID of -2 (the player's own shot) only muffles the music; any other source
+        // plays the hurt sound.
+        if (data.source.GetUniqueID() == -2)
             The.UISounds.MuffleMusic();
         else
             The.UISounds.playerHurt.Play();

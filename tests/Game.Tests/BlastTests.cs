@@ -34,7 +34,7 @@ namespace Game.Tests
             Enemy[] enemies = Object.FindObjectsOfType<Enemy>();
             foreach (Enemy e in enemies) e.transform.position = barrel.transform.position + Vector3.left;
 
-            barrel.Explode(); // the player's hit has no source: its hurt sound plays
+            barrel.Explode();
             Play.Do("wait 1");
 
             Assert.All(enemies, e => Assert.False(e.IsAlive()));
