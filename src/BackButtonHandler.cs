@@ -27,7 +27,9 @@ public class BackButton : MonoBehaviour
     void OnDisable()
     {
         if(buttonToCall == null) return;
-        BackButtonHandler.PopEvent(action);
+        // Popped already (by Finish or DefaultAction): a second pop would empty the whole list.
+        if(buttonToCall.interactable)
+            BackButtonHandler.PopEvent(action);
         buttonToCall.interactable = false;
     }
 
@@ -50,6 +52,8 @@ public class BackButton : MonoBehaviour
 
     void LocalBack()
     {
+        // Popped already (on disable): a second pop would empty the whole list.
+        if(!buttonToCall.interactable) return;
         buttonToCall.interactable = false;
         BackButtonHandler.PopEvent(action);
     }

@@ -11,9 +11,10 @@ public class CrosshairBeacon : MonoBehaviour
 
 
     private Sequence sequence;
+    private System.Action<Actor> onActorCreated;
     private void OnEnable()
     {
-        GameEvents.onActorCreated += actor =>
+        GameEvents.onActorCreated += onActorCreated = actor =>
         {
             // Dead bosses get no pulse.
             if (!(actor is Boss) || !actor.IsAlive())
@@ -38,6 +39,7 @@ public class CrosshairBeacon : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
+        GameEvents.onActorCreated -= onActorCreated;
         sequence?.Kill();
     }
 }

@@ -75,6 +75,8 @@ public class CrosshairEffect : MonoBehaviour
             return;
         
         _increase = Mathf.MoveTowards(_increase, 0, returnSpeed * delta);
+        // OnHit adds its 50 back: here it only lays the images out at the decayed spread.
+        _increase -= 50;
         OnHit();
     }
 }

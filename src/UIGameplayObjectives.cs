@@ -28,8 +28,6 @@ public class UIGameplayObjectives : MonoBehaviour {
 				element.RefreshProgressValue(tracker, j == 0);
 			}
 		}
-		
-		GameEvents.onObjectivesUpdated += OnObjectivesUpdated;
 	}
 
 	/// <summary>
@@ -53,6 +51,8 @@ public class UIGameplayObjectives : MonoBehaviour {
 		// No tracker means there is no progress to read, so the elements are left as they are.
 		if(tracker == null) return;
 		
+		// Listens while enabled, as OnDisable stops listening.
+		GameEvents.onObjectivesUpdated += OnObjectivesUpdated;
 		foreach (var pair in elementMap) {
 			foreach (var element in pair.Value) {
 				element.InitIndex();

@@ -431,10 +431,11 @@ public class UIGemChestRoom : UIPanel
             // empty, full-size bar.
             DOTween.Sequence()
                 .Append(slicedProgress.transform.DOScale(Vector3.zero, 0.3f))
+                .Join(progress.DOScale(new Vector3(0, 1, 0), 0.3f))
                 .OnComplete(() =>
                 {
                     slicedProgress.Ratio = 0f;
-                    progress.transform.localScale = Vector3.one;
+                    slicedProgress.transform.localScale = Vector3.one;
                 });
         }
         else

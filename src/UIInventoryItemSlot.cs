@@ -144,7 +144,8 @@ public class UIInventoryItemSlot : MonoBehaviour
 
 	private void UpdateGameObjects()
 	{
-		this.empty.SetActive(false);
+		// An unavailable slot shows the empty frame unless it shows the lock mark.
+		this.empty.SetActive(!this.mark.activeSelf);
 	}
 
 	/// <summary>

@@ -69,8 +69,8 @@ public class UIObjectiveElement : MonoBehaviour
     {
         DOVirtual.Float(0f, 1f, 0.6f, value =>
         {
-            // Counts from -1 up to amount, formatted as a float.
-            amountText.text = Mathf.Lerp(-1, amount, value)
+            // Counts in whole numbers from 0 up to amount.
+            amountText.text = Mathf.RoundToInt(Mathf.Lerp(0, amount, value))
                 .ToString();
         }).SetUpdate(true); // the count ends while the start tutorial holds the game's time
     }

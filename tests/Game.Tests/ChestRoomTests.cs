@@ -56,6 +56,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PartsUpToTheRequirementUnlockTheGunAndEmptyTheBar()
+        {
+            Play.Start();
+            UIController.Get.Show(UI.GemChestRoom);
+            Play.Do("wait 1\nclick watchAd\nwait 1.5\nclick Claim\nwait 1"); // the ad's 5 parts, the AWP's 5
+            Assert.True(Var.save.arsenal.guns.Exists(g => g.type == Gun.Type.AWP && g.unlocked));
+            Assert.Equal(0, Var.save.arsenal.epic_parts);
+            var bar = (UnityEngine.Transform)typeof(UIGemChestRoom).GetField("progress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(UIController.Get.GetPanel<UIGemChestRoom>(UI.GemChestRoom));
+            Assert.Equal(0f, bar.localScale.x);
+        }
+
+        [Fact]
         public void ASuitcaseIsRefusedWithoutItsPrice()
         {
             Play.Start();

@@ -15,6 +15,8 @@ namespace Game.Tests
             UIController.Get.Show(UI.Inventory);
             Play.Do("wait 0.5\nclick Slot1"); // the AWP, locked
             Assert.Equal(Gun.Type.Sniper, Var.save.arsenal.selected_guns[Gun.Category.Sniper]);
+            Assert.True(((GameObject)typeof(UIInventoryItemSlot).GetField("empty", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(GameObject.Find("Slot1").GetComponent<UIInventoryItemSlot>())).activeSelf); // its empty frame
 
             Var.save.arsenal.guns.Add(new GunSave { type = Gun.Type.AWP, unlocked = true, attachments = new(), skins = new(), unlocked_parts = new() });
             Play.Do("click ExitInventory");

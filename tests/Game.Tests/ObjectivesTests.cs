@@ -41,6 +41,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHudShownAgainStillChecksTheKills()
+        {
+            Play.Start();
+            UIController.Get.Hide(UI.Gameplay);
+            UIController.Get.Show(UI.Gameplay);
+            Hit(Object.FindObjectsOfType<Enemy>()[0]);
+            Play.Do("wait 0.5");
+            Assert.Equal(1, Object.FindObjectsOfType<UIGameplayObjectiveElement>().Count(e => e.transform.Find("Check").gameObject.activeSelf));
+        }
+
+        [Fact]
         public void KillingACivilianLosesAndRestartReplaysTheLevel()
         {
             Play.Start();

@@ -27,6 +27,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APanelThatPoppedItsOwnBackActionLeavesTheOthersToEscape()
+        {
+            Play.Start();
+            Play.Do("key Escape\nwait 1");
+            UIPause pause = UIController.Get.GetPanel<UIPause>(UI.Pause);
+            pause.GetComponentInChildren<BackButton>().DefaultAction(); // Resume's back action, popped by itself
+            pause.Resume();
+            Play.Do("wait 1\nkey Escape\nwait 1");
+            Assert.True(pause.gameObject.activeSelf); // the top Back button's action still answers Escape
+        }
+
+        [Fact]
         public void ShotsPlayThroughThePoolWithinTheLimitAndNothingPlaysMuted()
         {
             Play.Start();

@@ -60,6 +60,16 @@ namespace Game.Tests
             Assert.False(enemies[1].IsAlive());
             Assert.Empty(Engine.Exceptions);
         }
+        [Fact]
+        public void TheCrosshairSpreadOfAHitDoesNotGrowFrameByFrame()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1\ndown 0.5 0.5\nwait 0.6\nup\nwait 1");
+            var effect = Object.FindObjectOfType<CrosshairEffect>();
+            float spread = (float)typeof(CrosshairEffect).GetField("_increase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(effect);
+            Assert.Equal(50f, spread); // the hit's 50; the scene's return speed is 0
+        }
+
         // Special guns (issue 18): the player's gun of that kind, held and set up as Player.Start does.
         static Gun Hold(Gun.Type type)
         {
