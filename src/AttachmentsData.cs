@@ -54,9 +54,9 @@ public class AttachmentsData : ScriptableObject
     }
 
     public void Sort(Gun.Type sortBy) {
-        // Entries for sortBy come first, then everything is ordered by upgrade type.
+        // Entries for sortBy come first, then each of the two groups is ordered by upgrade type.
         data = data.OrderByDescending(x => x.supportedGun == sortBy).ToList();
-        data.Sort((x, y) => x.upgrade.type.CompareTo(y.upgrade.type));
+        data = data.GroupBy(x => x.supportedGun == sortBy).SelectMany(g => g.OrderBy(x => x.upgrade.type)).ToList();
     }
 
     public Data GetAttachmentData(string id) {

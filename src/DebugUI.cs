@@ -39,7 +39,8 @@ public class DebugUI : MonoBehaviour {
 	}
 
 	void OnDisable() {
-		if (pauseWhileOpen && Application.platform == RuntimePlatform.IPhonePlayer && SystemInfo.deviceType != DeviceType.Console || forceOn && Application.isPlaying) {
+		// Time runs again wherever OnEnable stopped it.
+		if (pauseWhileOpen || forceOn && Application.isPlaying) {
 			Time.timeScale = 1;
 		}
 	}

@@ -28,10 +28,10 @@ public static class DrawArrow
 		// This places the head along the shaft. For example, pos (0,0,0), direction (0,0,2) and
 		// arrowPosition 0.5 give (0,0,1).
 		var position = Vector3.Lerp( pos, pos + direction, arrowPosition );
-		var pointA = direction + ( position + direction ) * 0.5f;
+		var pointA = direction + ( position - pos + direction ) * 0.5f;
 		// arrowHeadAngle is in degrees. The two extends differ only in the sign of that angle.
 		var pointAExtend = pointA - Quaternion.AngleAxis( arrowHeadAngle, Vector3.up ) * Vector3.forward * 0.75f;
-		var pointB = direction + ( position + direction ) * 0.5f;
+		var pointB = direction + ( position - pos + direction ) * 0.5f;
 		var pointBExtend = pointB - Quaternion.AngleAxis( -arrowHeadAngle, Vector3.up ) * Vector3.forward * 0.75f;
 		// The rotation faces back along the shaft, so direction must be non-zero.
 		var quaternion = Quaternion.LookRotation(pos - (pos + direction), Vector3.up);

@@ -278,13 +278,14 @@ public partial class GameResources : MonoBehaviour
         string[] versionComponents = osVersion[1].Split(".");
 
         int majorVersion = 0;
-        if (phoneArch.Substring(7, 1) == "i" || phoneArch.Substring(7, 2) == "ii")
+        // A one-digit chip ("Apple A9", "Apple M1") is padded, so its two characters read "9 ".
+        if (phoneArch.Substring(7, 1) == "i" || (phoneArch + " ").Substring(7, 2) == "ii")
         {
             majorVersion = int.Parse(phoneArch.Substring(7, 2).ToCharArray()[0].ToString());
         }
         else
         {
-            majorVersion = int.Parse(phoneArch.Substring(7, 2));
+            majorVersion = int.Parse((phoneArch + " ").Substring(7, 2));
         }
 
         if (majorVersion == 8 || (phoneArch == "Apple A9" && (

@@ -222,14 +222,14 @@ public partial class GunData : ScriptableObject {
         switch (upgrade)
         {
             case Upgrade.Type.Ammo:
-                // All integer math: any value below max gives 0, a value at max gives 100, and max
-                // equal to min throws.
-                result = (((int)value) - limits.min) / (limits.max - limits.min) * 100;
+                // The share of the way from min to max, in percent: 15 on 10..20 gives 50. Max
+                // equal to min divides by zero.
+                result = (int)((value - limits.min) / (limits.max - limits.min) * 100);
                 break;
 
             case Upgrade.Type.Damage:
-                // The int cast happens before * 100, so the result is always a multiple of 100.
-                result = ((int)(( value) / (limits.max - limits.min)) * 100);
+                // As for ammo: the percent of the way from min to max, cast to int after * 100.
+                result = (int)((value - limits.min) / (limits.max - limits.min) * 100);
                 Debug.Log(upgrade);
                 Debug.Log(value);
 

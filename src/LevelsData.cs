@@ -49,7 +49,8 @@ public partial class LevelsData : ScriptableObject {
     public bool OnBuild ()
     {
         // Seeds a test setup only when neither map has any level yet.
-        if(worlds_bosses.GetCount() == 0 && worlds_levels.GetCount() == 0)
+        // The setup is the debugger's: with no debugger there is none to seed.
+        if(worlds_bosses.GetCount() == 0 && worlds_levels.GetCount() == 0 && Debugger.Instance != null)
         {
             if(Debugger.Instance != null)
             {
