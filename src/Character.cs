@@ -168,9 +168,13 @@ public partial class Character : MonoBehaviour {
 		if(animation == AnimationType.Stand) {
 			SetBool(bool_move, false);
 			SetBool(bool_stand, true);
+			SetBool(bool_hide, false);
+			SetBool(bool_targeting, false);
 		}else if(animation == AnimationType.Move) {
 			SetBool(bool_move, true);
 			SetBool(bool_stand, false);
+			SetBool(bool_hide, false);
+			SetBool(bool_targeting, false);
 		}
 		else {
 			SetBool(bool_move, false);
@@ -292,6 +296,8 @@ public partial class Character : MonoBehaviour {
 				return Bones.LeftHandGun;
 			case Accessories.HandWeapon:
 				return Bones.LeftHandHolder;
+			case Accessories.Body:
+				return Bones.Body;
 		}
 
 		return Bones.Head;

@@ -153,7 +153,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		}
 		if (!weaponHandler.disablePitch && weaponHandler.disableYaw)
 		{
-			weaponHandler.SetPitch(-x);
+			weaponHandler.SetPitch(AngleBetweenVector2YZ(target.position - head.position));
 			return;
 		}
 		if (!weaponHandler.disablePitch && !weaponHandler.disableYaw)
@@ -166,7 +166,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		}
 		if (weaponHandler.disablePitch && !weaponHandler.disableYaw)
 		{
-			weaponHandler.SetYaw(y);
+			weaponHandler.SetYaw(AngleBetweenVector2XZ(target.position - head.position));
 		}
 	}
 

@@ -11,6 +11,9 @@ public class FirstPersonHands : MonoBehaviour
 	public virtual void SetGun(Gun gun)
 	{
 		_gun = gun;
+		// The copy of the gun held before is dropped, so the next shot makes one of this gun.
+		if (_currentGun) UnityEngine.Object.Destroy(_currentGun.gameObject);
+		_currentGun = null;
 		// The gun data's hold animation selects the hand animation set matching this gun.
 		animator.SetInteger("gun_animation_id", (int)_gun.GetData().weaponHoldAnimation);
 		gunAnimator = gun.GetComponentInChildren<Animator>();
@@ -23,10 +26,11 @@ public class FirstPersonHands : MonoBehaviour
 			return;
 		}
 		// Guns whose data requires an animation update get a fresh copy on every shot; the old
-		// copy is deactivated, not destroyed.
+		// copy is deactivated and destroyed.
 		if (_currentGun && _currentGun.GetData().animationRequiredUpdate)
 		{
 			_currentGun.gameObject.SetActive(false);
+			UnityEngine.Object.Destroy(_currentGun.gameObject);
 			_currentGun = null;
 		}
 		if (!_currentGun)

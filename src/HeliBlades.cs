@@ -44,6 +44,7 @@ public class HeliBlades : MonoBehaviour
         // them.
         transform.parent = null;
         ToggleBlades(true);
+        SpeedUp();
         _rb.isKinematic = false;
     }
 

@@ -33,12 +33,12 @@ public class IceCube : BreakableObject
         _block = new MaterialPropertyBlock();
         _renderer = GetComponentInChildren<MeshRenderer>();
 
-        // The three tweens are joined, so they start together and all write the same filling.value
-        // over 3, 4 and 5 seconds.
+        // The three stages follow one another: 0.33 after 3 seconds, 0.66 after 4 more and 0.99
+        // after 5 more.
         _seq = DOTween.Sequence()
             .Append(DOTween.To(() => filling.value, value => filling.value = value, 0.33f, 3f))
-            .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.66f, 4f))
-            .Join(DOTween.To(() => filling.value, value => filling.value = value, 0.99f, 5f));
+            .Append(DOTween.To(() => filling.value, value => filling.value = value, 0.66f, 4f))
+            .Append(DOTween.To(() => filling.value, value => filling.value = value, 0.99f, 5f));
     }
 
     private void LateUpdate()

@@ -281,8 +281,8 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
             return (hit.point - _gun.GetShootPoint()).normalized;
         }
 
-        // A zero direction when nothing lies within 1000 units.
-        return new Vector3();
+        // With nothing within 1000 units the shot follows the camera's ray.
+        return ray.direction;
     }
 
     public void ToggleVisual(bool show)

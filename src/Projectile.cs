@@ -305,7 +305,7 @@ public class Projectile : MonoBehaviour
                 break;
 
             case CastType.CapsuleCast:
-                // Scan length uses speed, not the reduced _projectileSpeed: 0.25 units at the
+                // Scan length is speed (not _projectileSpeed) times the fixed step: 5 units per 0.02 s at the
                 // default 250. The capsule spans from the position to 0.25 units ahead.
                 _newHits = Physics.CapsuleCastAll
                     (
@@ -313,7 +313,7 @@ public class Projectile : MonoBehaviour
                         _transform.position + (_transform.forward * 0.25f),
                         capsuleRadius,
                         direction,
-                        speed / 1000,
+                        speed * Time.fixedDeltaTime,
                         capsuleRaycast_layers
                     );
                 break;
@@ -323,7 +323,7 @@ public class Projectile : MonoBehaviour
                     (
                         _transform.position,
                         direction,
-                        speed / 1000,
+                        speed * Time.fixedDeltaTime,
                         capsuleRaycast_layers
                     );
                 break;
@@ -510,7 +510,7 @@ public class Projectile : MonoBehaviour
             return (transform.position - x.transform.position).sqrMagnitude <
                 (transform.position - y.transform.position).sqrMagnitude ?
                 -1 :
-                1;
+                (transform.position - x.transform.position).sqrMagnitude > (transform.position - y.transform.position).sqrMagnitude ? 1 : 0;
         });
     }
 }

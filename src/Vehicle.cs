@@ -227,6 +227,8 @@ public abstract class Vehicle : MonoBehaviour
 
 		public void OpenDoor()
 		{
+			// A seat with no door has none to open, as CloseDoor.
+			if (!this.door) return;
 			MonoBehaviour componentInChildren = this.door.GetComponentInChildren<Door>();
 			if (componentInChildren)
 			{

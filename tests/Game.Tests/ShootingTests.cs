@@ -61,6 +61,24 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
         [Fact]
+        public void AShotAtTheUsualFixedStepHitsAndOneAtTheSkyFollowsTheCameraRay()
+        {
+            Play.Start();
+            Play.Do("click Play\nwait 1");
+            Time.fixedDeltaTime = 0.02f; // the usual step: a projectile flies 5 units in it
+            Enemy[] enemies = Enemies();
+            enemies[1].transform.position += Vector3.forward; // still under the crosshair, a metre further
+            Play.Do("down 0.5 0.5\nwait 0.6\nup\nwait 1");
+            Assert.False(enemies[1].IsAlive());
+
+            Camera.main.transform.rotation = Quaternion.LookRotation(Vector3.up + Vector3.forward);
+            Projectile[] before = Object.FindObjectsOfType<Projectile>();
+            Player.current.Shoot();
+            Rigidbody shot = Object.FindObjectsOfType<Projectile>().Except(before).Single().GetComponent<Rigidbody>();
+            Assert.True(Vector3.Dot(Camera.main.transform.forward, shot.velocity.normalized) > 0.99f);
+        }
+
+        [Fact]
         public void TheCrosshairSpreadOfAHitDoesNotGrowFrameByFrame()
         {
             Play.Start();
