@@ -113,7 +113,7 @@ public partial class Debugger : MonoBehaviour {
                 Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by hold KeyCode: " + actions[i].hold);
 
             if (actions[i].holdToPlay != KeyCode.None)
-                Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by playerRigidbody KeyCode: " + actions[i].holdToPlay);
+                Debug.Log(actions[i].action.GetPersistentMethodName(0) + " can be activated by holdToPlay KeyCode: " + actions[i].holdToPlay);
         }
     }
 
