@@ -209,11 +209,11 @@ public class Var
 		return Gun.Category.Sniper;
 	}
 	
-	public static void ParseJson<T>( string toParse, Action<bool, T> fallback )
+	public static void ParseJson<T>( string toParse, Action<bool, T> callback )
 	{
-		T k = SerializationUtility.DeserializeValue<T>(Encoding.UTF8.GetBytes( toParse ), DataFormat.JSON);
+		T data = SerializationUtility.DeserializeValue<T>(Encoding.UTF8.GetBytes( toParse ), DataFormat.JSON);
 		
-		fallback( k != null, k );
+		callback( data != null, data );
 	}
 
 	public static int GetWorldIndex()
