@@ -78,27 +78,27 @@ public class Explosive : MonoBehaviour, IHittable, IExplodable
             // Only what lies within radius of the blast is struck.
             if (((1 << col.layer) & hittable_layers) > 0 && Vector3.Distance(col.transform.position, position) <= radius)
             {
-                FindHittableObject(col, out HittableObject val);
-                if(val != null)
-                    val.OnExplosion(new ExplosionData{position = position, source = this});
+                FindHittableObject(col, out HittableObject hittableObject);
+                if(hittableObject != null)
+                    hittableObject.OnExplosion(new ExplosionData{position = position, source = this});
                 else if (col.GetComponent<IExplodable>() is IExplodable explodable)
                     explodable.OnExplosion(new ExplosionData{position = position, source = this});
                 else
                 {
-                    IHittable val2 = col.GetComponent<IHittable>();
-                    if (val2 == null)
-                        val2 = col.GetComponentInChildren<IHittable>();
-                    if (val2 != null)
-                        val2.OnHit(new Projectile.HitData { hitPoint = position });
+                    IHittable hittable = col.GetComponent<IHittable>();
+                    if (hittable == null)
+                        hittable = col.GetComponentInChildren<IHittable>();
+                    if (hittable != null)
+                        hittable.OnHit(new Projectile.HitData { hitPoint = position });
                     else
                         continue;
                 }
 
-                if (col.GetComponent<IceCube>() is IceCube _ic)
+                if (col.GetComponent<IceCube>() is IceCube iceCube)
                 {
-                    if (_ic.filling.value >= 0.1f)
+                    if (iceCube.filling.value >= 0.1f)
                     {
-                        _ic.filling.value = 0.99f;
+                        iceCube.filling.value = 0.99f;
                     }
                 }
             }
