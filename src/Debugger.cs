@@ -101,7 +101,7 @@ public partial class Debugger : MonoBehaviour {
     {
         UIController.Get.Show(UI.GemChestRoom);
     }
-    public void Next() { gameplay.NextForum(); }
+    public void Next() { gameplay.NextLevel(); }
     public void PrintAllActions()
     {
         for (var i = 0; i < actions.Count; i++)
@@ -117,7 +117,7 @@ public partial class Debugger : MonoBehaviour {
         }
     }
 
-    public void Previous() { gameplay.PreviousForum(); }
+    public void Previous() { gameplay.PreviousLevel(); }
 
     public void UnlockSkins()
     {

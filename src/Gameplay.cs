@@ -345,7 +345,7 @@ public partial class Gameplay : MonoBehaviour
     /// <summary>
     /// Debug: skips to the next level.
     /// </summary>
-    public void NextForum()
+    public void NextLevel()
     {
         Var.save.NextLevel();
         SetNextLevel();
@@ -354,7 +354,7 @@ public partial class Gameplay : MonoBehaviour
     /// <summary>
     /// Debug: goes back one level within the current world.
     /// </summary>
-    public void PreviousForum()
+    public void PreviousLevel()
     {
         Var.save.level = Mathf.Max(1, Var.save.level - 1);
         Var.save.world.current_world_index = Mathf.Max(0, Var.save.world.current_world_index - 1);
@@ -593,10 +593,10 @@ public partial class Gameplay : MonoBehaviour
 
     public static void NextFrame(Action action)
     {
-        FindObjectOfType<Gameplay>().StartCoroutine(NumerartorAction(action));
+        FindObjectOfType<Gameplay>().StartCoroutine(EnumeratorAction(action));
     }
 
-    private static IEnumerator NumerartorAction(Action action)
+    private static IEnumerator EnumeratorAction(Action action)
     {
         yield return null;
         action();
