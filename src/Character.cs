@@ -232,7 +232,7 @@ public partial class Character : MonoBehaviour {
 		
 		accessories.Add(acc);
 		
-		UpdateLayer(acc, data.bone);
+		UpdateHolster(acc, data.bone);
 	}
 	
 
@@ -251,7 +251,7 @@ public partial class Character : MonoBehaviour {
 				accessory.transform.localPosition = Vector3.zero;
 				accessory.transform.localRotation = Quaternion.identity;
 				
-				UpdateLayer(acc, i.bone);
+				UpdateHolster(acc, i.bone);
 			}
 			
 			
@@ -263,7 +263,7 @@ public partial class Character : MonoBehaviour {
 	/// Places the accessory's gun holster by its holster type; accessories without a holster are
 	/// left as they are.
 	/// </summary>
-	void UpdateLayer(Accessory acc, Accessories bone) {
+	void UpdateHolster(Accessory acc, Accessories bone) {
 		if (!acc.holster)
 			return;
 		acc.holster.gameObject.SetActive(true);

@@ -64,7 +64,7 @@ public class Gun : MonoBehaviour, IDroppable
     private int _bulletCount;
     private bool _ignoreBulletCount;
     private IWeaponOwner _owner;
-    private ArrayObjectPooling bulletPool;
+    private ArrayObjectPooling bulletHolePool;
     public int Bullets
     {
         get
@@ -183,7 +183,7 @@ public class Gun : MonoBehaviour, IDroppable
         foreach (Upgrade.Type upgrade in Enum.GetValues(typeof(Upgrade.Type)))
             _upgradedValues[upgrade] = FindUpgradeValue(upgrade);
 
-        bulletPool = new ArrayObjectPooling(bulletHole != null ? bulletHole : The.Resources.bulletHole, 10);
+        bulletHolePool = new ArrayObjectPooling(bulletHole != null ? bulletHole : The.Resources.bulletHole, 10);
         _bulletCount = GetBulletsFromAttachment();
 
         UpdateAttachments();
@@ -217,7 +217,7 @@ public class Gun : MonoBehaviour, IDroppable
     /// </summary>
     public GameObject GetBulletHole()
     {
-        return bulletPool.getAvailabeObject();
+        return bulletHolePool.getAvailabeObject();
     }
     
     /// <summary>
