@@ -10,9 +10,9 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		weaponHandler.shootPointReference = gun.shootPoint;
 		// The outline colour is applied to every Renderer material on the gun, with the
 		// keyword enabled so the shader reads it.
-		Vector4 vector = (Vector4)customOutlineColor;
+		Vector4 vector = customOutlineColor;
 		Material[] materials = (from v in _gun.GetComponentsInChildren<Renderer>()
-		select v.material).ToArray<Material>();
+		select v.material).ToArray();
 		foreach (Material material in materials)
 		{
 			material.EnableKeyword("_USE_CUSTOM_COLOR_ON");
@@ -60,8 +60,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		{
 			soundClip = The.UISounds.enemyBloodSplat;
 		}
-		SoundEffect clip = soundClip;
-		clip.Play3D();
+		soundClip.Play3D();
 	}
 
 	/// <summary>
@@ -182,7 +181,6 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 		{
 			shotsFired++;
 		}
-		WeaponHandler enemyGunHandler = weaponHandler;
 		if (hit.target == null)
 		{
 			Vector3 point = hit.point;
@@ -195,7 +193,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 			direction = direction.normalized;
 			// The first delegate fires when the handler is ready; the second only draws a debug
 			// ray.
-			enemyGunHandler.ExecuteWhenReady(delegate
+			weaponHandler.ExecuteWhenReady(delegate
 			{
 				this.Gun.Shoot(direction, this, true);
 			}, delegate
@@ -204,7 +202,7 @@ public class Enemy : Humanoid, IWeaponOwner, ILockable
 			});
 			return;
 		}
-		enemyGunHandler.ExecuteWhenReady(delegate
+		weaponHandler.ExecuteWhenReady(delegate
 		{
 			this.Gun.Shoot((hit.point - GetShootPoint()).normalized, this, true);
 		}, delegate

@@ -523,9 +523,8 @@ public partial class Gameplay : MonoBehaviour
         // The rain layer is the RainCanvas under Gameplay: its first child tints the sky, TopProp
         // hangs over the top of the screen.
         Transform rain = FindObjectOfType<Gameplay>().transform.Find("RainCanvas");
-        Color col1 = col;
 
-        Color.RGBToHSV(col1, out float h, out float s, out float v);
+        Color.RGBToHSV(col, out float h, out float s, out float v);
 
         if (h >= 0.7638888f && h <= 0.8055568f)
         {
