@@ -98,9 +98,9 @@ public class AIDirector : MonoBehaviour
 				{
 					continue;
 				}
-				float num = Vector3.Distance(actor.transform.position, point);
+				float distance = Vector3.Distance(actor.transform.position, point);
 				// Actors within 100 units of the point are alerted.
-				if (num <= 100f)
+				if (distance <= 100f)
 				{
 					actor.IncreaseMentalState();
 				}
