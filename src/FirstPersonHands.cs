@@ -44,7 +44,7 @@ public class FirstPersonHands : MonoBehaviour
 			this.animator.SetInteger("gun_animation_id", (int)_currentGun.GetData().weaponHoldAnimation);
 			gunAnimator = _currentGun.GetComponentInParent<Animator>();
 		}
-		this.animator.SetTrigger("Shoot");
+		this.animator.SetTrigger(shoot);
 		// The copy's shot (seen, it hits nothing) fires 0.5 s after the trigger, and only if the copy
 		// still exists then.
 		DOVirtual.DelayedCall(0.5f, delegate
