@@ -84,9 +84,9 @@ public class HomingProjectile : Projectile
         
         // Without a MonoBehaviour target, it aims homingGaugeDist along the camera's forward from
         // rayOrigin.
-        Vector3 _targetPosition = _target is MonoBehaviour mb ? mb.transform.position : rayOrigin + _cam.transform.forward * homingGaugeDist;
+        Vector3 targetPosition = _target is MonoBehaviour mb ? mb.transform.position : rayOrigin + _cam.transform.forward * homingGaugeDist;
 
-        Vector3 direction = _targetPosition - transform.position;
+        Vector3 direction = targetPosition - transform.position;
         
         OverrideVelocityRotation(direction);
     }

@@ -10,7 +10,7 @@ public class LaserBulletTracker : UIBulletTracker
 	[SerializeField]
 	private Image fill;
 
-	private float floatedValue;
+	private float _fillValue;
 
 	protected override void UpdateBullets()
 	{
@@ -27,9 +27,9 @@ public class LaserBulletTracker : UIBulletTracker
 
 	private void UpdateValue(float value)
 	{
-		if (this.floatedValue != value)
+		if (this._fillValue != value)
 		{
-			this.floatedValue = value;
+			this._fillValue = value;
 			this.fill.fillAmount = value;
 			this.text.text = weapon.GetBullets().ToString();
 		}

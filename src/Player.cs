@@ -163,11 +163,11 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
         else
             The.UISounds.playerHurt.Play();
 
-        float preRicochetDelay = 1.05f;
+        float unmuffleDelay = 1.05f;
 
         // Empty tween used as a timer: after 1.05 s the music returns. OnKill also fires if the
         // tween is killed early.
-        DOTween.To(() => 0, value => { }, 0, preRicochetDelay).OnKill(() => The.UISounds.UnMuffleMusic());
+        DOTween.To(() => 0, value => { }, 0, unmuffleDelay).OnKill(() => The.UISounds.UnMuffleMusic());
     }
 
     //Shoots a bullet towards the given direction
@@ -214,10 +214,10 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
         ReloadTick(time);
     }
 
-    private void ReloadTick(float ReloadProgress)
+    private void ReloadTick(float progress)
 	{
-        _reloading = ReloadProgress < 1f;
-        onReloadingProgress?.Invoke(ReloadProgress);
+        _reloading = progress < 1f;
+        onReloadingProgress?.Invoke(progress);
     }
 
     public bool IsReloading() => _reloading;

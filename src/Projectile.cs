@@ -294,7 +294,7 @@ public class Projectile : MonoBehaviour
     /// hit on the route to the target. It will fire them all off
     private void ScanForHit(Vector3 direction)
     {
-        RaycastHit[] _newHits = new RaycastHit[0];
+        RaycastHit[] hits = new RaycastHit[0];
 
         // Check if the capsuleCast was enabled in the inspector. Instanitate the 
         // _hit class according to that
@@ -307,7 +307,7 @@ public class Projectile : MonoBehaviour
             case CastType.CapsuleCast:
                 // Scan length is speed (not _projectileSpeed) times the fixed step: 5 units per 0.02 s at the
                 // default 250. The capsule spans from the position to 0.25 units ahead.
-                _newHits = Physics.CapsuleCastAll
+                hits = Physics.CapsuleCastAll
                     (
                         _transform.position,
                         _transform.position + (_transform.forward * 0.25f),
@@ -319,7 +319,7 @@ public class Projectile : MonoBehaviour
                 break;
 
             case CastType.Raycast:
-                _newHits = Physics.RaycastAll
+                hits = Physics.RaycastAll
                     (
                         _transform.position,
                         direction,
@@ -329,20 +329,20 @@ public class Projectile : MonoBehaviour
                 break;
         }
 
-        if (_newHits.Length == 0)
+        if (hits.Length == 0)
             return;
 
         //Sort the objects based upon how close they are to the start point
-        SortHits(_newHits);
+        SortHits(hits);
 
         // Lets only the first shield in this scan play its hit effect.
         bool hitCheck = false;
 
         // For each object iterate over
-        for (int j = 0; j < _newHits.Length; ++j)
+        for (int j = 0; j < hits.Length; ++j)
         {
             // Grab the current object based upon j value
-            HitInfo info = GenerateHitInfo(_newHits[j]);
+            HitInfo info = GenerateHitInfo(hits[j]);
 
             // Grab the hit data
             HitData data;
@@ -372,7 +372,7 @@ public class Projectile : MonoBehaviour
                     // Each hittable is struck at most once per projectile.
                     if (hittable != null && _hittables != null && _hittables.Find(item => item == hittable) == null)
                     {
-                        data.hitPoint = _newHits[j].point;
+                        data.hitPoint = hits[j].point;
 
                         _hittables.Add(hittable);
                         hittable.OnHit(data);
@@ -460,7 +460,7 @@ public class Projectile : MonoBehaviour
         // destroyFlag keeps track if a hittable that destroys the projectile was hit
         bool destroyFlag = true;
 
-        foreach (RaycastHit info in _newHits)
+        foreach (RaycastHit info in hits)
         {
             var hittable = info.collider.GetComponent<IHittable>();
 
@@ -479,7 +479,7 @@ public class Projectile : MonoBehaviour
             if (!_owner.DestroysProjectile())
                 return;
 
-            foreach (RaycastHit info in _newHits)
+            foreach (RaycastHit info in hits)
             {
                 if (info.collider != null)
                 {
