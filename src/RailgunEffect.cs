@@ -15,11 +15,11 @@ public class RailgunEffect : ProjectileHitEffect
 	{
 		// Each hit spawns a copy of the serialized trail at the impact point, facing along the
 		// surface normal, so the trail itself stays as a template.
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.trail, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
-		gameObject.transform.localScale = this.trail.transform.localScale;
-		gameObject.transform.parent = this.trail.transform.parent;
-		ParticleSystem.MainModule main = gameObject.GetComponent<ParticleSystem>().main;
-		UnityEngine.Object.Destroy(gameObject, main.duration);
+		GameObject copy = UnityEngine.Object.Instantiate<GameObject>(this.trail, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+		copy.transform.localScale = this.trail.transform.localScale;
+		copy.transform.parent = this.trail.transform.parent;
+		ParticleSystem.MainModule main = copy.GetComponent<ParticleSystem>().main;
+		UnityEngine.Object.Destroy(copy, main.duration);
 		// Local scaling makes the copy's particles follow the scale it was given above.
 		main.scalingMode = ParticleSystemScalingMode.Local;
 		this.projectileHitEffect.Play3D();

@@ -14,10 +14,10 @@ public class RocketHitEffect : ProjectileHitEffect
 		}
 		if (this.burnFX)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.burnFX, point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+			GameObject burn = UnityEngine.Object.Instantiate<GameObject>(this.burnFX, point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 			// Burn size grows with blast radius: radius 10 gives scale 3.
-			gameObject.transform.localScale = Vector3.one * radius * 0.3f;
-			UnityEngine.Object.Destroy(gameObject, gameObject.GetComponent<ParticleSystem>().main.duration);
+			burn.transform.localScale = Vector3.one * radius * 0.3f;
+			UnityEngine.Object.Destroy(burn, burn.GetComponent<ParticleSystem>().main.duration);
 		}
 		if (this.debris)
 		{
