@@ -16,7 +16,7 @@ public class LaserBulletTracker : UIBulletTracker
 	{
 		// Rounds left divided by the magazine size minus 1, clamped to 0..1. For example, 5 of 11
 		// gives 0.5.
-		this.UpdateValue(Mathf.Clamp01((float)weapon.GetBullets() / ((float)weapon.GetBulletsFromAttachment() - 1f)));
+		this.UpdateValue(Mathf.Clamp01(weapon.GetBullets() / (weapon.GetBulletsFromAttachment() - 1f)));
 	}
 
 	protected override void Initialize()

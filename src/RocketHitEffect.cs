@@ -24,7 +24,7 @@ public class RocketHitEffect : ProjectileHitEffect
 			int i = 0;
 			// One debris piece per two units of radius, rounded up: radius 5 spawns three (i = 0,
 			// 2, 4), and radius 0 spawns none.
-			while ((float)i < radius)
+			while (i < radius)
 			{
 				UnityEngine.Object.Instantiate(this.debris, point, Quaternion.LookRotation(UnityEngine.Random.onUnitSphere));
 				i += 2;

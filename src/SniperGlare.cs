@@ -1,4 +1,3 @@
-using System;
 using Cinemachine;
 using UnityEngine;
 
@@ -8,7 +7,7 @@ public class SniperGlare : MonoBehaviour
 	{
 		if (The.Camera)
 		{
-			CinemaCameraController.onZoomLevelsUpdate += new Action<float, Cameras>(this.OnFovChange);
+			CinemaCameraController.onZoomLevelsUpdate += this.OnFovChange;
 		}
 	}
 
@@ -16,7 +15,7 @@ public class SniperGlare : MonoBehaviour
 	{
 		if (The.Camera)
 		{
-			CinemaCameraController.onZoomLevelsUpdate -= new Action<float, Cameras>(this.OnFovChange);
+			CinemaCameraController.onZoomLevelsUpdate -= this.OnFovChange;
 		}
 	}
 
@@ -28,7 +27,7 @@ public class SniperGlare : MonoBehaviour
 		this.bigGlare.SetActive(ratio < 0.25f);
 		// Size snaps to fifths: FOV 30 on Main gives ratio 0.6, step 3 and scale 0.8.
 		int step = Mathf.RoundToInt(ratio * 5f);
-		float scale = ((float)step + 1f) * 0.2f;
+		float scale = (step + 1f) * 0.2f;
 		base.transform.localScale = new Vector3(scale, scale, scale);
 	}
 

@@ -174,10 +174,10 @@ public partial class World : MonoBehaviour
         if (this._level != null)
         {
             this._level.Initialize();
-            this._level.DoneCallback = new Action(this.LevelDone);
+            this._level.DoneCallback = this.LevelDone;
             // The level reports completion through LevelDone and asks for the next level by
             // calling GenerateLevel again.
-            this._level.NextLevelCallback = new Action(this.GenerateLevel);
+            this._level.NextLevelCallback = this.GenerateLevel;
         }
     }
 
