@@ -199,9 +199,7 @@ public class Player : MonoBehaviour, IHittable, IWeaponOwner
 
     private float GetReloadTime()
 	{
-        float reloadTime = _gun.GetUpgradeValue(Upgrade.Type.RealoadSpeed);
-
-        return reloadTime;
+        return _gun.GetUpgradeValue(Upgrade.Type.RealoadSpeed);
     }
 
     public void ReloadAnimation()

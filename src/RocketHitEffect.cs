@@ -7,7 +7,6 @@ public class RocketHitEffect : ProjectileHitEffect
 	public override void OnDestroyParticle(Projectile.HitInfo hit)
 	{
 		Vector3 point = hit.point;
-		float radius = this.radius;
 		if (this.glare)
 		{
 			UnityEngine.Object.Instantiate<GameObject>(this.glare, point, Quaternion.identity);

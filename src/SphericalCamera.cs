@@ -125,8 +125,7 @@ public class SphericalCamera : MonoBehaviour
 
     float GetUpgradedValue()
     {
-        var v = Player.current.CurrentGun.GetUpgradeValue(Upgrade.Type.Stability);
-        return v;
+        return Player.current.CurrentGun.GetUpgradeValue(Upgrade.Type.Stability);
 
     }
 

@@ -10,8 +10,7 @@ public abstract class Vehicle : MonoBehaviour
 	{
 		get
 		{
-			bool driving = this._driving;
-			return driving;
+			return this._driving;
 		}
 	}
 
