@@ -10,13 +10,13 @@ public class LaserBulletTracker : UIBulletTracker
 	[SerializeField]
 	private Image fill;
 
-	private float floatedValue;
+	private float _fillValue;
 
 	protected override void UpdateBullets()
 	{
 		// Rounds left divided by the magazine size minus 1, clamped to 0..1. For example, 5 of 11
 		// gives 0.5.
-		this.UpdateValue(Mathf.Clamp01((float)weapon.GetBullets() / ((float)weapon.GetBulletsFromAttachment() - 1f)));
+		this.UpdateValue(Mathf.Clamp01(weapon.GetBullets() / (weapon.GetBulletsFromAttachment() - 1f)));
 	}
 
 	protected override void Initialize()
@@ -27,9 +27,9 @@ public class LaserBulletTracker : UIBulletTracker
 
 	private void UpdateValue(float value)
 	{
-		if (this.floatedValue != value)
+		if (this._fillValue != value)
 		{
-			this.floatedValue = value;
+			this._fillValue = value;
 			this.fill.fillAmount = value;
 			this.text.text = weapon.GetBullets().ToString();
 		}

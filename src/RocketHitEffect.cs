@@ -7,24 +7,23 @@ public class RocketHitEffect : ProjectileHitEffect
 	public override void OnDestroyParticle(Projectile.HitInfo hit)
 	{
 		Vector3 point = hit.point;
-		float radius = this.radius;
 		if (this.glare)
 		{
 			UnityEngine.Object.Instantiate<GameObject>(this.glare, point, Quaternion.identity);
 		}
 		if (this.burnFX)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.burnFX, point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
+			GameObject burn = UnityEngine.Object.Instantiate<GameObject>(this.burnFX, point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 			// Burn size grows with blast radius: radius 10 gives scale 3.
-			gameObject.transform.localScale = Vector3.one * radius * 0.3f;
-			UnityEngine.Object.Destroy(gameObject, gameObject.GetComponent<ParticleSystem>().main.duration);
+			burn.transform.localScale = Vector3.one * radius * 0.3f;
+			UnityEngine.Object.Destroy(burn, burn.GetComponent<ParticleSystem>().main.duration);
 		}
 		if (this.debris)
 		{
 			int i = 0;
 			// One debris piece per two units of radius, rounded up: radius 5 spawns three (i = 0,
 			// 2, 4), and radius 0 spawns none.
-			while ((float)i < radius)
+			while (i < radius)
 			{
 				UnityEngine.Object.Instantiate(this.debris, point, Quaternion.LookRotation(UnityEngine.Random.onUnitSphere));
 				i += 2;
