@@ -43,15 +43,15 @@ public class UIController : MonoBehaviour
 	private void MapUI() {
 		// FindObjectsOfType returns only active objects, so panels inactive at load are not
 		// registered. A second panel with the same type makes Add throw.
-		UIPanel[] array = UnityEngine.Object.FindObjectsOfType<UIPanel>();
-		foreach(UIPanel item in array) {
-			panels.Add(item.type, item);
-			item.gameObject.SetActive(false);
+		UIPanel[] foundPanels = UnityEngine.Object.FindObjectsOfType<UIPanel>();
+		foreach(UIPanel panel in foundPanels) {
+			panels.Add(panel.type, panel);
+			panel.gameObject.SetActive(false);
 		}
-		UIHeader[] array2 = UnityEngine.Object.FindObjectsOfType<UIHeader>();
-		foreach(UIHeader item2 in array2) {
-			headers.Add(item2.type, item2);
-			item2.gameObject.SetActive(false);
+		UIHeader[] foundHeaders = UnityEngine.Object.FindObjectsOfType<UIHeader>();
+		foreach(UIHeader header in foundHeaders) {
+			headers.Add(header.type, header);
+			header.gameObject.SetActive(false);
 		}
 	}
 
