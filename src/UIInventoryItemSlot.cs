@@ -42,16 +42,16 @@ public class UIInventoryItemSlot : MonoBehaviour
 		this._available = Var.save.arsenal.guns.Exists(g => g.type == gun && g.unlocked);
 		if (!this._available)
 		{
-			bool flag = Var.save.arsenal.guns.Exists(g => g.type == gun);
-			bool flag2 = false;
-			if (flag)
+			bool inArsenal = Var.save.arsenal.guns.Exists(g => g.type == gun);
+			bool nextToUnlock = false;
+			if (inArsenal)
 			{
 				// Looks one gun ahead: the first gun of the game's list that the save does not
 				// hold unlocked.
 				Gun.Type gunOfUnlockState = Var.GetNextUnlockableGun();
-				flag2 = (gun == gunOfUnlockState);
+				nextToUnlock = (gun == gunOfUnlockState);
 			}
-			if (flag && flag2)
+			if (inArsenal && nextToUnlock)
 			{
 				this.empty.SetActive(false);
 				this.mark.SetActive(true);
