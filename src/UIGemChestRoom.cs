@@ -419,7 +419,7 @@ public class UIGemChestRoom : UIPanel
     {
         // With _required at 0 the float division gives infinity or NaN. Mathf.Min turns both into
         // 1, and the text reads "x/0".
-        var ratio = Mathf.Min((float)_collected / (float)_required, 1f);
+        var ratio = Mathf.Min((float)_collected / _required, 1f);
 
         // Old tweens are killed first so repeated calls do not run against each other.
         slicedProgress.DOKill();

@@ -93,7 +93,7 @@ public class UIInventoryItemSlot : MonoBehaviour
 		}
 		// The prefab path is "Weapons/" plus the enum name of the type.
 		GameObject original = Resources.Load("Weapons/" + this._data.type, typeof(GameObject)) as GameObject;
-		this._displayGun = (UnityEngine.Object.Instantiate(original) as GameObject).GetComponent<Gun>();
+		this._displayGun = UnityEngine.Object.Instantiate(original).GetComponent<Gun>();
 		this._displayGun.transform.SetParent(this.weaponSlot.transform);
 		this._displayGun.transform.localPosition = Vector3.zero;
 		this._displayGun.transform.localRotation = Quaternion.identity;
