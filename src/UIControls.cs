@@ -1,4 +1,3 @@
-using System;
 using Lean.Touch;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,14 +34,14 @@ public class UIControls : MonoBehaviour
 	{
 		// Removing before adding keeps exactly one subscription even if OnEnable runs twice;
 		// Delegate.Remove matches by target and method, so a fresh delegate instance works.
-		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Remove(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
-		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Combine(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
+		MovementControls.onScrolling -= SideScrolling;
+		MovementControls.onScrolling += SideScrolling;
 		Player.onReloadingProgress += UpdateReload;
 	}
 
 	private void OnDisable()
 	{
-		MovementControls.onScrolling = (Action<float, Vector2>)Delegate.Remove(MovementControls.onScrolling, new Action<float, Vector2>(SideScrolling));
+		MovementControls.onScrolling -= SideScrolling;
 		Player.onReloadingProgress -= UpdateReload;
 	}
 
