@@ -29,7 +29,7 @@ public class SayKitLocalizedTextMesh : MonoBehaviour
 
     private void Localize()
     {
-        var sap = -1;
+        var index = -1;
 
         // The first entry for the current SayKit language wins; later duplicates for the same
         // language are never used.
@@ -37,13 +37,13 @@ public class SayKitLocalizedTextMesh : MonoBehaviour
         {
             if (this.sizeChangers[i].lan == SayKit.language)
             {
-                sap = i;
+                index = i;
                 break;
             }
         }
-        if (sap != -1)
+        if (index != -1)
         {
-            this.text.fontSize = this.sizeChangers[sap].size;
+            this.text.fontSize = this.sizeChangers[index].size;
         }
         else
         {
@@ -53,13 +53,13 @@ public class SayKitLocalizedTextMesh : MonoBehaviour
             {
                 if (this.sizeChangers[i].lan == SystemLanguage.English)
                 {
-                    sap = i;
+                    index = i;
                     break;
                 }
             }
-            if (sap != -1)
+            if (index != -1)
             {
-                this.text.fontSize = this.sizeChangers[sap].size;
+                this.text.fontSize = this.sizeChangers[index].size;
             }
         }
 

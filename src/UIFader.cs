@@ -48,7 +48,7 @@ public class UIFader : MonoBehaviour
 	private void OnDisable () {
     }
 
-    private void OnLevelFinishedLoading(Scene scene, Scene scene2)
+    private void OnLevelFinishedLoading(Scene scene, Scene nextScene)
     {
         Begin();
     }
