@@ -17,18 +17,18 @@ public class UIInventoryTabItem : MonoBehaviour
 	[SerializeField]
 	private GameObject basic;
 
-	private bool _locked;
+	private bool _selectable;
 
 	private Action<Gun.Category> _tabChangeCallback;
 
 	/// <summary>
-	/// Every tab starts with active hidden and inactive shown. Only tabs set with locked true go
+	/// Every tab starts with active hidden and inactive shown. Only tabs set with selectable true go
 	/// through selection. The others show basic instead.
 	/// </summary>
-	public void SetTab(Action<Gun.Category> onTabChange, bool locked, bool select)
+	public void SetTab(Action<Gun.Category> onTabChange, bool selectable, bool select)
 	{
 		this._tabChangeCallback = onTabChange;
-		this._locked = locked;
+		this._selectable = selectable;
 		// Unassigned references fail Unity's null check and are skipped.
 		if (this.active)
 		{
@@ -38,7 +38,7 @@ public class UIInventoryTabItem : MonoBehaviour
 		{
 			this.inactive.SetActive(true);
 		}
-		if (this._locked)
+		if (this._selectable)
 		{
 			this.ToggleSelection(select);
 		}
@@ -49,11 +49,11 @@ public class UIInventoryTabItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Taps pass the category on only for tabs set with locked true.
+	/// Taps pass the category on only for tabs set with selectable true.
 	/// </summary>
 	public void Select()
 	{
-		if (this._locked)
+		if (this._selectable)
 		{
 			this.OnTabChanged();
 		}
