@@ -8,7 +8,7 @@ public class UINoAdsOffer : UIPanel
 
     public override void Show()
     {
-        ShowNoConnection();
+        ShowOffer();
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class UINoAdsOffer : UIPanel
         }
     }
 
-    private void ShowNoConnection()
+    private void ShowOffer()
     { 
         Var.save.player.no_ads_offer_last_level = 
             Var.save.level;
