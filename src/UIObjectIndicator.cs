@@ -124,8 +124,7 @@ public partial class UIObjectIndicator : MonoBehaviour
             // pointer counts x from 50 to 1030 as onscreen.
             var screenBounds = new Bounds(new Vector3(Screen.width / 2f, Screen.height / 2f), 
                 new Vector3(Screen.width - rt.sizeDelta.x, Screen.height - rt.sizeDelta.y));
-            var tpos = pos;
-            offscreen = !screenBounds.Contains(tpos);
+            offscreen = !screenBounds.Contains(pos);
             if (offscreen)
             {
                 // Only colliders on layer 23 are hit.
