@@ -42,16 +42,16 @@ public class UIInventoryItemSlot : MonoBehaviour
 		this._available = Var.save.arsenal.guns.Exists(g => g.type == gun && g.unlocked);
 		if (!this._available)
 		{
-			bool flag = Var.save.arsenal.guns.Exists(g => g.type == gun);
-			bool flag2 = false;
-			if (flag)
+			bool inArsenal = Var.save.arsenal.guns.Exists(g => g.type == gun);
+			bool nextToUnlock = false;
+			if (inArsenal)
 			{
 				// Looks one gun ahead: the first gun of the game's list that the save does not
 				// hold unlocked.
 				Gun.Type gunOfUnlockState = Var.GetNextUnlockableGun();
-				flag2 = (gun == gunOfUnlockState);
+				nextToUnlock = (gun == gunOfUnlockState);
 			}
-			if (flag && flag2)
+			if (inArsenal && nextToUnlock)
 			{
 				this.empty.SetActive(false);
 				this.mark.SetActive(true);
@@ -93,7 +93,7 @@ public class UIInventoryItemSlot : MonoBehaviour
 		}
 		// The prefab path is "Weapons/" plus the enum name of the type.
 		GameObject original = Resources.Load("Weapons/" + this._data.type, typeof(GameObject)) as GameObject;
-		this._displayGun = (UnityEngine.Object.Instantiate(original) as GameObject).GetComponent<Gun>();
+		this._displayGun = UnityEngine.Object.Instantiate(original).GetComponent<Gun>();
 		this._displayGun.transform.SetParent(this.weaponSlot.transform);
 		this._displayGun.transform.localPosition = Vector3.zero;
 		this._displayGun.transform.localRotation = Quaternion.identity;
